@@ -3330,8 +3330,8 @@ public class AMiscGame
                     // and every other ticket name is enlarged more.
                     if (11 == stItem._iItemType)//라이센스
                     { AMisc.SetTextDynamic(string.Format("{0}/dfontItemName", str), string.Empty); }
-                    else if (Defines.PROMOTIONSTATUS_TYPE_20 <= stItem._iItemType &&
-                        stItem._iItemType < Defines.PROMOTIONSTATUS_TYPE_30)
+                    else if (Defines.Define.PROMOTIONSTATUS_TYPE_20 <= stItem._iItemType &&
+                        stItem._iItemType < Defines.Define.PROMOTIONSTATUS_TYPE_30)
                     {
                         // This branch uses the name object without a null check, unlike the else
                         // branch.

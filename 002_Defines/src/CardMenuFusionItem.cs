@@ -1,10 +1,8 @@
-using ClientCommon;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Defines;
-using Plugins;
 
 /// <summary>
 /// Popup that lists the boost items the player owns, one row per group, and pushes the selected

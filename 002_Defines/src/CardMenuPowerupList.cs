@@ -223,7 +223,7 @@ public class CardMenuPowerupList : MonoBehaviour {
 			AMisc.SetImage(_sprRightLevel, string.Format("Images/Card/card_level{0:00}", _stTCardMenuFusion._stPlayerRight.iCostLevel), false);
             AMisc.SetClip(_sprRightLevelStar, new Vector2(274.0f, 30.0f), new Vector2(_stTCardMenuFusion._stPlayerRight.iCostLevel * 100.0f / 10.0f, 100.0f), false);
             AMisc.SetClip(_sprRightPotenStar, new Vector2(274.0f, 30.0f), new Vector2(_stTCardMenuFusion._stPlayerRight.iMaxCostLevel * 100.0f / 10.0f, 100.0f), false);
-			float fExp = _stTCardMenuFusion._stPlayerRight.GetLevelExp();
+			fExp = _stTCardMenuFusion._stPlayerRight.GetLevelExp();
 			AMisc.SetClip(_sprRightExp, new Vector2(105.0f, 5.0f), new Vector2(fExp * 100.0f, 100.0f), false);
 			AMisc.SetTextDynamic(_dfontRightExp, string.Format("{0}%", (int)(fExp * 100.0f)));
 			

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using SPTile;
 
 public class CardPlayerRotation : MonoBehaviour
 {

@@ -67,6 +67,17 @@ public class GlobalHome : GameScene
 
 		OTHER_TEAMINFO = 91,	// 친구 팀 정보 요청
 	}
+	// Request states for callers outside this class; E_REQ_TYPE is passed to Request(int) uncast.
+	public static class E_REQ_TYPE
+	{
+		public const int RESERVE_QUEST = (int)E_REQUEST.RESERVEQUEST;
+		public const int REWARD_QUEST = (int)E_REQUEST.REWARDQUEST;
+	}
+	public enum E_Type
+	{
+		REQ_SET_TUTORIAL_REWARD = (int)E_REQUEST.TUTORIAL_REWARD,
+		REQ_SKIP_TUTORIAL_REWARD = (int)E_REQUEST.TUTORIAL_SKIP,
+	}
 
 	private bool doumiTouch;
 	private string[] helpTextMessage;

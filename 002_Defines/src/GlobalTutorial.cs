@@ -22,6 +22,12 @@ public class GlobalTutorial : PopupScene {
         NONE
 
     };
+    // Tags of the home tutorial popup, handled in GlobalHome.OnTouchUp (5525 starts, 5526 skips).
+    public enum TUTORIAL_EVENT
+    {
+        CLICK_START_TUTORIAL = 5525,
+        CLICK_SKIP_TUTORIAL = 5526,
+    }
     public static  GameObject prefab = null;
     public static  GlobalTutorial _this = null;
 

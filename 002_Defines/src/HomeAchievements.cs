@@ -6,7 +6,6 @@ using System.Text;
 using System;
 using System.Linq;
 using SpotGamer;
-using DG.Tweening;
 
 public class HomeAchievements : PopupScene
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Fabric;
 
 /// <summary>
 /// Popup listing the day's normal missions plus one main tutorial mission; only one instance exists

@@ -18,6 +18,7 @@ public partial class LoginNet : BaseNet
     {
         GUEST = 4,
         LOGIN = 5,
+        GOOGLE = 6,
         TEST = 100,
         ALL = 99,
     }

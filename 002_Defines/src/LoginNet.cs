@@ -1,7 +1,4 @@
 using Defines;
-using hive;
-using hive.network;
-using Soccer;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using vsmMatchFormation;
+using static vsmMatchFormation;
 using Defines;
 
 public class MP1 : PopupScene

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Defines;
-using ClientCommon;
-using net.garlalix.malang;
 
 /// <summary>
 /// Popup game predict.

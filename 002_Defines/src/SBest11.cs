@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class SBest11 : PopupScene
 {
+	public enum E_SHOW_TYPE { NONE = 0 }	// game type 0: no single competition
 	public static	SBest11	_this;
 
 	private	static	GameObject	_goPrefab;

@@ -45,6 +45,8 @@ public class SIntro : BaseScene
 
         // S52
         S52_LOGIN_GUEST = 15,
+        S07_BRATETOR = 16,
+        S08_PELNOLIX = 17,
 
     }
 

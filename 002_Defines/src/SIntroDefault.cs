@@ -1,4 +1,4 @@
-using Debug2;
+using static Debug2;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

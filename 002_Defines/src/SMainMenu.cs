@@ -11,6 +11,7 @@ using Defines;
 /// </summary>
 public class SMainMenu : PopupScene 
 {
+	public enum E_TAG { HELP = 8000 }
 	public GameObject _goButtonBack;
 	public MainMenuStatusBar _scrStatusBar;
 	public exSprite _sprScheduleReward;			// 스케줄 메뉴 위 보상버튼 - 보상이 있을 경우만 활성화

@@ -7,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class SPlayerRank : PopupScene
 {
+	public enum E_SHOW_TYPE { NONE = 0 }	// game type 0: no single competition
 	public static SPlayerRank _this;
 	static GameObject _goPrefab;
 	static GameObject _goCell;

@@ -10,6 +10,7 @@ using System.Linq;
 /// </summary>
 public class SSchedule : GameScene
 {
+	public enum SORT_TYPE { SORT_TYPE_TIME_DESC = 0 }	// SortList type 0: all games
 	#region DEFINE
 	private enum E_REQUEST_TYPE
 	{

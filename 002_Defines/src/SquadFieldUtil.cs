@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using VelraTor.SpotGamer.SManager;
 
 /// <summary>
 /// Places the squad on the pitch: starters by their formation slot, substitutes on a bench grid.

@@ -8,6 +8,7 @@ public class vsmMatchFormation
 	/// </summary>
 	public const int				FMT_MAX_NUM_SUBST			=	7;		//	Server 최대교체선수 수
 	public const int				FMT_MAX_FORMATION_NAME		=	30;
+	public enum TACTIC_AUTO_CHANGE_CONST { CHANGE_SET_MAX_IND = (int)vsmDetailTactics.AutoChangeOption.eAutoChangeOption_total }
 
 	//
 	//	■ 포메이션 데이타
@@ -69,6 +70,7 @@ public class vsmMatchFormation
 		/// The number of values here must stay within the 2-bit FMT_ENC_EFmtOverlapType width.
 		/// </summary>
 		eFmtOvrTypeNone				=	0,					//Overlabb not make option
+		eFmtOvrTypeNever			=	eFmtOvrTypeNone,
 		eFmtOvrTypeSideDependant	,							// Overwrap depent
 		eFmtOvrTypeAlways			,							// Always Overwrap
 		eFmtOvrMax
@@ -124,6 +126,7 @@ public class vsmMatchFormation
     [System.Serializable]
 	public class FmtFormation
 	{
+		public const int			MAX_NUM_OF_FIELD_PLAYERS = vsmDetailTactics.FMT_MAX_NUM_STARTING;
 		public string				strName;									// Formation 이름
 		public EFmtAttDefLine		attLine				;						// 공격라인
 		public EFmtAttDefLine		defLine				;						// 수비라인

@@ -23,6 +23,8 @@ namespace Defines
 		BUYITEMPLAYERCARDGIANT,
 		BUYITEMFLATITEM,
 		BUYITEM,
+		BUYITEMLOG,
+		BUYITEMROULETTE,
 	}
 
 	/// <summary>
@@ -34,6 +36,8 @@ namespace Defines
 		SECOND,
 		THIRD,
 		NONE,
+		MAX = 3,		// count of lineup slots
+		SELECT_CARD,
 	}
 
 	public enum E_MATCH_SETTING
@@ -85,6 +89,7 @@ namespace Defines
 		LOSE,
 		DRAW,
 		WIN,
+		UNDECIDED = NONE,
 	}
 
 	public enum E_RESULT : byte
@@ -130,6 +135,7 @@ namespace Defines
 		GK_REFLEX,
 		GK_GOALKICK,
 		END,
+		COUNT = END,
 	}
 
 	/// <summary>
@@ -144,6 +150,7 @@ namespace Defines
 		MEN,
 		GK,
 		MAX,
+		COUNT = MAX,
 	}
 
 	/// <summary>
@@ -181,6 +188,7 @@ namespace Defines
 		RB,			// 오른쪽 측면 수비수
 		GK,			// 골키퍼 
 		MAX,
+		COUNT = MAX,
 	}
 
 	public enum E_RESULT_REWARD_KIND_TYPE
@@ -311,6 +319,7 @@ namespace Defines
 		ALL = 0,	// 모두 활성화.
 		HAVEBALL,	// 공 소유 시 활성화.
 		MINE,		// 내 선수일 경우 활성화.
+		SHOW,
 	}
 
 	public enum E_QUEST_REWARD : byte
@@ -318,6 +327,7 @@ namespace Defines
 		FUND = 0,
 		POINT = 1,
 		LETTER_BOX_GROUP_ID = 2,
+		COIN = FUND,
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using ExClass;
 using UnityEngine;
 
 namespace Defines
@@ -19,6 +18,7 @@ public enum eFOULKIND_TYPE
 {
 	TACKLE,
 	COLLISION,
-	OFFSIDE
+	OFFSIDE,
+	FOUL = TACKLE
 }
 }

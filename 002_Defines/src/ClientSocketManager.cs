@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Keeps the open ClientSockets by name. Check, called each frame on the main thread, runs every
+/// socket's callbacks there, so the game's handlers never run on a network thread.
+/// </summary>
+public static class ClientSocketManager
+{
+	private static List<ClientSocket> _listSocket = new List<ClientSocket>();
+
+	public static ClientSocket Connect(string strName, string strIP, int iPort
+		, ClientSocket._delegateConnected delConnected
+		, ClientSocket._delegateDisconnected delDisconnected
+		, ClientSocket._delegateReceive delReceive)
+	{
+		ClientSocket cs = new ClientSocket(strName);
+		cs._delConnected = delConnected;
+		cs._delDisconnected = delDisconnected;
+		cs._delReceive = delReceive;
+		_listSocket.Add(cs);
+		cs.Connect(strIP, iPort);
+		return cs;
+	}
+
+	public static void Check()
+	{
+		foreach (ClientSocket cs in _listSocket.ToArray())
+		{
+			if (cs.Process())
+			{
+				_listSocket.Remove(cs);
+				cs.FireDisconnected();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Closes every socket now; each one's disconnect delegate fires at the next Check.
+	/// </summary>
+	public static void DisconnectAll()
+	{
+		foreach (ClientSocket cs in _listSocket)
+		{
+			cs.Disconnect(6);
+			cs.OnDisconnect();
+		}
+	}
+
+	public static void RemoveDelegate(string strName
+		, ClientSocket._delegateConnected delConnected
+		, ClientSocket._delegateDisconnected delDisconnected
+		, ClientSocket._delegateReceive delReceive)
+	{
+		foreach (ClientSocket cs in _listSocket)
+		{
+			if (cs.Name != strName)
+				continue;
+			cs._delConnected -= delConnected;
+			cs._delDisconnected -= delDisconnected;
+			cs._delReceive -= delReceive;
+		}
+	}
+}

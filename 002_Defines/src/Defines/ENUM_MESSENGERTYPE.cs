@@ -1,0 +1,11 @@
+namespace Defines
+{
+	public enum ENUM_MESSENGERTYPE
+	{
+		ENUM_GETCARD = 1,
+		ENUM_ONE_TIME,
+		ENUM_PERMANENT,
+		ENUM_PERMANENT_REMOVE,
+		ENUM_URGENTMESSAGE,
+	}
+}

@@ -1,0 +1,33 @@
+namespace Defines
+{
+	// Game type int of the server. The matching types are the same games: an AMARK schedule is shown as FRIENDLYRANKING, AMADR as DAILYRANKING, a FRIENDLY_AM home entry as USERFRIENDLY (LoginNet.4, SSchedule, HomeFriends).
+	public enum E_GAMESTYPE
+	{
+		NONE = 0,
+		ROOKIELG,
+		AMALG,
+		PROLG,
+		FREECUP,
+		SILVERCUP,
+		GOLDCUP,
+		CHAMPIONCUP,
+		AMA3LGCUP,
+		AMA2LGCUP,
+		AMA1LGCUP,
+		V2CUP,
+		SUPERCUP,
+		PROLGCUP,
+		CLUBWORLDCUP,
+		FACUP,
+		FRIENDLYRANKING,
+		USERFRIENDLY,
+		USER,
+		DAILYRANKING,
+		WORLDTOUR,
+		WORLDCHALLENGE,
+		ALLGAME,
+		AMARK = FRIENDLYRANKING,
+		AMADR = DAILYRANKING,
+		FRIENDLY_AM = USERFRIENDLY,
+	}
+}

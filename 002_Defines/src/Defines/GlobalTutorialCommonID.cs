@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum GlobalTutorialCommonID
+	{
+		RESEARCHGETSCOUTAGENT = 101005,
+	}
+}

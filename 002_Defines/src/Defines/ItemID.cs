@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum ItemID
+	{
+		OneTimeAdVideo = 88001,
+		OneTImeAdOfferWall = 88002,
+	}
+}

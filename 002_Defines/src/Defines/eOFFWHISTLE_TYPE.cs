@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum eOFFWHISTLE_TYPE
+	{
+		OFFSIDE = 1,
+	}
+}

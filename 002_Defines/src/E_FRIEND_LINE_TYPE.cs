@@ -1,0 +1,3 @@
+public enum E_FRIEND_LINE_TYPE
+{
+}

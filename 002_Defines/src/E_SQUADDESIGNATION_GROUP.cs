@@ -1,0 +1,11 @@
+// SquadDesignation tests the range TARGETER..THROWIN, so the order matters.
+public enum E_SQUADDESIGNATION_GROUP
+{
+	CAPTAIN = 0,
+	PLAYMAKER,
+	TARGETER,
+	PENALTYKICKER,
+	FREEKICKER,
+	CORNERKICKER,
+	THROWIN,
+}

@@ -1,0 +1,6 @@
+// Tutorial reward ids: E_MISSIONS_INDEX.TUTORIAL_START + 1 + GlobalTutorial.TUTORIAL_INDEX (LEAGUE 2, WORLD 3).
+public enum E_WORLD_RANK_ITEM
+{
+	LEAGUE = 101003,
+	WORLDTOUR = 101004,
+}

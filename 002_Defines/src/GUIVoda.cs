@@ -1,0 +1,7 @@
+public class GUIVoda
+{
+	public enum Touch_IDs
+	{
+		EXIT = 5540,
+	}
+}

@@ -1,0 +1,50 @@
+namespace RalneRia
+{
+    /// <summary>
+    /// Base of the relay's packets: one type byte, then what the packet writes in OnWrite, read
+    /// back in the same order by OnRead. Strings go as CIn and COut carry them.
+    /// </summary>
+    abstract class AbstractPacket
+    {
+        public enum Type
+        {
+            COMMAND,
+        }
+
+        private COut _kOut = new COut();
+        private CIn _kIn = new CIn();
+
+        public abstract Type type { get; }
+
+        protected abstract void OnWrite();
+        protected abstract void OnRead();
+
+        public byte[] Write()
+        {
+            _kOut.ResetSeek();
+            _kOut.Push((byte)type);
+            OnWrite();
+            return _kOut.ToArray();
+        }
+
+        public void Read(byte[] abyData)
+        {
+            byte byType;
+            _kIn = new CIn(abyData);
+            _kIn.Pop(out byType);
+            OnRead();
+        }
+
+        protected void _WriteString(string str)
+        {
+            _kOut.Push(str);
+        }
+
+        protected string _ReadString()
+        {
+            string str;
+            _kIn.Pop(out str);
+            return str;
+        }
+    }
+}
