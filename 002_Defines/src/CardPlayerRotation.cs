@@ -74,7 +74,7 @@ public class CardPlayerRotation : MonoBehaviour
 		}
 	}
 
-	public void SetPlayer(Defines.STPlayer stPlayer, string strGameObjectName, bool bBuffSeasonCheck, bool bDrawLineUp, Dictionary<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> dicEffect, Defines.E_LINEUP eLineup)
+	public void SetPlayer(Defines.STPlayer stPlayer, string strGameObjectName, bool bBuffSeasonCheck = false, bool bDrawLineUp = false, Dictionary<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> dicEffect = null, Defines.E_LINEUP eLineup = Defines.E_LINEUP.NONE)
 	{
 		_stPlayer = stPlayer;
 		_bCardTween = false;

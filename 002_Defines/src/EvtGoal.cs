@@ -12,7 +12,7 @@ public class EvtGoal : MonoBehaviour
 	/// <summary>
 	/// Plays the banner animation and slides in the scorer guide in the same call.
 	/// </summary>
-	public void	SetVisible(STPlayer stPlayer, int min, int iEmblem, bool bHome)
+	public void	SetVisible(STPlayer stPlayer, int min, int iEmblem, bool bHome = false)
 	{
 		AMisc.PlayAni(gameObject);
 		_stGuide.Show(stPlayer, min, iEmblem, bHome);

@@ -363,7 +363,7 @@ public partial class LoginNet : BaseNet
             {
                 if (GetScene().name.CompareTo("STour") == 0)
                 {
-                    (((STour)GetScene()).ResponseWtInfo(listWT));
+                    ((STour)GetScene()).ResponseWtInfo(listWT);
                 }
                 if (GetScene().name.CompareTo("SGlobalHome") == 0)
                 {
@@ -389,7 +389,7 @@ public partial class LoginNet : BaseNet
     public override bool ResponseWorldTourMatch(int nTeamId1, int nTeamId2, int nWorldTourLevel, int nGamesId, int nScheduleId, int nGamesType, int nTime) {
         try
         {
-            if (GetScene().name.CompareTo("STour") == 0) (((STour)GetScene()).ResponseWorldTourMatch(nTeamId1, nTeamId2, nWorldTourLevel, nGamesId, nScheduleId, nGamesType, nTime));
+            if (GetScene().name.CompareTo("STour") == 0) ((STour)GetScene()).ResponseWorldTourMatch(nTeamId1, nTeamId2, nWorldTourLevel, nGamesId, nScheduleId, nGamesType, nTime);
 
         }
         catch

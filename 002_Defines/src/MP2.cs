@@ -382,9 +382,9 @@ public class MP2L : MP2
 		for( int i=0; i<11; i++ )
 		{
 			// 行
-			int iLine = _stFmt.loc_normal[i].line;
+			int iLine = (int)_stFmt.loc_normal[i].line;
 			// 列
-			int iSeq = _stFmt.loc_normal[i].seq;
+			int iSeq = (int)_stFmt.loc_normal[i].seq;
 
 			if( iSeq == 2 ){
 				abDefence[iLine] = true;
@@ -447,8 +447,8 @@ public class MP2L : MP2
 				GameObject goFp = (GameObject)Instantiate( _goPrefabFieldPlayer );
 				goFp.name = sbFieldName.ToString();
 
-				int iLine = _stFmt.loc_normal[iFrmPos].line;
-				int iSeq = _stFmt.loc_normal[iFrmPos].seq;
+				int iLine = (int)_stFmt.loc_normal[iFrmPos].line;
+				int iSeq = (int)_stFmt.loc_normal[iFrmPos].seq;
 
 				if( !abDefence[iLine] ){
 					if( 1 == iSeq ){
@@ -587,9 +587,9 @@ public class MP2R : MP2
 		for( int i=0; i<11; i++ )
 		{
 			// 行
-			int iLine = _stFmt.loc_normal[i].line;
+			int iLine = (int)_stFmt.loc_normal[i].line;
 			// 列
-			int iSeq = _stFmt.loc_normal[i].seq;
+			int iSeq = (int)_stFmt.loc_normal[i].seq;
 
 			if( iSeq == 2 ){
 				abDefence[iLine] = true;
@@ -647,8 +647,8 @@ public class MP2R : MP2
 				GameObject goFp = (GameObject)Instantiate( _goPrefabFieldPlayer );
 				goFp.name = sbFieldName.ToString();
 
-				int iLine = _stFmt.loc_normal[iFrmPos].line;
-				int iSeq = _stFmt.loc_normal[iFrmPos].seq;
+				int iLine = (int)_stFmt.loc_normal[iFrmPos].line;
+				int iSeq = (int)_stFmt.loc_normal[iFrmPos].seq;
 
 				if( !abDefence[iLine] ){
 					if( 1 == iSeq ){

@@ -935,7 +935,7 @@ public class MPGame : PopupScene
 		}
 
 		// The 2D background and goalposts are shown exactly when 3D is off.
-		SRoot._this.SetVisibleBG(!b3DPlay);
+		SRoot._this.SetVisibleBG(!b3DPlay, false);
 		_goGoal2DL.renderer.enabled = !b3DPlay;
 		_goGoal2DR.renderer.enabled = !b3DPlay;
 
@@ -1437,7 +1437,7 @@ public class MPGame : PopupScene
 				if (fTerm >= TERM_START_AI)
 				{
 					_eState = eSTATE.INTRODUCTION1;
-					_aiManager.GameStart();
+					_aiManager.GameStart(false);
 
 					if (n3dPlay != 0)
 					{

@@ -38,7 +38,7 @@ public class PatchManager
 		_patchCurrent.patchObject = new WWW(_patchCurrent.url);
 	}
 
-	public void Check(Patchs patchs)
+	public void Check(MonoBehaviour owner)
 	{
 		if (null == _patchCurrent)
 		{ return; }

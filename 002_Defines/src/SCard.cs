@@ -667,7 +667,7 @@ public class SCard : GameScene
 			CardMenuButtonIn();
 			_cameraCard.depth = 9;
 			_cameraCardBack.depth = 8;
-			_scrCardMenu.End();
+			_scrCardMenu.End(false);
 			_scrCardMenu.MoveOut();
 			_scrCardMenu = null;
 			EndEffect();

@@ -227,7 +227,7 @@ public class SIntroDefault : SIntro
                 }
             case E_STATE.S05_EFFECT:
                 {        
-                    Patchs.SetGauge("Patch/bar", 1080);
+                    Patchs.SetGauge("Patch/bar", 1080, 1.0f);
 
                     // 로딩 이후 스타트 이펙트 
                     SetState(E_STATE.S07_BRATETOR);

@@ -443,7 +443,7 @@ public class SMainMenu : PopupScene
 		_listSubScene.Add(stSubScene);
 	}
 
-	public BaseScene AddSubScene(GameObject goParent, string strPfPath, object[] objParam = null)
+	public BaseScene AddSubScene(GameObject goParent, string strPfPath, params object[] objParam)
 	{
 		return AddSubScene(goParent, (GameObject)Resources.Load(strPfPath), objParam);
 	}

@@ -628,10 +628,10 @@ public class SMatch : GameScene
     public void ResponseLeagueMatchResult(Defines.STLeagueMatch stLeagueMatch)
     {
         if (null != CompPlayer._this)
-            CompPlayer._this.TweenOut();
+            CompPlayer._this.TweenOut(null);
 
         if (null != MatchSetting._this)
-            MatchSetting._this.TweenOut();
+            MatchSetting._this.TweenOut(null);
 
         MPGame._this.ButtonSettingOut();
         // The tweens are closed before ScheduleResult opens, so the result sub-scene is not shown
@@ -672,7 +672,7 @@ public class SMatch : GameScene
         MPGame._this._eState = MPGame.eSTATE.WALK_OUT;
         MPGame._this._bResultCheck = true;
         AMiscGame.PlayProgress(true);
-        MPGame._this._aiManager.SpentTime();
+        MPGame._this._aiManager.SpentTime(false);
 
         // A stored end-of-match result for another game or schedule must not be reused for this
         // match, so it is marked as no longer valid.

@@ -317,6 +317,8 @@ public class SRoot : GameScene
 				// the login button is disabled.
 				if( strToken.Length == 0 && is_restart == 0)
 				{
+					// The web view answers through WebManager's handlers: start it as the terms step (S10) would.
+					WebManager.Instance.Init();
 					SpotGamer.WebView.instance.GooglePlusDirectLogin();
 					
 					SIntroDefault introDefault = GameObject.Find("SIntroDefault").GetComponent<SIntroDefault>();

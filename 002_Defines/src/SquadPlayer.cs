@@ -870,7 +870,7 @@ public class SquadPlayer : MonoBehaviour {
 	/// Types 1 to 4 show the matching select overlay; type 2 shows no text. Any other value hides
 	/// the overlay. Every type turns the button on, even for an empty slot.
 	/// </summary>
-	public void SelectSquadPlayer(int iSelectType) {
+	public void SelectSquadPlayer(int iSelectType = 0) {
 		_iSelectType = iSelectType;
 
 		switch ( iSelectType ) {

@@ -123,11 +123,13 @@ public class T3BaseButton : MonoBehaviour
 	public virtual void SetCollide(bool bCollide)
 	{
 		_bCollide = bCollide;
+		// The collider is what a touch hits; a button made without one gets one to switch off.
 		Collider col = GetComponent<Collider>();
-		if (null != col)
+		if (null == col)
 		{
-			col.enabled = bCollide;
+			col = gameObject.AddComponent<Collider>();
 		}
+		col.enabled = bCollide;
 	}
 
 	public virtual void SetEnable(bool bEnable)

@@ -77,14 +77,14 @@ public class T3DynamicFont : MonoBehaviour
 		_bDirty = false;
 	}
 
-	public float GetLineWidth()
+	public int GetLineWidth()
 	{
 		float fMax = 0f;
 		foreach (string strLine in plainText.Split('\n'))
 		{
 			fMax = Mathf.Max(fMax, GetWidth(strLine));
 		}
-		return fMax;
+		return (int)fMax;
 	}
 
 	public int GetLineHeight()

@@ -16,6 +16,18 @@ public class T3Lua
 
 	private Script _script;
 
+	static T3Lua()
+	{
+		// MoonSharp takes the UnityEngine stand-in for Unity, tries Unity's script loader (not used
+		// here) and prints its failure on first use; that line is kept off the output.
+		TextWriter twOut = System.Console.Out;
+		System.Console.SetOut(TextWriter.Null);
+		try
+		{ System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Script).TypeHandle); }
+		finally
+		{ System.Console.SetOut(twOut); }
+	}
+
 	public static T3Lua Instance
 	{
 		get

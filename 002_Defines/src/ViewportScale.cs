@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fits a camera to the screen: keeps the screen size and the width factor against the 4:3
-/// design ratio (1080 x 640 scaled), which the rest of the UI uses as well.
+/// Fits a camera to the screen size: keeps the size and the width factor SRoot also uses
+/// (640 * width / height / 1080). Nothing is drawn.
 /// </summary>
 public class ViewportScale : MonoBehaviour
 {

@@ -102,6 +102,7 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public void Rotate(Vector3 eulerAngles) { _qLocalRotation = _qLocalRotation * Quaternion.Euler(eulerAngles); }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
 		readonly bool _bBundle;
 		readonly string _strFolder;
 		AssetBundle _bundle;
+		readonly int _iFrameStarted = Time._iFrame;
 
 		public WWW(string url)
 		{
@@ -38,8 +39,9 @@ namespace UnityEngine
 			return j < 0 ? s : s.Substring(0, j);
 		}
 
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
+		// As in Unity, a download is never done in the frame that starts it.
+		public bool isDone { get { return Time._iFrame > _iFrameStarted; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return _strError; } }
 		public byte[] bytes { get { return _abyData; } }
 		public string text { get { return TextAsset.Decode(_abyData); } }

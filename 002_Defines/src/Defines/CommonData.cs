@@ -478,10 +478,10 @@ namespace Defines {
 			int iResult	= 1;
 			for(; iResult <= 10 ; iResult ++)
 			{
-				int iMin_Level = T3Lua.GetInt("PlayerLevel_idx", iResult, 1);
-				int iMax_Level = T3Lua.GetInt("PlayerLevel_idx", iResult, 2);
+				int iMin = T3Lua.GetInt("PlayerLevel_idx", iResult, 1);
+				int iMax = T3Lua.GetInt("PlayerLevel_idx", iResult, 2);
 				
-				if(iMin_Level <= iTotalValue && iTotalValue <= iMax_Level)
+				if(iMin <= iTotalValue && iTotalValue <= iMax)
 					break;
 			}
 			

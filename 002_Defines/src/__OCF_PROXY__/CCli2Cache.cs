@@ -1,7 +1,7 @@
 namespace __OCF_PROXY__
 {
 	/// <summary>
-	/// Encodes cache requests (ids 1000 to 1069) into one reused writer, rewound at the start of
+	/// Encodes cache requests (ids 1000 to 1077) into one reused writer, rewound at the start of
 	/// every call; each request goes out on the service its caller passes.
 	/// </summary>
 	public class CCli2Cache
@@ -77,6 +77,14 @@ namespace __OCF_PROXY__
 		public static ushort __ENUM_FUNCTION_TYPE_RequestReserveTutorialQuest__ = 1067;
 		public static ushort __ENUM_FUNCTION_TYPE_RequestTutorialReward__ = 1068;
 		public static ushort __ENUM_FUNCTION_TYPE_RequestTutorialSkip__ = 1069;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestTotalRecordInfo__ = 1070;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestOtherLeagueSchedule2__ = 1071;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestTeamTacticAndPositionAndTeamColor__ = 1072;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestFixKeyPlayer__ = 1073;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestTacticAutoChangeOption__ = 1074;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestReserveTeamName__ = 1075;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestPreCreateTeam__ = 1076;
+		public static ushort __ENUM_FUNCTION_TYPE_RequestCreateTeam__ = 1077;
 
 		//.... Member value
 		private BaseNet _kIf;
@@ -650,6 +658,70 @@ namespace __OCF_PROXY__
 				return false;
 
 			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestTutorialSkip__, _kOut.ToArray());
+		}
+		public bool RequestTotalRecordInfo(byte _byServiceType_)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestTotalRecordInfo__, _kOut.ToArray());
+		}
+		public bool RequestOtherLeagueSchedule2(byte _byServiceType_, int nUserNum, int nTeamID)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(nUserNum).Push(nTeamID).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestOtherLeagueSchedule2__, _kOut.ToArray());
+		}
+		public bool RequestTeamTacticAndPositionAndTeamColor(byte _byServiceType_, byte byLineUp, int nLenFormation, byte[] abyFormation, int nLenLineUp, byte[] abyLineUp, int nTeamColor)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(byLineUp).Push(nLenFormation, abyFormation).Push(nLenLineUp, abyLineUp).Push(nTeamColor).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestTeamTacticAndPositionAndTeamColor__, _kOut.ToArray());
+		}
+		public bool RequestFixKeyPlayer(byte _byServiceType_, byte byLineUp, int nLenKeyPlayer, byte[] abyKeyPlayer)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(byLineUp).Push(nLenKeyPlayer, abyKeyPlayer).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestFixKeyPlayer__, _kOut.ToArray());
+		}
+		public bool RequestTacticAutoChangeOption(byte _byServiceType_, byte byLineUp, int nLenChangeInfo, byte[] abyChangeInfo)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(byLineUp).Push(nLenChangeInfo, abyChangeInfo).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestTacticAutoChangeOption__, _kOut.ToArray());
+		}
+		public bool RequestReserveTeamName(byte _byServiceType_, int nLenTeamName, byte[] abyTeamName)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(nLenTeamName, abyTeamName).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestReserveTeamName__, _kOut.ToArray());
+		}
+		public bool RequestPreCreateTeam(byte _byServiceType_, int nLenTeamInfo, byte[] abyTeamInfo)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(nLenTeamInfo, abyTeamInfo).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestPreCreateTeam__, _kOut.ToArray());
+		}
+		public bool RequestCreateTeam(byte _byServiceType_, int nLenTeamName, byte[] abyTeamName, int nLenTeamInfo, byte[] abyTeamInfo)
+		{
+			_kOut.ResetSeek();
+			if(!_kOut.Push(nLenTeamName, abyTeamName).Push(nLenTeamInfo, abyTeamInfo).IsValid())
+				return false;
+
+			return _kIf.Send(_byServiceType_, __ENUM_FUNCTION_TYPE_RequestCreateTeam__, _kOut.ToArray());
 		}
 	}
 }
