@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -203,6 +205,35 @@ namespace UnityEngine
 			go._bPlaceholder = true;
 			Type t = MonoBehaviourType(strName);
 			if (t != null) go.AddComponent(t);
+			return go;
+		}
+
+		// A prefab file (<path>.prefab under Resources) holds what the editor set on a prefab, one line an object:
+		// "child/path<TAB>Component<TAB>field=value<TAB>...", with "." for the prefab's root.
+		internal static GameObject MakePrefab(string strName, string strFile)
+		{
+			GameObject go = MakeAsset(strName);
+			foreach (string strLine in File.ReadAllLines(strFile))
+			{
+				string[] a = strLine.Split('\t');
+				if (a[0].Length == 0 || a[0].StartsWith("#")) continue;
+				Transform t = go._transform;
+				if (a[0] != ".")
+				{
+					foreach (string strPart in a[0].Split('/'))
+						t = ChildNamed(t, strPart) ?? Child(t._gameObject, strPart)._transform;
+				}
+				if (a.Length < 2) continue;
+				Type type = ComponentType(a[1]);
+				Component c = t._gameObject.GetComponent(type);
+				for (int i = 2; i < a.Length; i++)
+				{
+					int k = a[i].IndexOf('=');
+					FieldInfo f = type.GetField(a[i].Substring(0, k), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					string v = a[i].Substring(k + 1);
+					f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, CultureInfo.InvariantCulture));
+				}
+			}
 			return go;
 		}
 

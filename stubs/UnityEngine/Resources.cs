@@ -48,7 +48,7 @@ namespace UnityEngine
 			string strLast = astrPart[astrPart.Length - 1];
 			if (!Directory.Exists(strDir)) return null;
 			string strWant = type == null || type == typeof(Object) ? null
-				: type.IsAssignableFrom(typeof(Texture2D)) ? "image" : type == typeof(TextAsset) ? "text" : "none";
+				: type.IsAssignableFrom(typeof(Texture2D)) ? "image" : type == typeof(TextAsset) ? "text" : type == typeof(GameObject) ? "prefab" : "none";
 			string[] astrFile = Directory.GetFiles(strDir);
 			Array.Sort(astrFile, StringComparer.Ordinal);
 			foreach (string f in astrFile)
@@ -79,6 +79,8 @@ namespace UnityEngine
 				case ".png":
 				case ".jpg":
 					return "image";
+				case ".prefab":
+					return "prefab";
 				case ".txt":
 				case ".lua":
 				case ".bytes":
@@ -92,8 +94,9 @@ namespace UnityEngine
 
 		internal static Object LoadFile(string strFile, Type type)
 		{
-			byte[] data = File.ReadAllBytes(strFile);
 			string strName = Path.GetFileNameWithoutExtension(strFile);
+			if (Kind(strFile) == "prefab") return Placeholders.MakePrefab(strName, strFile);
+			byte[] data = File.ReadAllBytes(strFile);
 			if (Kind(strFile) == "image")
 			{
 				Texture2D tex = new Texture2D(2, 2);

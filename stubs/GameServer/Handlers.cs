@@ -1,0 +1,502 @@
+// Stand-in for the game server's request handling: decodes each request as the game's proxies write it and answers from State with the reply ids of the game's stubs and the payloads LoginNet parses.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using __OCF_PROXY__;
+using __OCF_STUB__;
+
+namespace GameServerStub
+{
+	public partial class GameServer
+	{
+		// Result values the game's login code knows (SRoot.ResponseLogin, SRoot.ResponseGameLogin).
+		public const int RESULT_OK = 0;
+		public const int RESULT_NO_TEAM = 16;
+		public const int RESULT_WRONG_TOKEN = 22;
+		public const int RESULT_NO_USER = 24;
+
+		private Dictionary<ushort, Action<Connection, byte, CIn>> _dicHandler = new Dictionary<ushort, Action<Connection, byte, CIn>>();
+
+		private void InitHandlers()
+		{
+			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginEx__] = RequestLoginEx;
+			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginExFroDev__] = RequestLoginEx;
+			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterGuest__] = RequestRegisterGuest;
+			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterGoogle__] = RequestRegisterGoogle;
+			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterFaceBook__] = RequestRegisterFaceBook;
+
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_Ping__] = Ping;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestGameLogin__] = RequestGameLogin;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCheckScene__] = RequestCheckScene;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPushTokenInfo__] = RequestPushTokenInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestTeamBaseInfo2__] = RequestTeamBaseInfo2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPlayersInfo__] = RequestPlayersInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestInven2__] = RequestInven2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestInvenTicketInfo2__] = RequestInvenTicketInfo2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueSchedule2__] = RequestLeagueSchedule2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueTable2__] = RequestLeagueTable2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestEventInfo__] = RequestEventInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWtInfo__] = RequestWtInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWcContinentInfo__] = RequestWcContinentInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWcNationInfo__] = RequestWcNationInfo;
+
+			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestLetterBoxCount__] = RequestLetterBoxCount;
+			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestGetInfoTeamLetterBox__] = RequestGetInfoTeamLetterBox;
+			InitMissionHandlers();
+		}
+
+		private void Dispatch(Connection c, byte byService, ushort usProtocol, CIn kIn)
+		{
+			Action<Connection, byte, CIn> handler;
+			if (!_dicHandler.TryGetValue(usProtocol, out handler))
+			{
+				Log("no handler for request " + usProtocol + " (service " + byService + ")");
+				return;
+			}
+			Log("<- " + handler.Method.Name);
+			handler(c, byService, kIn);
+		}
+
+		private static string PopString(CIn kIn)
+		{
+			int iLen;
+			byte[] ab;
+			kIn.Pop(out iLen, out ab);
+			return Encoding.UTF8.GetString(ab, 0, iLen);
+		}
+
+		private static COut PushBytes(COut o, byte[] ab)
+		{
+			return o.Push(ab.Length, ab);
+		}
+
+		private static COut PushBytes(COut o, string str)
+		{
+			return PushBytes(o, Encoding.UTF8.GetBytes(str));
+		}
+
+		// A bit array as System.Collections.BitArray reads it: bit i is byte i / 8, bit i % 8.
+		private static byte[] Bits(IEnumerable<int> set, int iBytes)
+		{
+			byte[] ab = new byte[iBytes];
+			foreach (int i in set)
+				if (0 <= i && i < iBytes * 8) ab[i / 8] |= (byte)(1 << (i % 8));
+			return ab;
+		}
+
+		private static Team TeamOf(Connection c)
+		{
+			return c.account == null ? null : c.account.team;
+		}
+
+		//-------------------------------------------------------------------
+		// Login service
+		//-------------------------------------------------------------------
+		private void RequestLoginEx(Connection c, byte byService, CIn kIn)
+		{
+			string strId = PopString(kIn);
+			string strToken = PopString(kIn);
+			Account account = _state.FindAccount(strId);
+			int iResult = RESULT_OK;
+			if (account == null) iResult = RESULT_NO_USER;
+			else if (account.strToken != strToken) iResult = RESULT_WRONG_TOKEN;
+			if (iResult == RESULT_OK) c.account = account;
+			Log("   login " + strId + " -> " + iResult);
+			COut o = new COut().Push(iResult);
+			PushBytes(o, iResult == RESULT_OK ? account.strToken : string.Empty);
+			Send(c, byService, CLogin2Cli.__ENUM_FUNCTION_TYPE_ResponseLogin__, o);
+		}
+
+		private void ReplyRegister(Connection c, byte byService, Account account)
+		{
+			COut o = new COut().Push(RESULT_OK);
+			PushBytes(o, account.strId);
+			PushBytes(o, account.strToken);
+			Send(c, byService, CLogin2Cli.__ENUM_FUNCTION_TYPE_ResponseRegister__, o);
+		}
+
+		private void RequestRegisterGuest(Connection c, byte byService, CIn kIn)
+		{
+			PopString(kIn);
+			byte byUserType;
+			kIn.Pop(out byUserType);
+			ReplyRegister(c, byService, _state.AddAccount("guest" + _state.iNextUserNumber, byUserType));
+		}
+
+		private void RequestRegisterGoogle(Connection c, byte byService, CIn kIn)
+		{
+			PopString(kIn);
+			string strEmail = PopString(kIn);
+			byte byUserType;
+			kIn.Pop(out byUserType);
+			Account account = _state.FindAccount(strEmail);
+			if (account == null) account = _state.AddAccount(strEmail, byUserType);
+			ReplyRegister(c, byService, account);
+		}
+
+		private void RequestRegisterFaceBook(Connection c, byte byService, CIn kIn)
+		{
+			PopString(kIn);
+			string strId = "fb" + PopString(kIn);
+			Account account = _state.FindAccount(strId);
+			if (account == null) account = _state.AddAccount(strId, 0);
+			ReplyRegister(c, byService, account);
+		}
+
+		//-------------------------------------------------------------------
+		// Session
+		//-------------------------------------------------------------------
+		private void Ping(Connection c, byte byService, CIn kIn)
+		{
+		}
+
+		private void RequestCheckScene(Connection c, byte byService, CIn kIn)
+		{
+		}
+
+		private void RequestPushTokenInfo(Connection c, byte byService, CIn kIn)
+		{
+			string strPushToken = PopString(kIn);
+			if (c.account != null) c.account.strPushToken = strPushToken;
+		}
+
+		private void RequestGameLogin(Connection c, byte byService, CIn kIn)
+		{
+			int iResult = RESULT_OK;
+			if (c.account == null) iResult = RESULT_NO_USER;
+			else if (c.account.team == null) iResult = RESULT_NO_TEAM;
+			COut o = new COut().Push(iResult).Push(Clock()).Push((byte)0).Push((byte)0).Push(0, (byte[])null);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseGameLogin__, o);
+		}
+
+		//-------------------------------------------------------------------
+		// Team, players, inventory, tickets
+		//-------------------------------------------------------------------
+		private void RequestTeamBaseInfo2(Connection c, byte byService, CIn kIn)
+		{
+			int iRevision;
+			kIn.Pop(out iRevision);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			League league = _state.league;
+			TableRow row = league.listTable.Find(r => r.iTeamId == team.iTeamId);
+
+			COut b = new COut();
+			b.Push(0);
+			b.Push(league.iSeasonYear).Push(league.iSeasonWeek).Push(league.iSeasonId);
+			b.Push(_state.iLoadTime - (league.iSeasonDay - 1) * 86400).Push(league.iSeasonDay);
+			b.Push(team.iTeamId).Push(c.account.iUserNumber);
+			b.Push(team.strName);
+			b.Push((short)team.iNation).Push((byte)team.iCity);
+			b.Push(league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
+			b.Push(team.iFamePoint).Push(team.iFP).Push(0).Push(team.iDP);
+			b.Push((short)team.iMaxPlayerCount).Push(team.iMaxInvenSlotCount);
+			PushBytes(b, EncodeFormations(team));
+			PushBytes(b, Bits(team.listLineUp, 1));
+			b.Push((short)team.iUniform).Push((short)team.iEmblem);
+			PushBytes(b, Bits(team.listMission, 32));
+			PushBytes(b, Bits(team.listAchievement, 32));
+			b.Push(team.aiTeamColor.Length);
+			for (int i = 0; i < 3; ++i) b.Push(team.aiTeamColor[i]);
+			PushBytes(b, Bits(team.listMissionReward, 32));
+			PushBytes(b, Bits(team.listAchievementReward, 32));
+			PushBytes(b, Bits(team.listMissionReserve, 32));
+			b.Push(team.iSP).Push((byte)team.iSocialTeamCount);
+			PushBytes(b, Bits(team.listTutorialReserve, 8));
+			PushBytes(b, Bits(team.listTutorial, 8));
+			PushBytes(b, Bits(team.listTutorialReward, 8));
+			b.Push(team.iGP);
+			b.Push(team.strNameChange);
+			if (row == null)
+				b.Push(0);
+			else
+			{
+				int iDraw = row.iGames - row.iWin - row.iLose;
+				b.Push(1).Push(league.iGameId).Push(league.iGamesType).Push(league.iGameLevel);
+				b.Push((short)row.iRank).Push((short)row.iGames).Push((short)row.iWin).Push((short)row.iLose).Push((short)iDraw);
+				b.Push((short)row.iGoals).Push((short)row.iConceded).Push((short)(row.iWin * 3 + iDraw));
+			}
+			b.Push(team.listChallengeNation.Count);
+			foreach (int iNation in team.listChallengeNation) b.Push(iNation);
+			foreach (int iLineUp in team.aiMatchLineUp) b.Push((byte)iLineUp);
+
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTeamBaseInfo2__, new COut().Push(iRevision).Push(ab.Length, ab));
+		}
+
+		// The three line-ups' formations as one text bit stream, in the field order AMiscGame.FmtDecodeFormation2 reads.
+		private static byte[] EncodeFormations(Team team)
+		{
+			BitStreamTextEncoding.BITSTREAM_T bst = BitStreamTextEncoding.BitStream_Create(3 * 4096);
+			for (int l = 0; l < (int)Defines.E_LINEUP.MAX; ++l)
+			{
+				int s;
+				for (s = 0; s < vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS; ++s)
+				{
+					int[] aiLoc = s < team.aaiFormation.Length ? team.aaiFormation[s] : new int[] { 0, 0 };
+					BitStreamTextEncoding.BitStream_AddToStream(bst, aiLoc[0], BitStreamTextEncoding.FMT_ENC_EFmtLocVertical);
+					BitStreamTextEncoding.BitStream_AddToStream(bst, aiLoc[1], BitStreamTextEncoding.FMT_ENC_EFmtLocHorizontal);
+				}
+				for (s = 0; s < vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS; ++s)
+				{
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_EFmtLocVertical);
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_EFmtLocHorizontal);
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_EFmtOverlapType);
+				}
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_EFmtAttDefLine);
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_EFmtAttDefLine);
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_VirticalDist);
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 50, BitStreamTextEncoding.FMT_ENC_HundredFloat);
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 50, BitStreamTextEncoding.FMT_ENC_HundredFloat);
+				int iOptions = 2 + 40 + vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS * 40 + 6 + vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS * 6;
+				for (s = 0; s < iOptions; ++s)
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_DetailTacticOption);
+				for (s = 0; s < 23; ++s)
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_KeyPlayerIndex);
+				// Automatic substitutions: off, six sets of an enabled flag and six options.
+				BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
+				for (s = 0; s < 6; ++s)
+				{
+					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
+					for (int j = 0; j < 6; ++j)
+						BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_AutoChangeOption);
+				}
+			}
+			byte[] abText = BitStreamTextEncoding.BitStream_MakeEncodedStringFromBitStream(bst);
+			// The encoder ends the text with a zero byte, which is no part of the text.
+			Array.Resize(ref abText, abText.Length - 1);
+			return abText;
+		}
+
+		private void RequestPlayersInfo(Connection c, byte byService, CIn kIn)
+		{
+			int iRevisionType, iRevisionA, iRevisionB;
+			kIn.Pop(out iRevisionType).Pop(out iRevisionA).Pop(out iRevisionB);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			COut b = new COut();
+			foreach (Player p in team.listPlayer) PushPlayer(b, p);
+			byte[] ab = b.ToArray();
+			COut o = new COut().Push((byte)iRevisionType).Push(iRevisionA).Push(iRevisionB).Push((short)team.listPlayer.Count).Push(ab.Length, ab);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponsePlayersInfo2__, o);
+		}
+
+		// One player as AMiscGame.CreatePlayer reads it.
+		private void PushPlayer(COut b, Player p)
+		{
+			League league = _state.league;
+			b.Push((ulong)p.ui64Id);
+			b.Push(p.strShort).Push(p.strName);
+			b.Push((byte)p.iAge).Push((byte)p.iHeight).Push((byte)p.iWeight);
+			b.Push((ushort)p.iNation).Push(p.iLicense);
+			b.Push((byte)p.iCostLevel).Push((byte)p.iMaxCostLevel).Push((uint)0).Push(p.iExperience);
+			b.Push(p.iResId);
+			b.Push((byte)Enum.Parse<Defines.E_PLAYER_POS_AB>(p.strPos)).Push((byte)p.iPosValue).Push((byte)p.iHealth);
+			byte[] abSlot = new byte[] { (byte)p.iSlot, (byte)p.iSlot, (byte)p.iSlot };
+			PushBytes(b, abSlot);
+			b.Push((byte)0).Push(p.iOriginId).Push(league.iSeasonYear).Push(league.iSeasonWeek).Push(league.iSeasonId);
+			for (int i = 0; i < 16; ++i) b.Push((byte)p.aiPosValue[i]);
+			for (int i = 0; i < 20; ++i) b.Push((byte)p.aiStat[i]);
+			b.Push((byte)p.iEnchantLevel);
+			for (int i = 0; i < 20; ++i) b.Push((byte)0);
+			b.Push(0).Push((byte)p.iCardGrade);
+			PushBytes(b, new byte[12]);
+			b.Push((short)p.iNationality).Push((byte)p.iHairStyle).Push((byte)p.iHairColor);
+			b.Push(0);
+			for (int i = 0; i < 20; ++i) b.Push((byte)0);
+		}
+
+		// One inventory row as LoginNet.ResponseInven2 and ResponseInvenTicketInfo2 read it.
+		private static void PushInven(COut b, int iSlot, int iItemId, int iItemType, int iCount)
+		{
+			b.Push((short)iSlot).Push(iItemId).Push((short)iItemType).Push((short)iCount).Push(0);
+			b.Push((byte)0).Push((short)0).Push(0).Push(0);
+			b.Push(0).Push(0).Push(0);
+			b.Push((byte)0).Push(0).Push(0);
+		}
+
+		private void RequestInven2(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			RefillTickets(team);
+			COut b = new COut().Push((short)(team.listInven.Count + 1));
+			PushInven(b, team.tickets.iSlot, team.tickets.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
+			foreach (InvenItem item in team.listInven) PushInven(b, item.iSlot, item.iItemId, item.iItemType, item.iCount);
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseInven2__, new COut().Push(ab.Length, ab));
+		}
+
+		// Tickets come back one per charge interval up to the maximum, on the server's clock.
+		private void RefillTickets(Team team)
+		{
+			Tickets t = team.tickets;
+			int iNow = Clock();
+			if (t.iCount >= t.iMax)
+			{
+				t.iLastUpdate = iNow;
+				return;
+			}
+			int n = (iNow - t.iLastUpdate) / _state.iTicketChargeSeconds;
+			if (n <= 0) return;
+			t.iCount = Math.Min(t.iMax, t.iCount + n);
+			t.iLastUpdate = t.iCount >= t.iMax ? iNow : t.iLastUpdate + n * _state.iTicketChargeSeconds;
+		}
+
+		private void RequestInvenTicketInfo2(Connection c, byte byService, CIn kIn)
+		{
+			int iCliTime;
+			kIn.Pop(out iCliTime);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			RefillTickets(team);
+			COut b = new COut().Push((short)1);
+			PushInven(b, team.tickets.iSlot, team.tickets.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
+			byte[] ab = b.ToArray();
+			COut o = new COut().Push(iCliTime).Push(Clock()).Push(team.tickets.iLastUpdate).Push(ab.Length, ab);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseInvenTicketInfo2__, o);
+		}
+
+		//-------------------------------------------------------------------
+		// League
+		//-------------------------------------------------------------------
+		private void RequestLeagueSchedule2(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			League league = _state.league;
+			List<Match> listMatch = league.listSchedule.FindAll(m => m.iHome == team.iTeamId || m.iAway == team.iTeamId);
+			COut b = new COut().Push((byte)0).Push((ushort)listMatch.Count);
+			foreach (Match m in listMatch)
+			{
+				bool bHome = m.iHome == team.iTeamId;
+				int iOther = bHome ? m.iAway : m.iHome;
+				TableRow other = league.listTable.Find(r => r.iTeamId == iOther) ?? new TableRow { iTeamId = iOther, strName = string.Empty };
+				b.Push(league.iGameId).Push(m.iScheduleId).Push((uint)m.iTime);
+				b.Push(league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
+				b.Push((ushort)m.iRound).Push((byte)(bHome ? Defines.E_HOMEAWAY.HOME : Defines.E_HOMEAWAY.AWAY));
+				b.Push(other.strName).Push((uint)other.iTeamId).Push(other.iBJ).Push(other.iUserNumber).Push((short)other.iEmblem);
+				b.Push((byte)0).Push((byte)0).Push((byte)0).Push((byte)m.iResult);
+				if (m.iResult == (int)Defines.E_RESULT.RESULT)
+					b.Push((byte)m.iHomeGoals).Push((byte)m.iAwayGoals).Push((byte)Defines.E_REWARD_ICON.HIDE);
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueSchedule2__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		private void RequestLeagueTable2(Connection c, byte byService, CIn kIn)
+		{
+			League league = _state.league;
+			COut b = new COut().Push((ushort)league.listTable.Count);
+			foreach (TableRow r in league.listTable)
+			{
+				b.Push((uint)r.iTeamId).Push(r.iBJ).Push(r.iUserNumber).Push(r.strName).Push(league.iGamesType);
+				b.Push((short)r.iGames).Push((short)r.iWin).Push((short)r.iLose).Push((short)r.iGoals).Push((short)r.iConceded).Push((short)r.iEmblem);
+			}
+			foreach (TableRow r in league.listTable) b.Push((short)r.iRank);
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueTable2__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		//-------------------------------------------------------------------
+		// Events
+		//-------------------------------------------------------------------
+		private void RequestEventInfo(Connection c, byte byService, CIn kIn)
+		{
+			EventInfo events = _state.events;
+			COut b = new COut();
+			b.Push(0);						// sale events
+			b.Push(0);						// first sales
+			b.Push(0);						// potential rates
+			b.Push(0);						// card rates
+			for (int i = 0; i < 6; ++i) b.Push(0);	// potential plus
+			b.Push((uint)0).Push((uint)0);
+			b.Push((short)0);				// trade lists
+			b.Push((short)0);				// trade prices
+			b.Push((short)0);				// trade probabilities
+			b.Push((short)events.listBanner.Count);
+			foreach (Banner banner in events.listBanner)
+				b.Push((byte)banner.iType).Push(banner.iDelay).Push(banner.strPath).Push((uint)banner.iStart).Push((uint)banner.iEnd);
+			b.Push(events.listAttendance.Count);
+			foreach (Attendance a in events.listAttendance)
+				b.Push(a.iItemId).Push(a.strFirst).Push(a.strDaily);
+			b.Push((short)0);				// inventory slots removed
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseEventInfo__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		//-------------------------------------------------------------------
+		// World tour and world challenge
+		//-------------------------------------------------------------------
+		private void RequestWtInfo(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			List<TourTeam> list = _state.listWorldTour;
+			COut b = new COut().Push(list.Count);
+			foreach (TourTeam t in list)
+				b.Push(t.iTeamId).Push(t.iUserNumber).Push(t.strName).Push((short)t.iEmblem).Push(t.iLevel).Push(t.iItemId).Push((short)t.iFund).Push((short)t.iDP);
+			byte[] ab = b.ToArray();
+			int iBytes = Math.Max(1, (list.Count + 7) / 8);
+			byte[] abCleared = Bits(team.listWorldTourCleared, iBytes);
+			byte[] abDaily = new byte[iBytes];
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWtInfo__, new COut().Push(0).Push(ab.Length, ab).Push(abCleared.Length, abCleared).Push(abDaily.Length, abDaily));
+		}
+
+		private void RequestWcContinentInfo(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			COut b = new COut().Push(0).Push(_state.listContinent.Count);
+			foreach (Continent ct in _state.listContinent) b.Push(ct.iNum).Push(ct.iRewardItemId);
+			byte[] ab = b.ToArray();
+			byte[] abCleared = Bits(team.listContinentCleared, 2);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWcContinentInfo__, new COut().Push(0).Push(ab.Length, ab).Push(abCleared.Length, abCleared));
+		}
+
+		private void RequestWcNationInfo(Connection c, byte byService, CIn kIn)
+		{
+			int iContinent;
+			kIn.Pop(out iContinent);
+			List<Nation> list = _state.listNation.FindAll(n => n.iContinent == iContinent);
+			int iClearTotal = 0;
+			List<int> listCleared = new List<int>();
+			for (int i = 0; i < list.Count; ++i)
+			{
+				iClearTotal += list[i].iClearCount;
+				if (list[i].iClearCount >= list[i].iTotalCount) listCleared.Add(i);
+			}
+			COut b = new COut().Push(iClearTotal).Push(list.Count);
+			foreach (Nation n in list) b.Push(n.iNation).Push(n.iRewardItemId).Push(n.iClearCount).Push(n.iTotalCount);
+			byte[] ab = b.ToArray();
+			byte[] abCleared = Bits(listCleared, 2);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWcNationInfo__, new COut().Push(0).Push(iContinent).Push(ab.Length, ab).Push(abCleared.Length, abCleared));
+		}
+
+		//-------------------------------------------------------------------
+		// Message service: the letter box
+		//-------------------------------------------------------------------
+		private void RequestLetterBoxCount(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			Send(c, byService, CMessage2Cli.__ENUM_FUNCTION_TYPE_ResponseLetterBoxCount__, new COut().Push(team.listMail.Count));
+		}
+
+		private void RequestGetInfoTeamLetterBox(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			COut b = new COut().Push(team.listMail.Count);
+			foreach (Mail m in team.listMail)
+			{
+				b.Push(m.iIndex).Push(m.iIndex).Push((short)m.iType).Push(m.strMessage);
+				b.Push(m.iItemId).Push((short)m.iItemType).Push(m.iFP).Push(m.iDP);
+				b.Push((uint)m.iRegDate).Push((uint)m.iExpireDate).Push((uint)m.iExpireDate).Push((byte)1);
+				b.Push(m.iSendTeamId).Push(m.iSendUserNumber).Push(m.strSendTeamName).Push((short)m.iSendEmblem);
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CMessage2Cli.__ENUM_FUNCTION_TYPE_ResponseGetInfoTeamLetterBox__, new COut().Push(ab.Length, ab));
+		}
+	}
+}

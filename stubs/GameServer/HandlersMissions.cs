@@ -1,0 +1,188 @@
+// Stand-in for the game server's daily quests, tutorial rewards and shop: answers from State and changes the team's currencies, as the game's stubs and LoginNet read the replies.
+using System;
+using __OCF_PROXY__;
+using __OCF_STUB__;
+
+namespace GameServerStub
+{
+	public partial class GameServer
+	{
+		// The code names no value for these two refusals; they are the stand-in's own (PopupError shows "Error Code [n]").
+		public const int ERROR_QUEST_NOT_DONE = 320;
+		public const int ERROR_ALREADY_REWARDED = 321;
+
+		private void InitMissionHandlers()
+		{
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestReserveQuest__] = RequestReserveQuest;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestRewardQuest__] = RequestRewardQuest;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestReserveTutorialQuest__] = RequestReserveTutorialQuest;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestTutorialReward__] = RequestTutorialReward;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestTutorialSkip__] = RequestTutorialSkip;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestBuyItem__] = RequestBuyItem;
+		}
+
+		private void NotifyError(Connection c, int iError)
+		{
+			Log("   error " + iError);
+			Send(c, Defines.E_SERVICE.CACHE, CCache2Cli.__ENUM_FUNCTION_TYPE_NotifyError__, new COut().Push(iError));
+		}
+
+		private static void Give(Team team, Reward reward)
+		{
+			if (reward == null) return;
+			if (reward.iType == 0) team.iFP += reward.iValue;
+			else if (reward.iType == 1) team.iDP += reward.iValue;
+			else if (reward.iType == 2) team.iGP += reward.iValue;
+		}
+
+		//-------------------------------------------------------------------
+		// Daily quests: the client sends (index in its sheet, mission id)
+		//-------------------------------------------------------------------
+		private void RequestReserveQuest(Connection c, byte byService, CIn kIn)
+		{
+			int iIndex, iMissionId;
+			kIn.Pop(out iIndex).Pop(out iMissionId);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			if (!team.listMissionReserve.Contains(iIndex)) team.listMissionReserve.Add(iIndex);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseReserveQuest__, new COut().Push(iIndex));
+		}
+
+		private void RequestRewardQuest(Connection c, byte byService, CIn kIn)
+		{
+			int iIndex, iMissionId;
+			kIn.Pop(out iIndex).Pop(out iMissionId);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			if (team.listMissionReward.Contains(iIndex))
+			{
+				NotifyError(c, ERROR_ALREADY_REWARDED);
+				return;
+			}
+			if (!team.listMission.Contains(iIndex))
+			{
+				NotifyError(c, ERROR_QUEST_NOT_DONE);
+				return;
+			}
+			Give(team, _state.listQuest.Find(r => r.iId == iMissionId));
+			team.listMissionReward.Add(iIndex);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseRewardQuest__, new COut().Push(iIndex).Push(team.iFP).Push(team.iDP));
+		}
+
+		//-------------------------------------------------------------------
+		// Tutorial: quest indices from 101001, slot 0 the home tutorial; its reward arrives as a letter
+		//-------------------------------------------------------------------
+		private void RequestReserveTutorialQuest(Connection c, byte byService, CIn kIn)
+		{
+			int iMissionType;
+			kIn.Pop(out iMissionType);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			if (!team.listTutorialReserve.Contains(iMissionType)) team.listTutorialReserve.Add(iMissionType);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseReserveTutorialQuest__, new COut().Push(iMissionType));
+		}
+
+		private void RequestTutorialReward(Connection c, byte byService, CIn kIn)
+		{
+			int iIdx;
+			kIn.Pop(out iIdx);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			int iSlot = iIdx - (int)E_MISSIONS_INDEX.TUTORIAL_START - 1;
+			if (team.listTutorialReward.Contains(iSlot))
+			{
+				NotifyError(c, ERROR_ALREADY_REWARDED);
+				return;
+			}
+			if (!team.listTutorial.Contains(iSlot)) team.listTutorial.Add(iSlot);
+			team.listTutorialReward.Add(iSlot);
+			Reward reward = _state.listTutorialQuest.Find(r => r.iId == iIdx);
+			if (reward != null)
+			{
+				Mail mail = new Mail();
+				mail.iIndex = team.listMail.Count == 0 ? 1 : team.listMail[team.listMail.Count - 1].iIndex + 1;
+				mail.iType = 1;
+				mail.strMessage = "TUTORIAL";
+				mail.iFP = reward.iType == 0 ? reward.iValue : 0;
+				mail.iDP = reward.iType == 1 ? reward.iValue : 0;
+				mail.iRegDate = Clock();
+				mail.iExpireDate = mail.iRegDate + 30 * 86400;
+				team.listMail.Add(mail);
+			}
+			COut o = new COut().Push(iIdx).Push(team.iFP).Push(team.iDP).Push((uint)0, (byte[])null);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTutorialReward__, o);
+		}
+
+		// Skipping marks the tutorial done with no reward; the game expects no reply.
+		private void RequestTutorialSkip(Connection c, byte byService, CIn kIn)
+		{
+			int iIdx;
+			kIn.Pop(out iIdx);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			int iSlot = iIdx - (int)E_MISSIONS_INDEX.TUTORIAL_START - 1;
+			if (!team.listTutorial.Contains(iSlot)) team.listTutorial.Add(iSlot);
+			if (!team.listTutorialReward.Contains(iSlot)) team.listTutorialReward.Add(iSlot);
+		}
+
+		//-------------------------------------------------------------------
+		// Shop: GP, FP and tickets bought with FP or GP
+		//-------------------------------------------------------------------
+		private void RequestBuyItem(Connection c, byte byService, CIn kIn)
+		{
+			int iStoreItemId;
+			kIn.Pop(out iStoreItemId);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			ShopItem item = _state.listShop.Find(s => s.iItemId == iStoreItemId);
+			COut b = new COut();
+			if (item != null)
+			{
+				if (team.iFP < item.iPriceFP)
+				{
+					NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_NOTENOUGHFUND);
+					return;
+				}
+				if (team.iGP < item.iPriceGP)
+				{
+					NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_BILLINGINSUFFICIENTGOLDENBALL);
+					return;
+				}
+				team.iFP -= item.iPriceFP;
+				team.iGP -= item.iPriceGP;
+				b.Push((byte)item.iItemType);
+				if (item.iItemType == (int)Defines.E_ITEMTYPE.GOLDENBALL)
+				{
+					team.iGP += item.iCount;
+					b.Push(team.iGP);
+				}
+				else if (item.iItemType == (int)Defines.E_ITEMTYPE.GAMEMONEY)
+				{
+					team.iFP += item.iCount;
+					b.Push(team.iFP);
+				}
+				else
+				{
+					RefillTickets(team);
+					team.tickets.iCount += item.iCount;
+					b.Push(1);
+					PushInven(b, team.tickets.iSlot, item.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
+				}
+				// The new golden-ball total rides as the bonus, which the game applies as a total.
+				b.Push((byte)Defines.E_CURRENCY.GOLDENBALL).Push(team.iGP);
+			}
+			byte[] abInfo = b.ToArray();
+			COut o = new COut().Push(iStoreItemId);
+			if (abInfo.Length == 0)
+				o.Push(0, (byte[])null);
+			else
+			{
+				COut kInfo = new COut().Push(abInfo.Length).Push(abInfo);
+				byte[] ab = kInfo.ToArray();
+				o.Push(ab.Length, ab);
+			}
+			o.Push(0).Push(team.iFP).Push(0).Push(team.iDP).Push(0).Push(0, (byte[])null).Push(team.iGP);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBuyItem__, o);
+		}
+	}
+}
