@@ -14,8 +14,18 @@ public sealed class GameSession : IDisposable
 
 	public GameSession()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
-		Server = new GameServer(T3Lua.GetInt("LOGIN_PORT"));
+		string strData = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", strData);
+		int iPort = T3Lua.GetInt("LOGIN_PORT");
+		// GAME_TEST_PORT moves one test run to another port, through the game's own external Lua settings.
+		string strPort = Environment.GetEnvironmentVariable("GAME_TEST_PORT");
+		if (!string.IsNullOrEmpty(strPort))
+		{
+			iPort = int.Parse(strPort);
+			Directory.CreateDirectory(Path.Combine(strData, "persistent", "lua"));
+			File.WriteAllText(Path.Combine(strData, "persistent", "lua", "port.lua"), "LOGIN_PORT = " + iPort);
+		}
+		Server = new GameServer(iPort);
 		Server.Verbose = false;
 		Server.Start();
 		Loop.Reset();
