@@ -26,24 +26,27 @@ public static class ClientSocketManager
 	{
 		foreach (ClientSocket cs in _listSocket.ToArray())
 		{
-			if (cs.Process())
-			{
-				_listSocket.Remove(cs);
+			// A socket DisconnectAll already dropped (from inside its own callback) is not reported again.
+			if (cs.Process() && _listSocket.Remove(cs))
 				cs.FireDisconnected();
-			}
 		}
 	}
 
 	/// <summary>
-	/// Closes every socket now; each one's disconnect delegate fires at the next Check.
+	/// Closes every socket now and fires each one's disconnect delegate before returning, so what
+	/// the caller shows next (a sign-in failure) is not covered by the disconnect's own message.
 	/// </summary>
 	public static void DisconnectAll()
 	{
-		foreach (ClientSocket cs in _listSocket)
+		ClientSocket[] acs = _listSocket.ToArray();
+		_listSocket.Clear();
+		foreach (ClientSocket cs in acs)
 		{
 			cs.Disconnect(6);
 			cs.OnDisconnect();
 		}
+		foreach (ClientSocket cs in acs)
+			cs.FireDisconnected();
 	}
 
 	public static void RemoveDelegate(string strName

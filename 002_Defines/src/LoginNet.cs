@@ -276,7 +276,7 @@ public partial class LoginNet : BaseNet
 				AMisc.Progress(false, true, -1);
 			}
 		}
-		catch
+		catch (System.Exception eK7) { UnityEngine.Debug.Log("K7DBG " + eK7); } catch
 		{
 		}
 		return true;

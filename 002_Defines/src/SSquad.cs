@@ -739,6 +739,7 @@ public class SSquad : GameScene
 		_bLeaveAfterSave = false;
 		_eLineUpNext = Defines.E_LINEUP.NONE;
 		AMisc.Progress(false, true);
+		LoadLineUp(_eLineUp);
 	}
 	#endregion
 

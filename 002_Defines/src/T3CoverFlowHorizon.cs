@@ -53,8 +53,8 @@ public class T3CoverFlowHorizon : T3BaseScrollView
 		_goScroll.transform.localPosition = new Vector3(base.transform.localPosition.x, 0f, 0f);
 
 		GameObject goCell = null;
-		int iMin = Mathf.Min(_Adapter.getShuttleCount(), _Adapter.getCount());
-		for (int i = 0; i < iMin; i++)
+		// Every recycled cell is made; cells past the data go out through the adapter, which hides them.
+		for (int i = 0; i < _Adapter.getShuttleCount(); i++)
 		{
 			GameObject goObject = _Adapter.getShuttleView(ref goCell, i);
 			exSprite sprite = goObject.GetComponent<exSprite>();
@@ -63,11 +63,11 @@ public class T3CoverFlowHorizon : T3BaseScrollView
 			Shuttle shuttle = new Shuttle();
 			shuttle.iIdx = i;
 			shuttle.iPosition = i;
-			shuttle.bIn = true;
+			shuttle.bIn = i < _Adapter.getCount();
 			shuttle.sprite = sprite;
 			_listShuttle.Add(shuttle);
 
-			StartCoroutine(_Adapter.getShuttleIn(sprite, i, i));
+			StartCoroutine(shuttle.bIn ? _Adapter.getShuttleIn(sprite, i, i) : _Adapter.getShuttleOut(sprite, i, i));
 		}
 
 		_Adapter.Complete();
@@ -183,14 +183,12 @@ public class T3CoverFlowHorizon : T3BaseScrollView
 			if (0 <= iPosition && iPosition < _Adapter.getCount())
 			{
 				tmp.bIn = true;
-				tmp.sprite.gameObject.SetActive(true);
 				StartCoroutine(_Adapter.getShuttleIn(tmp.sprite, tmp.iIdx, iPosition));
 			}
 			else if (tmp.bIn)
 			{
 				tmp.bIn = false;
 				StartCoroutine(_Adapter.getShuttleOut(tmp.sprite, tmp.iIdx, iPosition));
-				tmp.sprite.gameObject.SetActive(false);
 			}
 		}
 	}

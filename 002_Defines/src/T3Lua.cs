@@ -41,6 +41,8 @@ public class T3Lua
 	public void Install()
 	{
 		_script = new Script(CoreModules.Preset_SoftSandbox);
+		// The match engine's step, which AiManager calls through Lua each AI cycle.
+		_script.Globals["etadpuhctamia"] = (System.Func<int>)FcmCallback.Step;
 		foreach (string strFile in _astrLuaFiles)
 		{
 			TextAsset text = Resources.Load(strFile) as TextAsset;
@@ -116,7 +118,8 @@ public class T3Lua
 			{ return null; }
 
 			bool bColumn = 2 <= aiIndex.Length && i == aiIndex.Length - 1;
-			v = v.Table.Get(bColumn ? aiIndex[i] + 1 : aiIndex[i]);
+			// A number key reaches index 0 too, which Lua keeps outside the array part.
+			v = v.Table.Get(DynValue.NewNumber(bColumn ? aiIndex[i] + 1 : aiIndex[i]));
 		}
 		return v;
 	}

@@ -43,6 +43,13 @@ namespace GameServerStub
 			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestLetterBoxCount__] = RequestLetterBoxCount;
 			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestGetInfoTeamLetterBox__] = RequestGetInfoTeamLetterBox;
 			InitMissionHandlers();
+			InitSocialHandlers();
+			InitShopHandlers();
+			InitSquadHandlers();
+			InitCardHandlers();
+			InitLeagueHandlers();
+			InitMatchHandlers();
+			InitTeamCreateHandlers();
 		}
 
 		private void Dispatch(Connection c, byte byService, ushort usProtocol, CIn kIn)
@@ -148,10 +155,14 @@ namespace GameServerStub
 		//-------------------------------------------------------------------
 		private void Ping(Connection c, byte byService, CIn kIn)
 		{
+			if (c.account != null) c.account.iLastPing = Clock();
 		}
 
 		private void RequestCheckScene(Connection c, byte byService, CIn kIn)
 		{
+			int iPriority;
+			kIn.Pop(out iPriority);
+			if (c.account != null) c.account.iScenePriority = iPriority;
 		}
 
 		private void RequestPushTokenInfo(Connection c, byte byService, CIn kIn)
@@ -167,6 +178,8 @@ namespace GameServerStub
 			else if (c.account.team == null) iResult = RESULT_NO_TEAM;
 			COut o = new COut().Push(iResult).Push(Clock()).Push((byte)0).Push((byte)0).Push(0, (byte[])null);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseGameLogin__, o);
+			NotifyLoginInfo(c, byService);
+			NotifyConnectedServer(c);
 		}
 
 		//-------------------------------------------------------------------
@@ -230,6 +243,7 @@ namespace GameServerStub
 			BitStreamTextEncoding.BITSTREAM_T bst = BitStreamTextEncoding.BitStream_Create(3 * 4096);
 			for (int l = 0; l < (int)Defines.E_LINEUP.MAX; ++l)
 			{
+				if (WriteSavedFormation(bst, team, l)) continue;
 				int s;
 				for (s = 0; s < vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS; ++s)
 				{
@@ -292,13 +306,13 @@ namespace GameServerStub
 			b.Push((byte)p.iCostLevel).Push((byte)p.iMaxCostLevel).Push((uint)0).Push(p.iExperience);
 			b.Push(p.iResId);
 			b.Push((byte)Enum.Parse<Defines.E_PLAYER_POS_AB>(p.strPos)).Push((byte)p.iPosValue).Push((byte)p.iHealth);
-			byte[] abSlot = new byte[] { (byte)p.iSlot, (byte)p.iSlot, (byte)p.iSlot };
+			byte[] abSlot = new byte[] { (byte)SlotOf(p, 0), (byte)SlotOf(p, 1), (byte)SlotOf(p, 2) };
 			PushBytes(b, abSlot);
 			b.Push((byte)0).Push(p.iOriginId).Push(league.iSeasonYear).Push(league.iSeasonWeek).Push(league.iSeasonId);
 			for (int i = 0; i < 16; ++i) b.Push((byte)p.aiPosValue[i]);
 			for (int i = 0; i < 20; ++i) b.Push((byte)p.aiStat[i]);
 			b.Push((byte)p.iEnchantLevel);
-			for (int i = 0; i < 20; ++i) b.Push((byte)0);
+			for (int i = 0; i < 20; ++i) b.Push((byte)p.iEnchantLevel);	// each enchant level adds 1 to every ability (CardRules)
 			b.Push(0).Push((byte)p.iCardGrade);
 			PushBytes(b, new byte[12]);
 			b.Push((short)p.iNationality).Push((byte)p.iHairStyle).Push((byte)p.iHairColor);
@@ -373,12 +387,12 @@ namespace GameServerStub
 				int iOther = bHome ? m.iAway : m.iHome;
 				TableRow other = league.listTable.Find(r => r.iTeamId == iOther) ?? new TableRow { iTeamId = iOther, strName = string.Empty };
 				b.Push(league.iGameId).Push(m.iScheduleId).Push((uint)m.iTime);
-				b.Push(league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
+				b.Push(m.iGamesType != 0 ? m.iGamesType : league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
 				b.Push((ushort)m.iRound).Push((byte)(bHome ? Defines.E_HOMEAWAY.HOME : Defines.E_HOMEAWAY.AWAY));
 				b.Push(other.strName).Push((uint)other.iTeamId).Push(other.iBJ).Push(other.iUserNumber).Push((short)other.iEmblem);
-				b.Push((byte)0).Push((byte)0).Push((byte)0).Push((byte)m.iResult);
+				b.Push((byte)m.iHomeLineUp).Push((byte)m.iAwayLineUp).Push((byte)0).Push((byte)m.iResult);
 				if (m.iResult == (int)Defines.E_RESULT.RESULT)
-					b.Push((byte)m.iHomeGoals).Push((byte)m.iAwayGoals).Push((byte)Defines.E_REWARD_ICON.HIDE);
+					b.Push((byte)m.iHomeGoals).Push((byte)m.iAwayGoals).Push((byte)(Rewarded(m, team) ? Defines.E_REWARD_ICON.HIDE : Defines.E_REWARD_ICON.SHOW));
 			}
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueSchedule2__, new COut().Push((uint)ab.Length, ab));
@@ -407,13 +421,10 @@ namespace GameServerStub
 			COut b = new COut();
 			b.Push(0);						// sale events
 			b.Push(0);						// first sales
-			b.Push(0);						// potential rates
-			b.Push(0);						// card rates
+			PushPowerUpRates(b);			// potential rates, card rates (HandlersCards)
 			for (int i = 0; i < 6; ++i) b.Push(0);	// potential plus
 			b.Push((uint)0).Push((uint)0);
-			b.Push((short)0);				// trade lists
-			b.Push((short)0);				// trade prices
-			b.Push((short)0);				// trade probabilities
+			PushTradeTables(b);
 			b.Push((short)events.listBanner.Count);
 			foreach (Banner banner in events.listBanner)
 				b.Push((byte)banner.iType).Push(banner.iDelay).Push(banner.strPath).Push((uint)banner.iStart).Push((uint)banner.iEnd);
@@ -423,6 +434,7 @@ namespace GameServerStub
 			b.Push((short)0);				// inventory slots removed
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseEventInfo__, new COut().Push((uint)ab.Length, ab));
+			NotifyEventDone(c, byService);
 		}
 
 		//-------------------------------------------------------------------

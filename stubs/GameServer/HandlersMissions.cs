@@ -1,4 +1,4 @@
-// Stand-in for the game server's daily quests, tutorial rewards and shop: answers from State and changes the team's currencies, as the game's stubs and LoginNet read the replies.
+// Stand-in for the game server's daily quests and tutorial rewards (the shop is in HandlersShop.cs): answers from State and changes the team's currencies, as the game's stubs and LoginNet read the replies.
 using System;
 using __OCF_PROXY__;
 using __OCF_STUB__;
@@ -18,7 +18,6 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestReserveTutorialQuest__] = RequestReserveTutorialQuest;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestTutorialReward__] = RequestTutorialReward;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestTutorialSkip__] = RequestTutorialSkip;
-			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestBuyItem__] = RequestBuyItem;
 		}
 
 		private void NotifyError(Connection c, int iError)
@@ -111,9 +110,10 @@ namespace GameServerStub
 			}
 			COut o = new COut().Push(iIdx).Push(team.iFP).Push(team.iDP).Push((uint)0, (byte[])null);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTutorialReward__, o);
+			NotifyTutorialDone(c, team);
 		}
 
-		// Skipping marks the tutorial done with no reward; the game expects no reply.
+		// Skipping marks the tutorial done with no reward; the game gets only the completion notice.
 		private void RequestTutorialSkip(Connection c, byte byService, CIn kIn)
 		{
 			int iIdx;
@@ -123,66 +123,7 @@ namespace GameServerStub
 			int iSlot = iIdx - (int)E_MISSIONS_INDEX.TUTORIAL_START - 1;
 			if (!team.listTutorial.Contains(iSlot)) team.listTutorial.Add(iSlot);
 			if (!team.listTutorialReward.Contains(iSlot)) team.listTutorialReward.Add(iSlot);
-		}
-
-		//-------------------------------------------------------------------
-		// Shop: GP, FP and tickets bought with FP or GP
-		//-------------------------------------------------------------------
-		private void RequestBuyItem(Connection c, byte byService, CIn kIn)
-		{
-			int iStoreItemId;
-			kIn.Pop(out iStoreItemId);
-			Team team = TeamOf(c);
-			if (team == null) return;
-			ShopItem item = _state.listShop.Find(s => s.iItemId == iStoreItemId);
-			COut b = new COut();
-			if (item != null)
-			{
-				if (team.iFP < item.iPriceFP)
-				{
-					NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_NOTENOUGHFUND);
-					return;
-				}
-				if (team.iGP < item.iPriceGP)
-				{
-					NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_BILLINGINSUFFICIENTGOLDENBALL);
-					return;
-				}
-				team.iFP -= item.iPriceFP;
-				team.iGP -= item.iPriceGP;
-				b.Push((byte)item.iItemType);
-				if (item.iItemType == (int)Defines.E_ITEMTYPE.GOLDENBALL)
-				{
-					team.iGP += item.iCount;
-					b.Push(team.iGP);
-				}
-				else if (item.iItemType == (int)Defines.E_ITEMTYPE.GAMEMONEY)
-				{
-					team.iFP += item.iCount;
-					b.Push(team.iFP);
-				}
-				else
-				{
-					RefillTickets(team);
-					team.tickets.iCount += item.iCount;
-					b.Push(1);
-					PushInven(b, team.tickets.iSlot, item.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
-				}
-				// The new golden-ball total rides as the bonus, which the game applies as a total.
-				b.Push((byte)Defines.E_CURRENCY.GOLDENBALL).Push(team.iGP);
-			}
-			byte[] abInfo = b.ToArray();
-			COut o = new COut().Push(iStoreItemId);
-			if (abInfo.Length == 0)
-				o.Push(0, (byte[])null);
-			else
-			{
-				COut kInfo = new COut().Push(abInfo.Length).Push(abInfo);
-				byte[] ab = kInfo.ToArray();
-				o.Push(ab.Length, ab);
-			}
-			o.Push(0).Push(team.iFP).Push(0).Push(team.iDP).Push(0).Push(0, (byte[])null).Push(team.iGP);
-			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBuyItem__, o);
+			NotifyTutorialDone(c, team);
 		}
 	}
 }

@@ -20,9 +20,26 @@ namespace GameServerStub
 		public List<Continent> listContinent = new List<Continent>();
 		public List<Nation> listNation = new List<Nation>();
 		public EventInfo events = new EventInfo();
+		// The chat service's channels and the notices on its board, sent on entering a channel with the front board's
+		// standing ticker notice ("x_10_text": the text by language, 10 English).
+		public List<ChatChannel> listChatChannel = new List<ChatChannel>();
+		public List<BoardMsg> listBoardMsg = new List<BoardMsg>();
+		public string strFrontBoard = string.Empty;
+		public Ranking ranking = new Ranking();
+		public TradeInfo trade = new TradeInfo();
 		public List<Reward> listQuest = new List<Reward>();
 		public List<Reward> listTutorialQuest = new List<Reward>();
+		// The reward of each achievement (by achievement id), as Mission in Tables.lua.
+		public List<Reward> listAchievementSheet = new List<Reward>();
 		public List<ShopItem> listShop = new List<ShopItem>();
+		public CardRules cards = new CardRules();
+		// Player cards the packs hand out, in turn; each copy gets the next player id.
+		public List<Player> listCardPool = new List<Player>();
+		public ulong ui64NextPlayerId = 200001;
+		public int iNextCardPool;
+		public int iNextOrderNum = 1;
+		public List<Coupon> listCoupon = new List<Coupon>();
+		public TeamCreate teamCreate = new TeamCreate();
 
 		static readonly JsonSerializerOptions _options = new JsonSerializerOptions
 		{
@@ -51,6 +68,11 @@ namespace GameServerStub
 			{
 				banner.iStart += iNow;
 				banner.iEnd += iNow;
+			}
+			foreach (MenuMark mark in state.events.listMenuMark)
+			{
+				mark.iStart += iNow;
+				mark.iEnd += iNow;
 			}
 			return state;
 		}
@@ -86,6 +108,11 @@ namespace GameServerStub
 		public int iUserNumber;
 		public string strPushToken = string.Empty;
 		public Team team;
+		// The last keep-alive (server time) and the priority of the scene the game last opened.
+		public int iLastPing;
+		public int iScenePriority;
+		// The team name reserved before the team is created.
+		public string strReservedName;
 	}
 
 	public class Team
@@ -111,6 +138,8 @@ namespace GameServerStub
 		public List<int> listLineUp = new List<int> { 0 };
 		// Field location (line, column) of formation slots 0..10, slot 0 the goalkeeper.
 		public int[][] aaiFormation = new int[0][];
+		// A line-up's formation as the squad screen last saved it (null: the one above).
+		public Formation[] aFormation = new Formation[3];
 		// Line-ups chosen for world tour, world challenge, ranked and friend matches.
 		public int[] aiMatchLineUp = new int[] { 0, 0, 0, 0 };
 		public List<int> listChallengeNation = new List<int>();
@@ -120,6 +149,8 @@ namespace GameServerStub
 		public List<int> listMissionReserve = new List<int>();
 		public List<int> listAchievement = new List<int>();
 		public List<int> listAchievementReward = new List<int>();
+		// Progress towards each achievement (by achievement id).
+		public List<Progress> listAchievementProgress = new List<Progress>();
 		public List<int> listTutorialReserve = new List<int>();
 		public List<int> listTutorial = new List<int>();
 		public List<int> listTutorialReward = new List<int>();
@@ -129,7 +160,19 @@ namespace GameServerStub
 		public List<InvenItem> listInven = new List<InvenItem>();
 		public Tickets tickets = new Tickets();
 		public List<int> listFriend = new List<int>();
+		// Friend requests not yet answered: from teams that asked this team, and to teams it asked.
+		public List<int> listFriendAsking = new List<int>();
+		public List<int> listFriendAsked = new List<int>();
 		public List<Mail> listMail = new List<Mail>();
+		// Attendance stamps (1..28, a new one on the first login of a server day, the day as seconds / 86400)
+		// and the event ids whose rewards were given but not yet announced to the game.
+		public int iAttendCount;
+		public int iAttendDay;
+		public List<int> listEventDone = new List<int>();
+		public List<string> listCouponUsed = new List<string>();
+		// The lucky ball whose second draw is open (0 none) and the prizes left in its balls.
+		public int iGachaItemId;
+		public List<int> listGachaPrize = new List<int>();
 	}
 
 	public class Player
@@ -151,8 +194,11 @@ namespace GameServerStub
 		public int iHealth = 100;
 		// Formation slot in every line-up: 0..10 starting, 11..17 bench, 100 none.
 		public int iSlot = 100;
+		// Formation slot in each line-up once the squad screen saved one (null: iSlot in all).
+		public int[] aiLineUpSlot;
 		public int iOriginId;
-		public int iCardGrade = 1;
+		// Defines.E_CARDGRADE: 0 a normal card, 1 rare, 2 star player, 3 star player rare.
+		public int iCardGrade;
 		public int iEnchantLevel;
 		public int iNationality;
 		public int iHairStyle;
@@ -160,6 +206,15 @@ namespace GameServerStub
 		public int[] aiPosValue = new int[16];
 		// 20 abilities: a field player's 0..19, a goalkeeper's 0..3 and 8..23.
 		public int[] aiStat = new int[20];
+	}
+
+	// The values of one formation in the order the game's formation text holds them: the fields up to the
+	// key players (AMiscGame.FmtEncodeFormation), then the automatic substitutions (its all-enable flag,
+	// six sets of an enable flag and six options).
+	public class Formation
+	{
+		public int[] aiField;
+		public int[] aiAutoChange;
 	}
 
 	public class InvenItem
@@ -208,6 +263,8 @@ namespace GameServerStub
 		public int iSeasonDay = 1;
 		public List<TableRow> listTable = new List<TableRow>();
 		public List<Match> listSchedule = new List<Match>();
+		// The league's clubs that no account plays: their squads for another team's page.
+		public List<Team> listClub = new List<Team>();
 	}
 
 	public class TableRow
@@ -232,10 +289,27 @@ namespace GameServerStub
 		public int iRound;
 		public int iHome;
 		public int iAway;
-		// Defines.E_RESULT: 0 none, 1 result (goals are then sent).
+		// Defines.E_RESULT: 0 none, 1 result (goals are then sent), 3 ready (the next match).
 		public int iResult;
 		public int iHomeGoals;
 		public int iAwayGoals;
+		// Defines.E_GAMESTYPE; 0 the league's (a friendly match is USERFRIENDLY).
+		public int iGamesType;
+		// The line-up (Defines.E_LINEUP) each side plays it with.
+		public int iHomeLineUp;
+		public int iAwayLineUp;
+		// A match played before the server started: its goals, and the teams that took its reward.
+		public List<Goal> listGoal = new List<Goal>();
+		public List<int> listRewarded = new List<int>();
+	}
+
+	public class Goal
+	{
+		public int iTeamId;
+		public int iMin;
+		public int iSec;
+		public ulong ui64Scorer;
+		public ulong ui64Assist;
 	}
 
 	public class TourTeam
@@ -265,7 +339,15 @@ namespace GameServerStub
 		public int iTotalCount;
 	}
 
-	// The reward of a daily quest (by mission id) or a tutorial quest (by its index, 101001 on): iType 0 FP, 1 DP, 2 GP.
+	// Progress towards an achievement: its count so far and the count it needs.
+	public class Progress
+	{
+		public int iId;
+		public int iCurrent;
+		public int iGoal;
+	}
+
+	// The reward of a daily quest (by mission id), a tutorial quest (by its index, 101001 on) or an achievement (by its id): iType 0 FP, 1 DP, 2 GP.
 	public class Reward
 	{
 		public int iId;
@@ -273,7 +355,10 @@ namespace GameServerStub
 		public int iValue;
 	}
 
-	// A shop item sold for FP or GP; iItemType 91 GP, 92 FP, 93 tickets (the three the server sells here).
+	// A shop item sold for FP or GP, by its item type (SetResponseBuyItem): 11 player cards, 12 a giant card,
+	// 31 DP, 33/34 emblem/uniform, 37 player slots, 82 lucky ball, 83 roulette, 91 GP, 92 FP, 93 tickets;
+	// 81 and 96 are sold by the store (real money) only. A ball or roulette holds listPrize and awards
+	// them in turn.
 	public class ShopItem
 	{
 		public int iItemId;
@@ -281,12 +366,122 @@ namespace GameServerStub
 		public int iCount;
 		public int iPriceFP;
 		public int iPriceGP;
+		public List<int> listPrize = new List<int>();
+		public int iNextPrize;
+	}
+
+	// A coupon code and its reward (iType 0 FP, 1 DP), sent as a letter once per team.
+	public class Coupon
+	{
+		public string strCode;
+		public int iType;
+		public int iValue;
+	}
+
+	// The trade market (STrade): its price and probability tables go out in the event reply; a trade costs each card's
+	// price by its potential (max cost level), and its chance (hundredths of a percent) adds the rows of attribute
+	// 200 + potential and 300 + enchant level of each card, 100 + the lowest potential for five cards, and the trade
+	// item's attribute. The new card comes from the offer of the lowest potential, or of the one above it by that
+	// chance; each offer lists card-pool players (listCardPool indices), sent ten to an offer.
+	public class TradeInfo
+	{
+		public List<TradePrice> listPrice = new List<TradePrice>();
+		public List<TradeProbability> listProbability = new List<TradeProbability>();
+		public List<TradeItemAttribute> listItem = new List<TradeItemAttribute>();
+		public List<TradeOffer> listOffer = new List<TradeOffer>();
+	}
+
+	public class TradePrice
+	{
+		public int iPotential;
+		public int iFund;
+		public int iDP;
+	}
+
+	public class TradeProbability
+	{
+		public int iIndex;
+		public int iMaterialType;
+		public int iAttribute;
+		public int iProbability;
+	}
+
+	public class TradeItemAttribute
+	{
+		public int iItemId;
+		public int iAttribute;
+	}
+
+	public class TradeOffer
+	{
+		public int iPotential;
+		public int iSelectMode = 1;
+		public List<int> listCardPool = new List<int>();
+	}
+
+	// Ranked matches: the weekly league ranking and the daily rankings (one a level: 1 all, 2 amateur, 3 pro), by points.
+	public class Ranking
+	{
+		// Seconds from matchmaking to kick-off.
+		public int iMatchDelay = 60;
+		public List<RankRow> listWeekly = new List<RankRow>();
+		public List<DailyRank> listDaily = new List<DailyRank>();
+		// Results of the last daily ranking not yet told to their teams.
+		public List<DailyResult> listDailyResult = new List<DailyResult>();
+	}
+
+	public class RankRow
+	{
+		public int iTeamId;
+		public int iPoint;
+		public int iWin;
+		public int iLose;
+		public int iDraw;
+	}
+
+	// A daily ranking; a team with a row has entered it.
+	public class DailyRank
+	{
+		public int iGamesId;
+		public int iGamesLevel;
+		public string strTitle = string.Empty;
+		public List<RankRow> listRow = new List<RankRow>();
+	}
+
+	public class DailyResult
+	{
+		public int iTeamId;
+		public int iGamesId;
+		public int iGamesLevel;
+		public int iGamesNode;
+		public int iUserLevel;
+		public int iPoint;
+		public int iWin;
+		public int iLose;
+		public int iBonus;
+		public int iRisingPoint;
+	}
+
+	public class ChatChannel
+	{
+		public int iId;
+		public int iType;
+		public int iNum;
+		public string strName = string.Empty;
+	}
+
+	public class BoardMsg
+	{
+		public string strUser;
+		public string strMsg;
 	}
 
 	public class EventInfo
 	{
 		public List<Banner> listBanner = new List<Banner>();
 		public List<Attendance> listAttendance = new List<Attendance>();
+		public List<Promotion> listPromotion = new List<Promotion>();
+		public List<MenuMark> listMenuMark = new List<MenuMark>();
 	}
 
 	public class Banner
@@ -305,5 +500,68 @@ namespace GameServerStub
 		// "type,value|type,value"
 		public string strFirst = string.Empty;
 		public string strDaily = string.Empty;
+	}
+
+	// What the server pays and charges for player cards, and its power-up draw; the game shows the same
+	// amounts from Tables.lua (PlayerRelease, PlayerGrowth_Stat_idx and PlayerGrowth_Pos_idx, PlayerEnchant).
+	public class CardRules
+	{
+		// A release pays (enchant level + 1) * cost level * iReleaseDP.
+		public int iReleaseDP = 10;
+		// Growing a value v (a stat category's total or a position value) costs (v + 1) * iGrowthDP.
+		public int iGrowthDP = 1;
+		// Power-up to enchant level e costs e * iPowerUpFP and e * iPowerUpDP; each level adds 1 to every ability.
+		public int iPowerUpFP = 1000;
+		public int iPowerUpDP = 10;
+		// Power-up chance with material of another licence, in hundredths of a percent, as the event info tells the
+		// game: by the card's potential (1-10), plus a step per enchant level reached above 1 and per enchant level of
+		// the material (a rare material counts as 6). The same licence always succeeds. Drawn from iSeed.
+		public int[] aiPotenRate = { 0, 9500, 9000, 8500, 8000, 7500, 7000, 6500, 6000, 5500, 5000 };
+		public int iEnchantRateStep = -1000;
+		public int iMaterialRateStep = 1000;
+		public int iSeed = 1;
+
+		public int PowerUpRate(int iPoten, int iEnchant, int iMaterialEnchant)
+		{
+			return aiPotenRate[Math.Clamp(iPoten, 0, aiPotenRate.Length - 1)] + (iEnchant - 1) * iEnchantRateStep + iMaterialEnchant * iMaterialRateStep;
+		}
+	}
+
+	// What a new team starts with: the star players offered, the player packs (each a nation's players in
+	// formation slots 0..17, two left free for the chosen stars), the formation and the money.
+	public class TeamCreate
+	{
+		public int iFP;
+		public int iDP;
+		public int iGP;
+		public int[][] aaiFormation = new int[0][];
+		public List<Player> listStar = new List<Player>();
+		public List<PlayerPack> listPack = new List<PlayerPack>();
+	}
+
+	public class PlayerPack
+	{
+		public int iNation;
+		public int iEmblem;
+		public List<Player> listPlayer = new List<Player>();
+	}
+
+	// A promotion picture the game shows at home (EventImage); iLanguage a SystemLanguage value (10 English).
+	public class Promotion
+	{
+		public int iLanguage;
+		public int iId;
+		public string strTitle = string.Empty;
+		public string strImage = string.Empty;
+		public string strUrl = string.Empty;
+	}
+
+	// A new/hot/event/sale mark on a home menu (iPos Defines.E_EVENT_DISPLAY_POS, iType GlobalHome.EVENT_TEX), from iStart to iEnd.
+	public class MenuMark
+	{
+		public int iPos;
+		public int iType;
+		public int iStart;
+		public int iEnd;
 	}
 }

@@ -209,32 +209,72 @@ namespace UnityEngine
 		}
 
 		// A prefab file (<path>.prefab under Resources) holds what the editor set on a prefab, one line an object:
-		// "child/path<TAB>Component<TAB>field=value<TAB>...", with "." for the prefab's root.
+		// "child/path<TAB>Component<TAB>field=value<TAB>...", with "." for the prefab's root. A field holding
+		// objects takes the path of an object (a list or array: paths split by ','), the component of its type there.
+		// "-Component" in place of a component: the object has none (the prefab's own class that the code adds itself).
 		internal static GameObject MakePrefab(string strName, string strFile)
 		{
 			GameObject go = MakeAsset(strName);
+			Apply(go, strFile);
+			return go;
+		}
+
+		// A level's file (Level/<name>.prefab under Resources) holds what the editor set on the level's object of that name.
+		internal static void ApplyLevel(GameObject go)
+		{
+			string strFile = Resources.FindFile(Resources.Root, "Level/" + go.name, typeof(GameObject));
+			if (strFile != null) Apply(go, strFile);
+		}
+
+		static void Apply(GameObject go, string strFile)
+		{
 			foreach (string strLine in File.ReadAllLines(strFile))
 			{
 				string[] a = strLine.Split('\t');
 				if (a[0].Length == 0 || a[0].StartsWith("#")) continue;
-				Transform t = go._transform;
-				if (a[0] != ".")
-				{
-					foreach (string strPart in a[0].Split('/'))
-						t = ChildNamed(t, strPart) ?? Child(t._gameObject, strPart)._transform;
-				}
+				Transform t = Path(go._transform, a[0]);
 				if (a.Length < 2) continue;
+				if (a[1].StartsWith("-"))
+				{
+					t._gameObject._listComponent.RemoveAll(k => k.GetType().Name == a[1].Substring(1));
+					continue;
+				}
 				Type type = ComponentType(a[1]);
 				Component c = t._gameObject.GetComponent(type);
 				for (int i = 2; i < a.Length; i++)
 				{
 					int k = a[i].IndexOf('=');
 					FieldInfo f = type.GetField(a[i].Substring(0, k), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					string v = a[i].Substring(k + 1);
-					f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, CultureInfo.InvariantCulture));
+					f.SetValue(c, Value(go._transform, f.FieldType, a[i].Substring(k + 1)));
 				}
 			}
-			return go;
+		}
+
+		static Transform Path(Transform t, string strPath)
+		{
+			if (strPath == ".") return t;
+			foreach (string strPart in strPath.Split('/'))
+				t = ChildNamed(t, strPart) ?? Child(t._gameObject, strPart)._transform;
+			return t;
+		}
+
+		static object Value(Transform tRoot, Type ft, string v)
+		{
+			Type te = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+			if (te != null)
+			{
+				IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(te));
+				foreach (string p in v.Split(',')) list.Add(Value(tRoot, te, p));
+				if (!ft.IsArray) return list;
+				Array arr = Array.CreateInstance(te, list.Count);
+				list.CopyTo(arr, 0);
+				return arr;
+			}
+			if (ft == typeof(GameObject)) return Path(tRoot, v)._gameObject;
+			if (typeof(Component).IsAssignableFrom(ft)) return Path(tRoot, v)._gameObject.GetComponent(ft);
+			// "{}": a [Serializable] class field, which the editor saves as a default instance.
+			if (v == "{}") return Activator.CreateInstance(ft);
+			return ft.IsEnum ? Enum.Parse(ft, v) : Convert.ChangeType(v, ft, CultureInfo.InvariantCulture);
 		}
 
 		//---------------------------------------------------------------- find

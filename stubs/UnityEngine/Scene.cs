@@ -43,6 +43,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Action> _dicLevelBuild = new Dictionary<string, Action>();
 		internal static string _strLoadedLevel = "";
 		internal static bool _bBuilding;
+		static readonly List<GameObject> _listBuilt = new List<GameObject>();
 		internal static bool _bInEndOfFrame;
 		internal static bool _bQuit;
 		static bool _bQuitSent;
@@ -51,7 +52,11 @@ namespace UnityEngine
 		{
 			if (go._bAsset) return;
 			_listRoot.Add(go);
-			if (_bBuilding) go._bLevel = true;
+			if (_bBuilding)
+			{
+				go._bLevel = true;
+				_listBuilt.Add(go);
+			}
 		}
 
 		//---------------------------------------------------------------- messages
@@ -460,9 +465,12 @@ namespace UnityEngine
 				_strLoadedLevel = strName;
 			}
 			_bBuilding = true;
+			_listBuilt.Clear();
 			try
 			{
 				build();
+				foreach (GameObject go in _listBuilt.ToArray())
+					if (go.name == strName) Placeholders.ApplyLevel(go);
 			}
 			catch (Exception e)
 			{

@@ -29,6 +29,9 @@ public sealed class GameSession : IDisposable
 		Server.Verbose = false;
 		Server.Start();
 		Loop.Reset();
+		// The game's own logout resets what a new start in this process needs reset.
+		SIntro.GoIntro();
+		Loop.Reset();
 		Program.Boot();
 	}
 
@@ -44,6 +47,20 @@ public sealed class GameSession : IDisposable
 	public string SignIn()
 	{
 		return Run("wait 3\ntap SIntroDefault/btnLogin\nwait 5\nshow SRoot/SGlobalHome\n");
+	}
+
+	// The app closed and started again: the same data folder and server.
+	public void Restart()
+	{
+		SIntro.GoIntro();
+		Loop.Run(0.5f);
+		ClientSocketManager.DisconnectAll();
+		ClientSocketManager.Check();
+		Loop.Reset();
+		// The game's own logout resets what a new start in this process needs reset.
+		SIntro.GoIntro();
+		Loop.Reset();
+		Program.Boot();
 	}
 
 	public void Dispose()

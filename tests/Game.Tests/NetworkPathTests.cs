@@ -98,10 +98,14 @@ public class NetworkPathTests
 		{
 			SharedData.iServerTimeSec = 0;
 			byte[] ab = TicketInfoFrame(123456);
-			link.server.Send(ab, 0, 3, SocketFlags.None);
-			Thread.Sleep(20);
-			ClientSocketManager.Check();
-			link.server.Send(ab, 3, ab.Length - 3, SocketFlags.None);
+			// Pieces end inside the header and inside the body.
+			int[] aiCut = { 0, 3, 8, ab.Length };
+			for (int i = 1; i < aiCut.Length; i++)
+			{
+				link.server.Send(ab, aiCut[i - 1], aiCut[i] - aiCut[i - 1], SocketFlags.None);
+				Thread.Sleep(20);
+				ClientSocketManager.Check();
+			}
 			Pump(() => SharedData.iServerTimeSec == 123456);
 		}
 	}

@@ -16,24 +16,43 @@ Scene = {
 }
 Scene_count = #Scene
 
--- Shop items (texts in Strings/ItemInfo): 0 id, 1 shop type, 2 use type, 4 image, 5 count,
--- 6 option, 7-10 prices (FP, gold, SP, points), 12 sale type, 13-15 cup / back type / back value,
--- 20 destroy count, 21-23 second prices, 24-25 data, 26 group, 27 item type, 28 days,
--- 30 back condition (0 listed), 31 user types ("99" all), 32 market (0 all), 37-38 data,
--- 39 auto currency.
+-- Shop items (texts in Strings/ItemInfo), in the columns AMiscGame.InstallItemList hands to
+-- Defines.STItems: 0 id, 1 image, 2 shop tab (1-5), 4 sell type (1 in the shop), 5 currency
+-- (1 FP, 2 DP, 3 GP, 4 SP, 5 cash), 6 price, 7 count, 8 level, 9-10 bonus FP/DP, 12 bonus item,
+-- 13-15 store product ids (iOS, Android, Naver), 20 item type, 21-23 params 1-3,
+-- 24-25 sell start/end ("yyyy.MM.dd HH:mm:ss"), 26 daily type, 27 use type (0 drops the row),
+-- 28 sale type, 30 back condition (0 listed), 31 user types ("99" all), 32 market (0 all),
+-- 37-38 prices in JPY/USD, 39 group.
 local function item(t)
-	local r = row(40, t)
-	for _, c in ipairs({ 13, 14, 15, 24, 25, 37, 38 }) do r[c + 1] = t[c] or "" end
-	r[32] = t[31] or "99"
+	local r = row(40, {})
+	local cols = { id = 0, image = 1, tab = 2, sell = 4, currency = 5, price = 6, count = 7, level = 8,
+		bonusItem = 12, ios = 13, android = 14, naver = 15, type = 20, param1 = 21, param2 = 22, param3 = 23,
+		sellStart = 24, sellEnd = 25, use = 27, sale = 28, users = 31, jpy = 37, usd = 38, group = 39 }
+	local d = { image = t.id, sell = 1, count = 1, use = 1, users = "99", ios = "", android = "", naver = "",
+		sellStart = "2000.01.01 00:00:00", sellEnd = "2099.12.31 23:59:59", jpy = "", usd = "" }
+	for k, c in pairs(cols) do
+		local v = t[k]
+		if v == nil then v = d[k] end
+		if v ~= nil then r[c + 1] = v end
+	end
 	return r
 end
 Item = {
-	item{ [0] = 1001, [1] = 1, [2] = 1, [4] = 1001, [5] = 5, [8] = 10, [26] = 9, [27] = 93 },
-	item{ [0] = 1002, [1] = 1, [2] = 1, [4] = 1002, [5] = 10000, [8] = 20, [26] = 9, [27] = 92 },
-	item{ [0] = 1003, [1] = 1, [2] = 1, [4] = 1003, [5] = 1, [7] = 5000, [26] = 9, [27] = 91 },
-	item{ [0] = 1004, [1] = 1, [2] = 1, [4] = 1004, [5] = 1, [7] = 3000, [26] = 1, [27] = 11 },
-	item{ [0] = 3301, [1] = 2, [2] = 1, [4] = 3301, [5] = 1, [7] = 2000, [26] = 3, [27] = 33 },
-	item{ [0] = 3401, [1] = 2, [2] = 1, [4] = 3401, [5] = 1, [7] = 2000, [26] = 3, [27] = 34 },
+	item{ id = 1003, tab = 1, type = 91, currency = 1, price = 5000 },
+	item{ id = 8101, tab = 1, type = 81, currency = 5, price = 1200, count = 30, ios = "gb30", android = "gb30", usd = "0.99" },
+	item{ id = 1002, tab = 2, type = 92, currency = 3, price = 20, count = 10000 },
+	item{ id = 1004, tab = 3, type = 11, currency = 1, price = 3000 },
+	item{ id = 1201, tab = 3, type = 12, currency = 3, price = 20 },
+	item{ id = 3301, tab = 4, type = 33, currency = 1, price = 2000 },
+	item{ id = 3401, tab = 4, type = 34, currency = 1, price = 2000 },
+	item{ id = 3701, tab = 4, type = 37, currency = 3, price = 10, count = 5 },
+	item{ id = 8201, tab = 4, type = 82, currency = 3, price = 5 },
+	item{ id = 8202, tab = 4, type = 82, currency = 1, price = 1000, param2 = 1 },
+	item{ id = 8301, tab = 4, type = 83, currency = 3, price = 5 },
+	item{ id = 1001, tab = 5, type = 93, currency = 3, price = 10, count = 5 },
+	item{ id = 3101, tab = 5, type = 31, currency = 3, price = 5, count = 100 },
+	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param2 = 1 },
+	item{ id = 9601, sell = 0, type = 96, currency = 5, price = 3300, count = 30, ios = "flat30", android = "flat30", usd = "2.99" },
 }
 Item_count = #Item
 
@@ -58,13 +77,15 @@ Mission = {
 }
 Mission_count = #Mission
 
--- Daily missions: 0 id, 1 day, 2 level, 3 step, 5 game type (22 all), 6 game level (9999 all),
--- 7 reward type (0 FP, 1 CP, 2 item), 8 reward, 9 reward item, 10 shown (1), 11 needed mission,
--- 12 type (0 numbered title).
-Quest = {
-	row(13, { [0] = 1, [1] = 1, [2] = 1, [3] = 1, [5] = 22, [6] = 9999, [7] = 0, [8] = 500, [10] = 1 }),
-	row(13, { [0] = 2, [1] = 1, [2] = 1, [3] = 2, [5] = 22, [6] = 9999, [7] = 1, [8] = 10, [10] = 1, [11] = 1 }),
-}
+-- Daily missions: 0 id, 1 day of the season, 2 level, 3 step, 5 game type (1 rookie league, 22 all),
+-- 6 game level (9999 all), 7 reward type (0 FP, 1 CP, 2 item), 8 reward, 9 reward item, 10 shown (1),
+-- 11 needed mission, 12 type (0 numbered title). A row's place (from 0) is its bit in the team's
+-- mission bits: the rookie league's two quests of day d are rows 2(d - 1) and 2(d - 1) + 1.
+Quest = {}
+for d = 1, 7 do
+	Quest[#Quest + 1] = row(13, { [0] = 1, [1] = d, [2] = 1, [3] = 1, [5] = 1, [6] = 1, [7] = 0, [8] = 500, [10] = 1 })
+	Quest[#Quest + 1] = row(13, { [0] = 2, [1] = d, [2] = 2, [3] = 1, [5] = 1, [6] = 1, [7] = 1, [8] = 10, [10] = 1, [11] = 1 })
+end
 Quest_count = #Quest
 
 -- Tutorial missions: 0 id, 1 step, 5 reward type, 6 reward, 7 shown (1).
@@ -73,9 +94,11 @@ Tutorial_Quest = {
 }
 Tutorial_Quest_count = #Tutorial_Quest
 
--- Card power-up needs: index, enchant level, player level, FP, DP.
+-- Card power-up needs: index, enchant level, potential (max cost level), FP, DP (the server's State.CardRules).
 PlayerEnchant = {}
-for lv = 1, 5 do PlayerEnchant[lv] = { lv, lv, 1, lv * 1000, 0 } end
+for lv = 1, 5 do
+	for poten = 1, 10 do PlayerEnchant[#PlayerEnchant + 1] = { #PlayerEnchant + 1, lv, poten, lv * 1000, lv * 10 } end
+end
 PlayerEnchant_count = #PlayerEnchant
 
 -- Power-up success rates: index, enchant level, material level, rate, bonus rate.
@@ -88,11 +111,11 @@ CardProbability = {}
 for lv = 1, 10 do CardProbability[lv] = { lv, lv, 100 - lv * 5 } end
 CardProbability_count = #CardProbability
 
--- Release money: index, enchant level, cost level, FP.
+-- Release money: index, enchant level, cost level, DP (the server's State.CardRules).
 PlayerRelease = {}
 for e = 0, 5 do
 	for c = 1, 10 do
-		PlayerRelease[#PlayerRelease + 1] = { #PlayerRelease + 1, e, c, (e + 1) * c * 100 }
+		PlayerRelease[#PlayerRelease + 1] = { #PlayerRelease + 1, e, c, (e + 1) * c * 10 }
 	end
 end
 PlayerRelease_count = #PlayerRelease
@@ -109,17 +132,17 @@ Evanluation = {}
 for ab = 0, 23 do Evanluation[ab + 1] = row(17, { [0] = ab + 1, [4] = ab, [16] = abilityText[ab + 1] }) end
 Evanluation_count = #Evanluation
 
--- Trade prices: potential, FP, DP.
-Tradeprice = {}
-for lv = 1, 10 do Tradeprice[lv] = { lv, lv * 1000, lv } end
+-- Trade prices: potential, FP, DP; InTrade prices a card of max cost level 6, 7, 8 by rows 1, 2, 3.
+-- The server's event reply replaces the rows of the same potential.
+Tradeprice = { { 6, 6000, 6 }, { 7, 7000, 7 }, { 8, 8000, 8 } }
 Tradeprice_count = #Tradeprice
 
--- Trade materials: index, material type, attribute, rate.
-TradeMaterialProbability = {
-	{ 1, 1, 1, 50 },
-	{ 2, 1, 2, 30 },
-	{ 3, 2, 1, 20 },
-}
+-- Trade materials: index, material type, attribute, rate (hundredths of a percent). InTrade adds the rows
+-- of attribute 200 + max cost level and 300 + enchant level of each card, 100 + the lowest max cost level
+-- for five cards, and a trade item's param 1. The server's event reply replaces the rates.
+TradeMaterialProbability = {}
+local tradeAttribute = { 206, 207, 208, 300, 301, 302, 303, 304, 305, 106, 107, 108, 401, 402, 403 }
+for i, attr in ipairs(tradeAttribute) do TradeMaterialProbability[i] = { i, math.floor(attr / 100), attr, 0 } end
 TradeMaterialProbability_count = #TradeMaterialProbability
 
 -- Promotion and relegation: [game type][level] = { level, promoted places, relegated places }.
@@ -137,11 +160,11 @@ for lv = 1, 10 do PlayerLevel_idx[lv] = { lv, (lv - 1) * 48, lv * 48 - 1 } end
 PlayerStatWeight_idx = {}
 for v = 0, 80 do PlayerStatWeight_idx[v] = { v, v } end
 
--- Growth prices: [value] = { value, FP }.
+-- Growth prices: [value] = { value, DP } (the server's State.CardRules).
 PlayerGrowth_Pos_idx = {}
-for v = 0, 100 do PlayerGrowth_Pos_idx[v] = { v, (v + 1) * 100 } end
+for v = 0, 100 do PlayerGrowth_Pos_idx[v] = { v, v + 1 } end
 PlayerGrowth_Stat_idx = {}
-for v = 0, 100 do PlayerGrowth_Stat_idx[v] = { v, (v + 1) * 100 } end
+for v = 0, 100 do PlayerGrowth_Stat_idx[v] = { v, v + 1 } end
 
 -- Events: [event id] = { id, start, end }; these events are over.
 Event_idx = {

@@ -1,0 +1,285 @@
+// Stand-in for the game server's league requests: other teams' pages, match results and rewards, rankings, cups and season records, answered from State as the game's stubs and LoginNet read them.
+using System;
+using System.Collections.Generic;
+using __OCF_PROXY__;
+using __OCF_STUB__;
+
+namespace GameServerStub
+{
+	public partial class GameServer
+	{
+		private void InitLeagueHandlers()
+		{
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestOtherTeamInfo__] = RequestOtherTeamInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueMatchResult2__] = RequestLeagueMatchResult2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestChangeLineUp__] = RequestChangeLineUp;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueRankingInfo__] = RequestLeagueRankingInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestRkMatching__] = RequestRkMatching;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestDailyRankInfo__] = RequestDailyRankInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueDailyRankingInfo__] = RequestLeagueDailyRankingInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestDailyRkMatching__] = RequestDailyRkMatching;
+		}
+
+		// A team by id: an account's, or a league club no account plays.
+		private Team FindTeam(int iTeamId)
+		{
+			Account account = _state.FindAccountByTeam(iTeamId);
+			return account != null ? account.team : _state.league.listClub.Find(t => t.iTeamId == iTeamId);
+		}
+
+		//-------------------------------------------------------------------
+		// Another team's page (LoginNet.ResponseOtherTeamInfo); an unknown team gets an empty page
+		//-------------------------------------------------------------------
+		private void RequestOtherTeamInfo(Connection c, byte byService, CIn kIn)
+		{
+			int iUserNumber, iTeamId;
+			kIn.Pop(out iUserNumber).Pop(out iTeamId);
+			Team team = FindTeam(iTeamId);
+			COut b = new COut();
+			if (team != null)
+			{
+				League league = _state.league;
+				Account account = _state.FindAccountByTeam(iTeamId);
+				TableRow row = league.listTable.Find(r => r.iTeamId == iTeamId);
+				b.Push(team.iTeamId).Push(account == null ? 0 : account.iUserNumber);
+				b.Push(team.strName);
+				b.Push((short)team.iNation).Push((byte)team.iCity);
+				b.Push(league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
+				b.Push(team.iFamePoint).Push(team.iFP).Push(0).Push(team.iDP);
+				b.Push((short)team.iMaxPlayerCount).Push(team.iMaxInvenSlotCount);
+				b.Push(row == null ? 0 : row.iBJ);
+				PushBytes(b, EncodeFormations(team));
+				b.Push((short)team.iUniform).Push((short)team.iEmblem);
+				b.Push(team.aiTeamColor.Length);
+				for (int i = 0; i < 3; ++i) b.Push(team.aiTeamColor[i]);
+				b.Push((byte)team.listPlayer.Count);
+				foreach (Player p in team.listPlayer) PushPlayer(b, p);
+				Team me = TeamOf(c);
+				b.Push((byte)(me != null && me.listFriend.Contains(iTeamId) ? 1 : 0));
+				// Home, away and third kit colours: six kit parts of four bytes each.
+				for (int i = 0; i < 3 * 6 * 4; ++i) b.Push((byte)0);
+				b.Push((byte)team.aiMatchLineUp[2]).Push((byte)team.aiMatchLineUp[3]);
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseOtherTeamInfo__, new COut().Push(iUserNumber).Push(iTeamId).Push((uint)ab.Length, ab));
+		}
+
+		//-------------------------------------------------------------------
+		// Schedule: a played match's result, the line-up for a match still to come
+		//-------------------------------------------------------------------
+		private Match LeagueMatch(int iGameId, int iScheduleId)
+		{
+			return iGameId == _state.league.iGameId ? _state.league.listSchedule.Find(m => m.iScheduleId == iScheduleId) : null;
+		}
+
+		// The played match: as the server played it, or, for one played before the server started, its record in the seed.
+		private MatchPlay PlayedMatch(int iGameId, int iScheduleId)
+		{
+			MatchPlay mp = FindMatchPlay(iGameId, iScheduleId);
+			Match m = LeagueMatch(iGameId, iScheduleId);
+			if (mp != null || m == null || m.iResult != (int)Defines.E_RESULT.RESULT) return mp;
+			Team home = FindTeam(m.iHome), away = FindTeam(m.iAway);
+			if (home == null || away == null) return null;
+			mp = new MatchPlay { iGameId = iGameId, iScheduleId = iScheduleId, iGamesType = m.iGamesType != 0 ? m.iGamesType : _state.league.iGamesType,
+				iGamesLevel = _state.league.iGameLevel, iStart = m.iTime, match = m, listRewarded = m.listRewarded, bEnded = true };
+			mp.aTeam[0] = home;
+			mp.aTeam[1] = away;
+			mp.aiLineUp[0] = m.iHomeLineUp;
+			mp.aiLineUp[1] = m.iAwayLineUp;
+			for (int t = 0; t < 2; ++t) mp.alistSquad[t] = MatchSquad(mp.aTeam[t], mp.aiLineUp[t]);
+			mp.aiGoals[0] = m.iHomeGoals;
+			mp.aiGoals[1] = m.iAwayGoals;
+			foreach (Goal g in m.listGoal)
+			{
+				int t = g.iTeamId == home.iTeamId ? 0 : 1;
+				int iScorer = mp.alistSquad[t].FindIndex(p => p.ui64Id == g.ui64Scorer);
+				int iAssist = mp.alistSquad[t].FindIndex(p => p.ui64Id == g.ui64Assist);
+				if (iScorer < 0) continue;
+				mp.listGoal.Add(new[] { t, iScorer, Math.Max(0, iAssist), g.iMin, g.iSec });
+				PlayerStat(mp, mp.alistSquad[t][iScorer])[0]++;
+				if (iAssist > 0) PlayerStat(mp, mp.alistSquad[t][iAssist])[1]++;
+			}
+			_listMatchPlay.Add(mp);
+			return mp;
+		}
+
+		private bool Rewarded(Match m, Team team)
+		{
+			MatchPlay mp = FindMatchPlay(_state.league.iGameId, m.iScheduleId);
+			return (mp != null ? mp.listRewarded : m.listRewarded).Contains(team.iTeamId);
+		}
+
+		private void RequestLeagueMatchResult2(Connection c, byte byService, CIn kIn)
+		{
+			int iGameId, iScheduleId, iGamesType, iPrevSeasonRecord;
+			kIn.Pop(out iGameId).Pop(out iScheduleId).Pop(out iGamesType).Pop(out iPrevSeasonRecord);
+			MatchPlay mp = PlayedMatch(iGameId, iScheduleId);
+			byte[] ab = mp == null || !mp.bEnded ? new byte[0] : EncodeMatchResult(mp);
+			COut o = new COut().Push(iGameId).Push(iScheduleId).Push(iGamesType).Push(iPrevSeasonRecord).Push((uint)ab.Length, ab);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueMatchResult2__, o);
+		}
+
+		// The line-up of the asking team's side; a match already under way or played keeps its line-up (result 1).
+		private void RequestChangeLineUp(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesType, iGameId, iScheduleId, iTeamId;
+			byte byLineUp;
+			kIn.Pop(out iGamesType).Pop(out iGameId).Pop(out iScheduleId).Pop(out iTeamId).Pop(out byLineUp);
+			Team team = TeamOf(c);
+			Match m = LeagueMatch(iGameId, iScheduleId);
+			if (team == null || m == null || (m.iHome != team.iTeamId && m.iAway != team.iTeamId)) return;
+			bool bHome = m.iHome == team.iTeamId;
+			int iResult = 1;
+			if ((m.iResult == (int)Defines.E_RESULT.NONE || m.iResult == (int)Defines.E_RESULT.READY) && byLineUp < (byte)Defines.E_LINEUP.MAX)
+			{
+				if (bHome) m.iHomeLineUp = byLineUp;
+				else m.iAwayLineUp = byLineUp;
+				iResult = 0;
+			}
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseChangeLineUp__, new COut().Push(iResult).Push((byte)(bHome ? m.iHomeLineUp : m.iAwayLineUp)));
+		}
+
+		//-------------------------------------------------------------------
+		// Rankings: the weekly league ranking and the daily ones, ranked matchmaking (one ticket a match)
+		//-------------------------------------------------------------------
+		// A ranking row as SRank.STRankTable reads it; names and emblems from the league table.
+		private void PushRankRow(COut b, RankRow r, int iRank, int iGamesType, int iGamesLevel)
+		{
+			TableRow row = r == null ? null : _state.league.listTable.Find(t => t.iTeamId == r.iTeamId);
+			Team team = r == null ? null : FindTeam(r.iTeamId);
+			b.Push(r == null ? 0 : r.iPoint).Push(r == null ? 0 : r.iWin).Push(r == null ? 0 : r.iLose).Push(r == null ? 0 : r.iDraw).Push(iRank);
+			b.Push((uint)(row == null ? 0 : row.iUserNumber)).Push((uint)(r == null ? 0 : r.iTeamId)).Push(row == null ? string.Empty : row.strName);
+			b.Push(iGamesType).Push(iGamesLevel).Push((short)(team == null ? 0 : team.iNation)).Push((short)(row == null ? 0 : row.iEmblem));
+		}
+
+		// The team's state in a ranking (SRank/SDailyRank _iRankType): 2 with a ranked match to come, else 0 (ready to be matched).
+		private Match RankedMatch(Team team, int iGamesType)
+		{
+			return _state.league.listSchedule.Find(m => m.iGamesType == iGamesType && (m.iHome == team.iTeamId || m.iAway == team.iTeamId)
+				&& (m.iResult == (int)Defines.E_RESULT.NONE || m.iResult == (int)Defines.E_RESULT.READY || m.iResult == (int)Defines.E_RESULT.PLAY));
+		}
+
+		// Type, the own row and the table, best first.
+		private byte[] EncodeRanking(Team team, List<RankRow> listRow, int iGamesType, int iGamesLevel)
+		{
+			List<RankRow> list = new List<RankRow>(listRow);
+			list.Sort((a, b) => b.iPoint.CompareTo(a.iPoint));
+			Match next = RankedMatch(team, iGamesType);
+			COut b = new COut();
+			b.Push((byte)(next == null ? 0 : 2));
+			if (next != null) b.Push((uint)next.iTime);
+			int iMe = list.FindIndex(r => r.iTeamId == team.iTeamId);
+			PushRankRow(b, iMe < 0 ? null : list[iMe], iMe + 1, iGamesType, iGamesLevel);
+			b.Push(list.Count);
+			for (int i = 0; i < list.Count; ++i) PushRankRow(b, list[i], i + 1, iGamesType, iGamesLevel);
+			return b.ToArray();
+		}
+
+		private void RequestLeagueRankingInfo(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			byte[] ab = EncodeRanking(team, _state.ranking.listWeekly, (int)Defines.E_GAMESTYPE.FRIENDLYRANKING, _state.league.iGameLevel);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueRankingInfo__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		// Matchmaking: a ticket for a match against the nearest team in points that has a squad, kicking off after the delay.
+		// Without a ticket: NOTENOUGHTICKET; with a ranked match still to come, that one is answered again.
+		private void RankMatching(Connection c, byte byService, List<RankRow> listRow, int iGamesType, int iGamesLevel, byte byLineUp)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			Match m = RankedMatch(team, iGamesType);
+			if (m == null)
+			{
+				RefillTickets(team);
+				if (team.tickets.iCount <= 0)
+				{
+					NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_NOTENOUGHTICKET);
+					return;
+				}
+				RankRow me = listRow.Find(r => r.iTeamId == team.iTeamId);
+				int iPoint = me == null ? 0 : me.iPoint;
+				RankRow other = null;
+				foreach (RankRow r in listRow)
+					if (r.iTeamId != team.iTeamId && FindTeam(r.iTeamId) != null && (other == null || Math.Abs(r.iPoint - iPoint) < Math.Abs(other.iPoint - iPoint)))
+						other = r;
+				if (other == null) return;
+				team.tickets.iCount--;
+				team.aiMatchLineUp[2] = byLineUp;
+				int iScheduleId = 1;
+				foreach (Match s in _state.league.listSchedule) iScheduleId = Math.Max(iScheduleId, s.iScheduleId + 1);
+				m = new Match { iScheduleId = iScheduleId, iTime = Clock() + _state.ranking.iMatchDelay, iHome = team.iTeamId, iAway = other.iTeamId,
+					iResult = (int)Defines.E_RESULT.READY, iGamesType = iGamesType, iHomeLineUp = byLineUp };
+				_state.league.listSchedule.Add(m);
+			}
+			bool bHome = m.iHome == team.iTeamId;
+			int iOther = bHome ? m.iAway : m.iHome;
+			List<RankRow> list = new List<RankRow>(listRow);
+			list.Sort((a, b) => b.iPoint.CompareTo(a.iPoint));
+			int iOtherRank = list.FindIndex(r => r.iTeamId == iOther);
+			TableRow row = _state.league.listTable.Find(t => t.iTeamId == iOther);
+			Team otherTeam = FindTeam(iOther);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseRkMatching__, new COut().Push((byte)2).Push(m.iTime));
+			COut o = new COut().Push((byte)(bHome ? Defines.E_HOMEAWAY.HOME : Defines.E_HOMEAWAY.AWAY)).Push(iOther);
+			PushBytes(o, otherTeam.strName);
+			o.Push(row == null ? 0 : row.iUserNumber).Push((short)otherTeam.iNation).Push(iOtherRank < 0 ? 0 : list[iOtherRank].iPoint).Push(iOtherRank + 1).Push((short)otherTeam.iEmblem);
+			o.Push(iGamesType).Push(iGamesLevel).Push(_state.league.iGameId).Push(m.iScheduleId).Push(m.iTime).Push(row == null ? 0 : row.iBJ).Push(byLineUp);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseMatchingResult__, o);
+		}
+
+		private void RequestRkMatching(Connection c, byte byService, CIn kIn)
+		{
+			byte byLineUp;
+			kIn.Pop(out byLineUp);
+			RankMatching(c, byService, _state.ranking.listWeekly, (int)Defines.E_GAMESTYPE.FRIENDLYRANKING, _state.league.iGameLevel, byLineUp);
+		}
+
+		// The daily rankings; a result of the last one still to be told follows (SDailyRank shows it once it is on screen).
+		private void RequestDailyRankInfo(Connection c, byte byService, CIn kIn)
+		{
+			Team team = TeamOf(c);
+			if (team == null) return;
+			COut b = new COut().Push(_state.ranking.listDaily.Count);
+			foreach (DailyRank d in _state.ranking.listDaily)
+			{
+				b.Push(d.iGamesId).Push((int)Defines.E_GAMESTYPE.DAILYRANKING).Push(d.iGamesLevel).Push(d.strTitle);
+				b.Push(d.listRow.Exists(r => r.iTeamId == team.iTeamId));
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseDailyRankInfo__, new COut().Push(ab.Length, ab));
+			List<DailyResult> listResult = _state.ranking.listDailyResult.FindAll(r => r.iTeamId == team.iTeamId);
+			if (listResult.Count == 0) return;
+			_state.ranking.listDailyResult.RemoveAll(r => r.iTeamId == team.iTeamId);
+			COut n = new COut().Push(listResult.Count);
+			foreach (DailyResult r in listResult)
+			{
+				n.Push(r.iGamesId).Push((int)Defines.E_GAMESTYPE.DAILYRANKING).Push(r.iGamesLevel).Push(r.iGamesNode);
+				n.Push((short)r.iUserLevel).Push((short)r.iPoint).Push((short)r.iWin).Push((short)r.iLose).Push(r.iBonus).Push(r.iRisingPoint);
+			}
+			byte[] abResult = n.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_NotifyDailyRankingResult__, new COut().Push(abResult.Length, abResult));
+		}
+
+		private void RequestLeagueDailyRankingInfo(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesId;
+			kIn.Pop(out iGamesId);
+			Team team = TeamOf(c);
+			DailyRank d = _state.ranking.listDaily.Find(x => x.iGamesId == iGamesId);
+			if (team == null || d == null) return;
+			byte[] ab = new COut().Push(iGamesId).Push(EncodeRanking(team, d.listRow, (int)Defines.E_GAMESTYPE.DAILYRANKING, d.iGamesLevel)).ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseLeagueDailyRankingInfo__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		private void RequestDailyRkMatching(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesId;
+			byte byLineUp;
+			kIn.Pop(out iGamesId).Pop(out byLineUp);
+			DailyRank d = _state.ranking.listDaily.Find(x => x.iGamesId == iGamesId);
+			if (d == null) return;
+			RankMatching(c, byService, d.listRow, (int)Defines.E_GAMESTYPE.DAILYRANKING, d.iGamesLevel, byLineUp);
+		}
+	}
+}

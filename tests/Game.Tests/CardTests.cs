@@ -1,0 +1,136 @@
+using GameServerStub;
+using Xunit;
+
+public class CardTests
+{
+	const string S = "SRoot/SCard/";
+	// The card screen from the bottom menu, its first-visit guide put off, the list sorted by name Z-A:
+	// G. Weiss (no line-up, condition 40) is first and selected.
+	const string CARDS = "tap SRoot/SMainMenu/Bottom/btnCard\nwait 3\ntap " + S + "Popup/bg/btnClose\nwait 1\n";
+	const string WEISS = CARDS + "tap " + S + "_scrMemberSorts/btnSort\nwait 1\ntap " + S + "_scrMemberSorts/_goSortPanel/btnSort3110\nwait 2\n";
+	const string FUSION = WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\ntap " + S + "MenuPop/Fusion/_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\n";
+
+	static Team TeamOf(GameSession game) { return game.Server.State.FindAccount("local1").team; }
+	static Player PlayerOf(GameSession game, ulong ui64Id) { return TeamOf(game).listPlayer.Find(p => p.ui64Id == ui64Id); }
+	static Defines.STPlayer CardOf(ulong ui64Id) { return SharedData.stTeamInfo.listPlayer.Find(p => p.ui64PlayerID == ui64Id); }
+
+	[Fact]
+	public void TheListShowsTheTeamsCardsInTheChosenOrder()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strList = game.Run(CARDS + "show " + S + "_dfontPlayerCount\ntap " + S + "_scrMemberSorts/btnSort\nwait 1\ntap "
+				+ S + "_scrMemberSorts/_goSortPanel/btnSort3109\nwait 2\nshow " + S + "_scrMemberSorts\nshow " + S + "_listView/Scroll/Line0\n");
+			Assert.Contains("_dfontPlayerCount \"20\"", strList);
+			Assert.Contains("_dfontSort \"Name A-Z\"", strList);
+			Assert.Contains("_dfontName \"Brandt\"", strList);
+			Assert.Equal("K. Brandt", SCard._this._stSelectPlayer.strPlayerName);
+		}
+	}
+
+	[Fact]
+	public void ReleasingACardPaysItsDP()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnRight\nwait 1\nshow " + S + "_goCard2/PlayerRear/Bottom\ntap "
+				+ S + "_goCard2/PlayerRear/Bottom/btnRemove\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontDP\nshow " + S + "_dfontPlayerCount\n");
+			Assert.Contains("dfontValue \"+70\"", strShow);
+			Assert.Contains("_dfontDP \"390\"", strShow);
+			Assert.Contains("_dfontPlayerCount \"19\"", strShow);
+			Assert.Null(PlayerOf(game, 100019));
+			Assert.Equal(390, TeamOf(game).iDP);
+			Assert.Null(CardOf(100019));
+		}
+	}
+
+	// Weiss takes F. Quinn (no line-up, the same potential) as material at the shown 60% and the seeded draw succeeds.
+	[Fact]
+	public void APowerUpChargesUsesTheMaterialAndRaisesTheCard()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\nshow " + S + "MenuPop/Fusion/_dfontFusionRateCard\ntap "
+				+ S + "MenuPop/Fusion/_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontFP\n");
+			Assert.Contains("\"60%\"", strShow);
+			Assert.Contains("_dfontFP \"47,500\"", strShow);
+			Assert.Equal(1, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Null(PlayerOf(game, 100020));
+			Assert.Equal(310, TeamOf(game).iDP);
+			Assert.Equal(1, CardOf(100019).iEnchantLevel);
+			Assert.Null(CardOf(100020));
+		}
+	}
+
+	// The seeded draw fails when the chance is nil: the charge and the material are gone, the card stays.
+	[Fact]
+	public void AFailedPowerUpStillChargesAndUsesTheMaterial()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Server.State.cards.aiPotenRate[8] = 0;
+			game.SignIn();
+			string strShow = game.Run(FUSION + "show " + S + "CardEffectPowerUpFail\n");
+			Assert.DoesNotContain("no object", strShow);
+			Assert.Equal(0, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Null(PlayerOf(game, 100020));
+			Assert.Equal(47500, TeamOf(game).iFP);
+			Assert.Equal(0, CardOf(100019).iEnchantLevel);
+		}
+	}
+
+	[Fact]
+	public void APowerUpWithoutEnoughDPIsRefused()
+	{
+		using (GameSession game = new GameSession())
+		{
+			TeamOf(game).iDP = 5;
+			game.SignIn();
+			string strShow = game.Run(FUSION + "show SRoot/NotifyError\n");
+			Assert.Contains("[302]", strShow);
+			Assert.NotNull(PlayerOf(game, 100020));
+			Assert.Equal(0, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Equal(5, TeamOf(game).iDP);
+		}
+	}
+
+	// Attack (60) grows by its weakest ability for 61 DP, then position 3 (52) for 53 DP.
+	[Fact]
+	public void GrowthRaisesAStatCategoryAndAPositionForDP()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnGrowth\nwait 1\ntap " + S + "MenuPop/Growth/Stat0/_btn\nwait 2\nshow "
+				+ S + "MenuPop/Growth/Stat0\ntap " + S + "MenuPop/Growth/_btnTab2\nwait 1\ntap " + S + "MenuPop/Growth/Pos3\nwait 1\ntap "
+				+ S + "MenuPop/Growth/_btnCardMenuGrowthPositionUse\nwait 2\nshow " + S + "MenuPop/Growth/Pos3\nshow " + S + "_dfontDP\n");
+			Assert.Contains("_dfontValue \"61\"", strShow);
+			Assert.Contains("_dfontValue \"53\"", strShow);
+			Assert.Contains("_dfontDP \"206\"", strShow);
+			Player p = PlayerOf(game, 100019);
+			Assert.Equal(15, p.aiStat[1]);
+			Assert.Equal(53, p.aiPosValue[3]);
+			Assert.Equal(206, TeamOf(game).iDP);
+			Assert.Equal(53, (int)CardOf(100019).afPosAbValues[3]);
+		}
+	}
+
+	[Fact]
+	public void AConditionItemUsedOnACardRestoresItsCondition()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnItem\nwait 1\ntap " + S + "MenuPop/Item/_btnItemUse\nwait 2\nshow "
+				+ S + "Popup\nshow " + S + "MenuPop/Item/_listView\n");
+			Assert.Contains("fontBody \"Used\"", strShow);
+			Assert.Contains("dfontItemCount \"x1\"", strShow);
+			Assert.Equal(100, PlayerOf(game, 100019).iHealth);
+			Assert.Equal(1, TeamOf(game).listInven.Find(i => i.iSlot == 4).iCount);
+			Assert.Equal(100, CardOf(100019).iHealth);
+		}
+	}
+}

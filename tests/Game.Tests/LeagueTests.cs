@@ -1,0 +1,124 @@
+using System.Linq;
+using GameServerStub;
+using Xunit;
+
+// The league: its hub and table, the schedule and results, the rankings, the cups and the season records.
+public class LeagueTests
+{
+	const string HUB = "tap SRoot/SMainMenu/Bottom/btnLeague\nwait 2\ntap SRoot/SGlobalLeague/Popup/bg/btnClose\nwait 1\n";
+	const string SCHEDULE = "tap SRoot/SMainMenu/Bottom/btnSchedule\nwait 2\n";
+	const string CELL = "SRoot/SSchedule/_listView/Scroll/SL0";
+
+	static Team MyTeam(GameSession game)
+	{
+		return game.Server.State.FindAccount("local1").team;
+	}
+
+	[Fact]
+	public void LeagueHubListsTheCompetitionsAndTheLeagueRank()
+	{
+		using (GameSession game = new GameSession())
+		{
+			string strIn = game.SignIn();
+			string strHub = game.Run(HUB + "show SRoot/SGlobalLeague\n");
+			System.IO.File.WriteAllText("/tmp/k6-dbg.txt", strIn + "\n=====\n" + strHub);
+			Assert.Contains("List0\n      dfont \"League\"", strHub);
+			Assert.Contains("List1\n      dfont \"Cup\"", strHub);
+			int iRank = game.Server.State.league.listTable.Find(r => r.iTeamId == MyTeam(game).iTeamId).iRank;
+			Assert.Contains("dfontSelectRank \"" + iRank + "\"", strHub);
+		}
+	}
+
+	[Fact]
+	public void LeagueTableOpensAnotherTeamsLineUp()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strTable = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/_listView\n");
+			Assert.Contains("_dfontTeamName \"Harbor Athletic\"\n          _dfontGame \"3\"\n          _dfontWin \"3\"", strTable);
+			string strTeam = game.Run("tap SRoot/SGlobalLeague/SRegular/_listView/Scroll/RegularList0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/MP2L\n");
+			Assert.Contains("dfontName \"Harbor Athletic\"", strTeam);
+			Assert.Contains("pf10", strTeam);
+			Assert.Equal(1002, SharedData.stVersusRecordInfo.OtherTeamID);
+		}
+	}
+
+	[Fact]
+	public void APlayedMatchShowsGoalsAndManOfTheMatchAndPaysItsRewardOnce()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Team team = MyTeam(game);
+			int iFP = team.iFP;
+			string strResult = game.Run(SCHEDULE + "tap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
+			Assert.Contains("fontTime \"12:40'\"\n              fontName \"Castro\"\n            Assist\n              fontName \"Novak\"", strResult);
+			Assert.Contains("fontName \"Lakeside Wanderers\"\n      fontScore \"2\"", strResult);
+			Assert.Contains("MomL(Clone)\n    _sprPhoto\n    _sprPos [squad_player_position_st]\n    _sprPoten\n    _sprFlag\n    _fontName \"Castro\"", strResult);
+			Assert.Equal(iFP + 1000, team.iFP);
+			Assert.Equal(team.iFP, SharedData.stTeamInfo.iFPoint);
+
+			// Seen again, the result asks for no reward, and the server pays none.
+			game.Run("key back\nwait 2\nkey back\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\n");
+			Assert.Equal(iFP + 1000, team.iFP);
+			Assert.Equal(new[] { team.iTeamId }, game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 3).listRewarded);
+		}
+	}
+
+	[Fact]
+	public void TheNextMatchIsPlayedWithTheChosenLineUp()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Run(SCHEDULE + "tap " + CELL + "/_scrLineup/btnLineUp1\nwait 2\n");
+			Match next = game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 4);
+			Assert.Equal(1, next.iAwayLineUp);
+			Assert.Equal(1, SharedData.listSchedule.Find(s => s.iScheduleID == 4).byLineUp2);
+		}
+	}
+
+	[Fact]
+	public void ARankedMatchIsMadeForATicketAndStartsAtItsTime()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Team team = MyTeam(game);
+			int iTickets = team.tickets.iCount;
+			string strRank = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\nshow SRoot/SGlobalLeague/SRank/_listView\n");
+			Assert.Contains("_dfontRank \"3\"\n      _sprEmblem\n      _dfontTeamName \"Riverside FC\"\n      _dfontPoint \"120\"", strRank);
+			string strPopup = game.Run("tap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SRank/RankPopup\n");
+			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
+			Assert.Equal(iTickets - 1, team.tickets.iCount);
+			Match ranked = game.Server.State.league.listSchedule.Last();
+			Assert.Equal((int)Defines.E_GAMESTYPE.FRIENDLYRANKING, ranked.iGamesType);
+			Assert.Equal(Defines.E_RESULT.READY, SharedData.listSchedule.Find(s => s.iScheduleID == ranked.iScheduleId).eResult);
+
+			// At its time the server starts it (NotifyMatchStart): here the match would begin.
+			int iNow = game.Server.Clock();
+			game.Server.Clock = () => iNow + game.Server.State.ranking.iMatchDelay + 1;
+			game.Run("wait 60\n");
+			Assert.Equal(Defines.E_RESULT.PLAY, SharedData.listSchedule.Find(s => s.iScheduleID == ranked.iScheduleId).eResult);
+		}
+	}
+
+	[Fact]
+	public void WithoutATicketRankedMatchmakingIsRefusedAndLeadsToTheShop()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Team team = MyTeam(game);
+			team.tickets.iCount = 0;
+			team.tickets.iLastUpdate = game.Server.Clock();
+			int iMatches = game.Server.State.league.listSchedule.Count;
+			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\ntap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 2\nshow SRoot/NotifyError\n");
+			Assert.Contains("[303]", strError);
+			Assert.Equal(iMatches, game.Server.State.league.listSchedule.Count);
+			game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\n");
+			Assert.NotNull(SShop._this);
+		}
+	}
+}

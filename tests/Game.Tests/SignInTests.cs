@@ -1,0 +1,137 @@
+using GameServerStub;
+using UnityEngine;
+using Xunit;
+
+// Start-up, sign-in, guest login, the session, reconnect and team creation, as the Player runs them.
+public class SignInTests
+{
+	const string GUEST = "wait 3\ntap SIntroDefault/btnGuest\nwait 1\ntap SIntroDefault/Popup/bg/btnOK\nwait 5\n";
+	const string TEAM_NAME = "tap SRoot/STeamCreate/_btnName\ntext {0}\nwait 1\ntap SRoot/STeamCreate/_btnNext\nwait 2\n";
+
+	[Fact]
+	public void StartUpShowsTheLoginScreen()
+	{
+		using (GameSession game = new GameSession())
+		{
+			string strIntro = game.Run("wait 3\nshow SIntroDefault\n");
+			Assert.Contains("fontVer \"Ver 1.0.0(0)\"", strIntro);
+			Assert.Contains("btnLogin", strIntro);
+			Assert.Contains("btnGuest", strIntro);
+			Assert.Equal(SIntro.E_STATE.S50_LOGIN, SIntro._this.GetState());
+		}
+	}
+
+	[Fact]
+	public void SavedTokenSignsInAgainOnTheNextStart()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Restart();
+			string strHome = game.Run("wait 3\ntap SIntroDefault/btnNormal\nwait 5\nshow SRoot/SGlobalHome/clubManager\n");
+			Assert.Contains("_dfontClubName \"Riverside FC\"", strHome);
+			Assert.Equal("localtoken1", PlayerPrefs.GetString("TOKEN"));
+		}
+	}
+
+	[Fact]
+	public void GuestWarningGoesBackOrRegistersAGuest()
+	{
+		using (GameSession game = new GameSession())
+		{
+			string strBack = game.Run("wait 3\ntap SIntroDefault/btnGuest\nwait 1\nshow SIntroDefault/Popup/bg\ntap SIntroDefault/Popup/bg/btnClose\nwait 1\nshow SIntroDefault\n");
+			Assert.Contains("fontHead \"Guest play\"", strBack);
+			Assert.DoesNotContain("Popup", strBack.Substring(strBack.LastIndexOf("SIntroDefault")));
+			Assert.Equal(SIntro.E_STATE.S50_LOGIN, SIntro._this.GetState());
+
+			game.Run(GUEST);
+			Account guest = game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST"));
+			Assert.NotNull(guest);
+			Assert.Equal(guest.strToken, PlayerPrefs.GetString("TOKEN_GUEST"));
+			Assert.NotNull(STeamCreate._this);
+		}
+	}
+
+	[Fact]
+	public void SessionPingsAndReportsTheScene()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Account account = game.Server.State.FindAccount("local1");
+			Assert.Equal(1, account.iScenePriority);
+			Assert.Equal(0, account.iLastPing);
+			game.Run("wait 91\n");
+			Assert.NotEqual(0, account.iLastPing);
+		}
+	}
+
+	[Theory]
+	[InlineData(GameServer.RESULT_WRONG_TOKEN)]
+	[InlineData(GameServer.RESULT_NO_USER)]
+	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen(int iResult)
+	{
+		using (GameSession game = new GameSession())
+		{
+			Account account = game.Server.State.FindAccount("local1");
+			if (iResult == GameServer.RESULT_WRONG_TOKEN) account.strToken = "changed";
+			else account.strId = "gone";
+			string strIntro = game.Run("wait 3\ntap SIntroDefault/btnLogin\nwait 2\nshow SRoot/Toast\n");
+			Assert.Contains("\"Sign-in failed. Please sign in again.\"", strIntro);
+			Assert.Equal(SIntro.E_STATE.S50_LOGIN, SIntro._this.GetState());
+			Assert.Equal(string.Empty, PlayerPrefs.GetString("TOKEN"));
+		}
+	}
+
+	[Fact]
+	public void DroppedConnectionReconnectsFromThePopup()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Server.DropClients();
+			string strPopup = game.Run("wait 2\nshow SRoot/PopupReconnect/bg\n");
+			Assert.Contains("fontHead \"Reconnect\"", strPopup);
+			string strAfter = game.Run("tap SRoot/PopupReconnect/bg/btnOK\nwait 3\nshow SRoot/PopupReconnect\n");
+			Assert.Contains("no object at SRoot/PopupReconnect", strAfter);
+			Assert.True(BaseScene._loginNet._socket.IsConnected());
+			Assert.NotNull(GlobalHome._this);
+		}
+	}
+
+	[Fact]
+	public void NewGuestCreatesATeamAndGoesHome()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run(GUEST + string.Format(TEAM_NAME, "Blue Harbour")
+				+ "tap SRoot/PopupGirl/dark\nwait 2\n"
+				+ "tap SRoot/STeamCreate/Pages/P2/List/Scroll/Line0\nwait 1\ntap SRoot/STeamCreate/Pages/P2/List/Scroll/Line5\nwait 2\n"
+				+ "tap SRoot/STeamCreate/_btnNext\nwait 1\ntap SRoot/PopupGirl/dark\nwait 2\n"
+				+ "tap SRoot/STeamCreate/Pages/P3/List/Scroll/Line1\nwait 1\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
+				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
+				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnCreate\nwait 2\n"
+				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/Pages/P5/Popup/bg/btnOK\nwait 5\n");
+			string strHome = game.Run("show SRoot/SGlobalHome/clubManager\nshow SRoot/SGlobalHome/playerManager\n");
+			Team team = game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST")).team;
+			Assert.Equal("Blue Harbour", team.strName);
+			Assert.Equal(18, team.listPlayer.Count);
+			Assert.Equal(2, team.listPlayer.FindAll(p => p.iLicense / 1000 == 320).Count);
+			Assert.Contains("_dfontClubName \"Blue Harbour\"", strHome);
+			Assert.Contains("_dfontHasCard \"18/30\"", strHome);
+		}
+	}
+
+	[Fact]
+	public void TakenTeamNameGetsTheServersErrorAndStaysOnTheNamePage()
+	{
+		using (GameSession game = new GameSession())
+		{
+			string strPopup = game.Run(GUEST + string.Format(TEAM_NAME, "Riverside FC") + "show SRoot/Popup/bg\n");
+			Assert.Contains("fontHead \"Team name [312]\"", strPopup);
+			Assert.Contains("fontBody \"This team name is already taken.\"", strPopup);
+			Assert.Equal(1, STeamCreate._this._iPage);
+			Assert.Null(game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST")).strReservedName);
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using System.Linq;
+using GameServerStub;
+using Xunit;
+
+public class SquadTests
+{
+	const string SQUAD = "tap SRoot/SMainMenu/Bottom/btnSquad\nwait 3\n";
+	const string SAVE = "tap SRoot/SSquad/_btnSave\nwait 1\ntap SRoot/SSquad/_btnSaveOK\nwait 1\n";
+
+	static string Field(int i) { return "SRoot/SSquad/_scrSquadField/Player" + i; }
+
+	// The striker (slot 9) swaps with the last substitute (slot 17) and the right back moves a line
+	// up; the save reaches the server, and after home the squad shows what the server sends back.
+	[Fact]
+	public void SwapAndMoveAreSavedOnTheServerAndComeBack()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Run(SQUAD + "tap " + Field(9) + "/_button\ntap " + Field(17) + "/_button\n"
+				+ "tap " + Field(4) + "/_button\ntap SRoot/SSquad/_scrSquadFieldMove/Move19\nwait 1\n" + SAVE);
+
+			Team team = game.Server.State.FindAccount("local1").team;
+			Assert.Equal(17, GameServer.SlotOf(team.listPlayer.Find(p => p.ui64Id == 100010), 0));
+			Assert.Equal(9, GameServer.SlotOf(team.listPlayer.Find(p => p.ui64Id == 100018), 0));
+			Assert.Equal(new[] { 3, 4 }, team.aFormation[0].aiField.Skip(4 * 2).Take(2));
+
+			string strSquad = game.Run("tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\n" + SQUAD + "show " + Field(9) + "\n");
+			Assert.Contains("_dfontPlayerName \"Mbeki\"", strSquad);
+			Assert.Contains("[squad_player_position_rwf]", strSquad);
+			Assert.Equal(3, (int)SharedData.stTeamInfo.GetFmtFormation(Defines.E_LINEUP.FIRST).loc_normal[4].line);
+		}
+	}
+
+	// A card that left the team elsewhere is still in the screen's line-up: the server refuses the
+	// save (NotifyError, ResponseLineUpCheck), keeps its line-up, and the screen shows the stored one.
+	[Fact]
+	public void ALineUpWithAPlayerTheTeamNoLongerHasIsRefused()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Run(SQUAD);
+			Team team = game.Server.State.FindAccount("local1").team;
+			team.listPlayer.RemoveAll(p => p.ui64Id == 100012);
+			string strShow = game.Run("tap " + Field(9) + "/_button\ntap " + Field(17) + "/_button\n" + SAVE
+				+ "show SRoot/NotifyError\nshow SRoot/SSquad/_scrSquadPopupLineup\nshow " + Field(9) + "\n");
+
+			Assert.Contains("[307]", strShow);
+			Assert.Contains("_dfontTitle \"Lineup\"", strShow);
+			Assert.Contains("_dfontPlayerName \"Castro\"", strShow);
+			Assert.Equal(9, GameServer.SlotOf(team.listPlayer.Find(p => p.ui64Id == 100010), 0));
+			Assert.Null(team.aFormation[0]);
+		}
+	}
+
+	// The trade market's tables come in the event reply at sign-in: the server's prices and
+	// probabilities replace the game's rows of the same potential and attribute, and its four offers
+	// come ten players each. (STrade itself opens only from home tags 8605/8065, on the home level.)
+	[Fact]
+	public void TradeTablesComeFromTheServerAtSignIn()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Defines.STTradeData trade = SharedData.stTradeData;
+			Assert.Equal(new[] { 6, 7, 8, 9 }, trade._playerlist.Select(o => o.iPoTential));
+			Assert.All(trade._playerlist, o => Assert.Equal(10, o.stPlayerlist.Count));
+			Assert.Equal("R. Santos", trade._playerlist[2].stPlayerlist[0].strPlayerName);
+			Assert.Equal(10000, trade._tradeprice[2].iPriceFund);
+			Assert.Equal(2000, trade._tradeprobability.Find(r => r.iAttribute == 208).iProbability);
+		}
+	}
+}
