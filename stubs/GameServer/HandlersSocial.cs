@@ -265,7 +265,7 @@ namespace GameServerStub
 			}
 		}
 
-		// An item of the shop list (GP, FP or tickets) delivered into the team; its buy info as the shop's reply carries it.
+		// An item of the shop list delivered into the team (GP, FP or tickets; no other kind here); its buy info as the shop's reply carries it.
 		private byte[] GiveItem(Team team, int iItemId)
 		{
 			ShopItem item = _state.listShop.Find(s => s.iItemId == iItemId);
@@ -281,13 +281,15 @@ namespace GameServerStub
 				team.iFP += item.iCount;
 				b.Push(team.iFP);
 			}
-			else
+			else if (item.iItemType == (int)Defines.E_ITEMTYPE.TICKET)
 			{
 				RefillTickets(team);
 				team.tickets.iCount += item.iCount;
 				b.Push(1);
 				PushInven(b, team.tickets.iSlot, item.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
 			}
+			else
+				return null;
 			b.Push((byte)Defines.E_CURRENCY.GOLDENBALL).Push(team.iGP);
 			byte[] ab = b.ToArray();
 			return new COut().Push(ab.Length).Push(ab).ToArray();

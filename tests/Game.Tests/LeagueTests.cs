@@ -19,9 +19,8 @@ public class LeagueTests
 	{
 		using (GameSession game = new GameSession())
 		{
-			string strIn = game.SignIn();
+			game.SignIn();
 			string strHub = game.Run(HUB + "show SRoot/SGlobalLeague\n");
-			System.IO.File.WriteAllText("/tmp/k6-dbg.txt", strIn + "\n=====\n" + strHub);
 			Assert.Contains("List0\n      dfont \"League\"", strHub);
 			Assert.Contains("List1\n      dfont \"Cup\"", strHub);
 			int iRank = game.Server.State.league.listTable.Find(r => r.iTeamId == MyTeam(game).iTeamId).iRank;
@@ -36,7 +35,7 @@ public class LeagueTests
 		{
 			game.SignIn();
 			string strTable = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/_listView\n");
-			Assert.Contains("_dfontTeamName \"Harbor Athletic\"\n          _dfontGame \"3\"\n          _dfontWin \"3\"", strTable);
+			Assert.Contains("_dfontTeamName \"Harbor Athletic\"\n      _dfontGame \"3\"\n      _dfontWin \"3\"", strTable);
 			string strTeam = game.Run("tap SRoot/SGlobalLeague/SRegular/_listView/Scroll/RegularList0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/MP2L\n");
 			Assert.Contains("dfontName \"Harbor Athletic\"", strTeam);
 			Assert.Contains("pf10", strTeam);

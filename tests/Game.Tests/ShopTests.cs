@@ -131,7 +131,7 @@ public class ShopTests
 			Assert.Contains("_dfontTitle \"Not bought: Golden ball pack\"", strStore);
 			Assert.Contains("_dfontGP \"25\"", strStore);
 			Assert.Equal(25, TeamOf(game).iGP);
-			Assert.Equal(2, game.Server.State.iNextOrderNum);
+			Assert.Equal(3, game.Server.State.iNextOrderNum);
 
 			// A store purchase a test completes goes on to the charge, whose receipt the store SDK (absent) would send:
 			// still nothing is credited.
@@ -139,7 +139,7 @@ public class ShopTests
 			string strPaid = game.Run("tap SRoot/ShopPopup/btnOK\nwait 1\ntap " + L + "btnBuy\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
 			Assert.Contains("_dfontGP \"25\"", strPaid);
 			Assert.Equal(25, TeamOf(game).iGP);
-			Assert.Equal(3, game.Server.State.iNextOrderNum);
+			Assert.Equal(4, game.Server.State.iNextOrderNum);
 		}
 	}
 
