@@ -36,9 +36,6 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueSchedule2__] = RequestLeagueSchedule2;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueTable2__] = RequestLeagueTable2;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestEventInfo__] = RequestEventInfo;
-			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWtInfo__] = RequestWtInfo;
-			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWcContinentInfo__] = RequestWcContinentInfo;
-			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWcNationInfo__] = RequestWcNationInfo;
 
 			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestLetterBoxCount__] = RequestLetterBoxCount;
 			_dicHandler[CCli2Message.__ENUM_FUNCTION_TYPE_RequestGetInfoTeamLetterBox__] = RequestGetInfoTeamLetterBox;
@@ -50,6 +47,8 @@ namespace GameServerStub
 			InitLeagueHandlers();
 			InitMatchHandlers();
 			InitTeamCreateHandlers();
+			InitClubHandlers();
+			InitTourHandlers();
 		}
 
 		private void Dispatch(Connection c, byte byService, ushort usProtocol, CIn kIn)
@@ -321,11 +320,11 @@ namespace GameServerStub
 		}
 
 		// One inventory row as LoginNet.ResponseInven2 and ResponseInvenTicketInfo2 read it.
-		private static void PushInven(COut b, int iSlot, int iItemId, int iItemType, int iCount)
+		private static void PushInven(COut b, int iSlot, int iItemId, int iItemType, int iCount, int iParam1 = 0)
 		{
 			b.Push((short)iSlot).Push(iItemId).Push((short)iItemType).Push((short)iCount).Push(0);
 			b.Push((byte)0).Push((short)0).Push(0).Push(0);
-			b.Push(0).Push(0).Push(0);
+			b.Push(iParam1).Push(0).Push(0);
 			b.Push((byte)0).Push(0).Push(0);
 		}
 
@@ -336,7 +335,7 @@ namespace GameServerStub
 			RefillTickets(team);
 			COut b = new COut().Push((short)(team.listInven.Count + 1));
 			PushInven(b, team.tickets.iSlot, team.tickets.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
-			foreach (InvenItem item in team.listInven) PushInven(b, item.iSlot, item.iItemId, item.iItemType, item.iCount);
+			foreach (InvenItem item in team.listInven) PushInven(b, item.iSlot, item.iItemId, item.iItemType, item.iCount, item.iParam1);
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseInven2__, new COut().Push(ab.Length, ab));
 		}
@@ -385,7 +384,7 @@ namespace GameServerStub
 			{
 				bool bHome = m.iHome == team.iTeamId;
 				int iOther = bHome ? m.iAway : m.iHome;
-				TableRow other = league.listTable.Find(r => r.iTeamId == iOther) ?? new TableRow { iTeamId = iOther, strName = string.Empty };
+				TableRow other = league.listTable.Find(r => r.iTeamId == iOther) ?? ClubRow(iOther);
 				b.Push(league.iGameId).Push(m.iScheduleId).Push((uint)m.iTime);
 				b.Push(m.iGamesType != 0 ? m.iGamesType : league.iGamesType).Push(league.iGameLevel).Push(league.iGameNode);
 				b.Push((ushort)m.iRound).Push((byte)(bHome ? Defines.E_HOMEAWAY.HOME : Defines.E_HOMEAWAY.AWAY));
@@ -435,54 +434,6 @@ namespace GameServerStub
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseEventInfo__, new COut().Push((uint)ab.Length, ab));
 			NotifyEventDone(c, byService);
-		}
-
-		//-------------------------------------------------------------------
-		// World tour and world challenge
-		//-------------------------------------------------------------------
-		private void RequestWtInfo(Connection c, byte byService, CIn kIn)
-		{
-			Team team = TeamOf(c);
-			if (team == null) return;
-			List<TourTeam> list = _state.listWorldTour;
-			COut b = new COut().Push(list.Count);
-			foreach (TourTeam t in list)
-				b.Push(t.iTeamId).Push(t.iUserNumber).Push(t.strName).Push((short)t.iEmblem).Push(t.iLevel).Push(t.iItemId).Push((short)t.iFund).Push((short)t.iDP);
-			byte[] ab = b.ToArray();
-			int iBytes = Math.Max(1, (list.Count + 7) / 8);
-			byte[] abCleared = Bits(team.listWorldTourCleared, iBytes);
-			byte[] abDaily = new byte[iBytes];
-			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWtInfo__, new COut().Push(0).Push(ab.Length, ab).Push(abCleared.Length, abCleared).Push(abDaily.Length, abDaily));
-		}
-
-		private void RequestWcContinentInfo(Connection c, byte byService, CIn kIn)
-		{
-			Team team = TeamOf(c);
-			if (team == null) return;
-			COut b = new COut().Push(0).Push(_state.listContinent.Count);
-			foreach (Continent ct in _state.listContinent) b.Push(ct.iNum).Push(ct.iRewardItemId);
-			byte[] ab = b.ToArray();
-			byte[] abCleared = Bits(team.listContinentCleared, 2);
-			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWcContinentInfo__, new COut().Push(0).Push(ab.Length, ab).Push(abCleared.Length, abCleared));
-		}
-
-		private void RequestWcNationInfo(Connection c, byte byService, CIn kIn)
-		{
-			int iContinent;
-			kIn.Pop(out iContinent);
-			List<Nation> list = _state.listNation.FindAll(n => n.iContinent == iContinent);
-			int iClearTotal = 0;
-			List<int> listCleared = new List<int>();
-			for (int i = 0; i < list.Count; ++i)
-			{
-				iClearTotal += list[i].iClearCount;
-				if (list[i].iClearCount >= list[i].iTotalCount) listCleared.Add(i);
-			}
-			COut b = new COut().Push(iClearTotal).Push(list.Count);
-			foreach (Nation n in list) b.Push(n.iNation).Push(n.iRewardItemId).Push(n.iClearCount).Push(n.iTotalCount);
-			byte[] ab = b.ToArray();
-			byte[] abCleared = Bits(listCleared, 2);
-			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseWcNationInfo__, new COut().Push(0).Push(iContinent).Push(ab.Length, ab).Push(abCleared.Length, abCleared));
 		}
 
 		//-------------------------------------------------------------------

@@ -22,6 +22,7 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPowerUp2__] = RequestPowerUp2;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestUseItem__] = RequestUseItem;
 			_dicUseItem[21] = UseConditionItem;
+			_dicUseItem[25] = UsePowerUpItem;
 		}
 
 		private static Player PlayerOf(Team team, long i64PlayerId)
@@ -163,15 +164,21 @@ namespace GameServerStub
 				NotifyError(c, iError);
 				return;
 			}
-			if (_randomCards == null) _randomCards = new Random(_state.cards.iSeed);
-			int iMaterialEnchant = material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_RARE || material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_STARPLAYER_RARE ? 6 : material.iEnchantLevel;
-			bool bSuccess = material.iLicense == p.iLicense || _randomCards.Next(10000) < _state.cards.PowerUpRate(p.iMaxCostLevel, p.iEnchantLevel + 1, iMaterialEnchant);
-			if (bSuccess) ++p.iEnchantLevel;
-			Log("   power-up " + p.strShort + (bSuccess ? " -> +" + p.iEnchantLevel : " failed"));
-			COut o = new COut().Push(bSuccess ? 1 : 0).Push(team.iFP).Push(team.iDP).Push(i64PlayerId).Push(i64Consumed);
+			COut o = new COut().Push(Draw(p, material, 0) ? 1 : 0).Push(team.iFP).Push(team.iDP).Push(i64PlayerId).Push(i64Consumed);
 			PushEnchant(o, p);
 			o.Push(0);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponsePowerUp2__, o);
+		}
+
+		// The fusion's draw, iBonus hundredths of a percent added to the chance; a success raises the enchant level.
+		private bool Draw(Player p, Player material, int iBonus)
+		{
+			if (_randomCards == null) _randomCards = new Random(_state.cards.iSeed);
+			int iMaterialEnchant = material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_RARE || material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_STARPLAYER_RARE ? 6 : material.iEnchantLevel;
+			bool bSuccess = material.iLicense == p.iLicense || _randomCards.Next(10000) < _state.cards.PowerUpRate(p.iMaxCostLevel, p.iEnchantLevel + 1, iMaterialEnchant) + iBonus;
+			if (bSuccess) ++p.iEnchantLevel;
+			Log("   power-up " + p.strShort + (bSuccess ? " -> +" + p.iEnchantLevel : " failed"));
+			return bSuccess;
 		}
 
 		// The power-up chances in the event info (LoginNet ResponseEventInfo): by potential, then by enchant level
@@ -226,6 +233,27 @@ namespace GameServerStub
 			UseUp(team, item);
 			p.iHealth = 100;
 			return new COut().Push((short)21).Push(ui64PlayerId).Push((byte)p.iHealth).Push((short)item.iSlot).Push((short)item.iCount);
+		}
+
+		// Type 25, a power-up item: the fusion of RequestPowerUp2 with the chance raised by CardRules.iPowerUpItemRate.
+		private COut UsePowerUpItem(Connection c, InvenItem item, CIn kInfo)
+		{
+			ulong ui64PlayerId, ui64Consumed;
+			kInfo.Pop(out ui64PlayerId).Pop(out ui64Consumed);
+			Team team = TeamOf(c);
+			Player p = PlayerOf(team, (long)ui64PlayerId), material = PlayerOf(team, (long)ui64Consumed);
+			if (p == null || material == null || p == material) return null;
+			int iError = PowerUp(team, p, material);
+			if (iError != 0)
+			{
+				NotifyError(c, iError);
+				return null;
+			}
+			UseUp(team, item);
+			COut o = new COut().Push((short)25).Push((short)item.iSlot).Push((short)item.iCount);
+			o.Push(Draw(p, material, _state.cards.iPowerUpItemRate * 100) ? 1 : 0).Push(team.iFP).Push(team.iDP).Push(ui64PlayerId).Push(ui64Consumed);
+			PushEnchant(o, p);
+			return o.Push(0);
 		}
 	}
 }

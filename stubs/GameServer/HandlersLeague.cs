@@ -8,6 +8,9 @@ namespace GameServerStub
 {
 	public partial class GameServer
 	{
+		// The server's type number of a daily ranking in its results (DailyRankPopChild.setResultData).
+		const int DAILY_RANKING_TYPE = 407;
+
 		private void InitLeagueHandlers()
 		{
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestOtherTeamInfo__] = RequestOtherTeamInfo;
@@ -18,6 +21,10 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestDailyRankInfo__] = RequestDailyRankInfo;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestLeagueDailyRankingInfo__] = RequestLeagueDailyRankingInfo;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestDailyRkMatching__] = RequestDailyRkMatching;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupInfo__] = RequestCupInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestParticipationInCup__] = RequestParticipationInCup;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupMatchInfo__] = RequestCupMatchInfo;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupRoundInfo2__] = RequestCupRoundInfo2;
 		}
 
 		// A team by id: an account's, or a league club no account plays.
@@ -252,10 +259,14 @@ namespace GameServerStub
 			if (listResult.Count == 0) return;
 			_state.ranking.listDailyResult.RemoveAll(r => r.iTeamId == team.iTeamId);
 			COut n = new COut().Push(listResult.Count);
+			// Fields as STDilayRankingResult takes them: the server's daily ranking type (the popup shows 407 only), the games id
+			// (not used), the level, the rank, points, wins, draws, losses, funds and DP earned, which the team is given now.
 			foreach (DailyResult r in listResult)
 			{
-				n.Push(r.iGamesId).Push((int)Defines.E_GAMESTYPE.DAILYRANKING).Push(r.iGamesLevel).Push(r.iGamesNode);
-				n.Push((short)r.iUserLevel).Push((short)r.iPoint).Push((short)r.iWin).Push((short)r.iLose).Push(r.iBonus).Push(r.iRisingPoint);
+				n.Push(DAILY_RANKING_TYPE).Push(r.iGamesId).Push(r.iGamesLevel).Push(r.iRank);
+				n.Push((short)r.iPoint).Push((short)r.iWin).Push((short)r.iDraw).Push((short)r.iLose).Push(r.iFP).Push(r.iDP);
+				team.iFP += r.iFP;
+				team.iDP += r.iDP;
 			}
 			byte[] abResult = n.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_NotifyDailyRankingResult__, new COut().Push(abResult.Length, abResult));
@@ -280,6 +291,137 @@ namespace GameServerStub
 			DailyRank d = _state.ranking.listDaily.Find(x => x.iGamesId == iGamesId);
 			if (d == null) return;
 			RankMatching(c, byService, d.listRow, (int)Defines.E_GAMESTYPE.DAILYRANKING, d.iGamesLevel, byLineUp);
+		}
+
+		//-------------------------------------------------------------------
+		// Cups: the list of a kind (system or FA), entering an FA cup for its fee, the team's cup records, a round's bracket
+		//-------------------------------------------------------------------
+		// The cup rewards as LoginNet.ResponseCupInfo reads them: match funds, rank funds, top scorer/assist/best 11, the same
+		// for DP and for fame (none here).
+		private static void PushCupRewards(COut b, Cup cup)
+		{
+			b.Push(0).Push(0).Push(0);
+			foreach (int i in cup.aiRankFund) b.Push(i);
+			b.Push(0).Push(0).Push(0);
+			b.Push(0).Push(0).Push(0);
+			foreach (int i in cup.aiRankDP) b.Push(i);
+			b.Push(0).Push(0).Push(0);
+			b.Push(0).Push(0).Push(0);
+			for (int i = 0; i < 8; ++i) b.Push(0);
+			b.Push(0).Push(0).Push(0);
+		}
+
+		private void RequestCupInfo(Connection c, byte byService, CIn kIn)
+		{
+			byte byReqType;
+			kIn.Pop(out byReqType);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			List<Cup> list = _state.listCup.FindAll(x => x.iCupType == byReqType);
+			COut b = new COut().Push((short)list.Count);
+			foreach (Cup cup in list)
+			{
+				if (byReqType == 0)
+				{
+					b.Push((byte)cup.iState).Push(cup.iRound).Push(cup.iGamesId).Push(cup.iGamesType).Push(0).Push(0).Push(cup.strTitle);
+					b.Push(cup.iRounds).Push(cup.iStart).Push(cup.iFinish).Push(cup.iMinTeams).Push(cup.iMaxTeams).Push(cup.iMinGamesType).Push(cup.iMaxGamesType);
+					b.Push(cup.iFee).Push(cup.listTeam.Count);
+				}
+				else
+				{
+					b.Push((byte)cup.iState).Push((byte)cup.iState).Push(cup.iRound).Push(cup.listTeam.Count).Push(cup.iDayOfSeason);
+					b.Push(cup.iGamesId).Push(cup.iGamesType).Push(0).Push(0).Push(cup.strTitle);
+					b.Push(cup.iRounds).Push(cup.iStart).Push(cup.iFinish).Push(cup.iStart).Push(cup.iFinish).Push(cup.iMinTeams).Push(cup.iMaxTeams);
+					b.Push(cup.iMinGamesType).Push(cup.iMinGamesLevel).Push(cup.iMaxGamesType).Push(cup.iMaxGamesLevel).Push(cup.iFee).Push((short)cup.iGroup);
+				}
+				PushCupRewards(b, cup);
+				if (byReqType != 0) b.Push(cup.listTeam.Contains(team.iTeamId));
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseCupInfo__, new COut().Push(byReqType).Push(ab.Length, ab));
+		}
+
+		// Entering takes the fee; a cup not taking entries or full, or one of its group already entered, is not entered.
+		private void RequestParticipationInCup(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesId, iGamesType;
+			kIn.Pop(out iGamesId).Pop(out iGamesType);
+			Team team = TeamOf(c);
+			Cup cup = _state.listCup.Find(x => x.iGamesId == iGamesId);
+			if (team == null || cup == null) return;
+			if (team.iFP < cup.iFee)
+			{
+				NotifyError(c, (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_NOTENOUGHFUND);
+				return;
+			}
+			bool bGroup = cup.iGroup != 0 && _state.listCup.Exists(x => x.iGroup == cup.iGroup && x.listTeam.Contains(team.iTeamId));
+			int iFee = 0;
+			if (cup.iState == (int)Defines.E_CUP_STATE.REGISTRATION && cup.listTeam.Count < cup.iMaxTeams && !bGroup)
+			{
+				cup.listTeam.Add(team.iTeamId);
+				team.iFP -= cup.iFee;
+				iFee = cup.iFee;
+			}
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseParticipationInCup__, new COut().Push(iGamesId).Push(iGamesType).Push(cup.listTeam.Count).Push(iFee));
+		}
+
+		// The team's record in each cup it is in, from the bracket's played matches.
+		private void RequestCupMatchInfo(Connection c, byte byService, CIn kIn)
+		{
+			byte byReqType;
+			kIn.Pop(out byReqType);
+			Team team = TeamOf(c);
+			if (team == null) return;
+			List<Cup> list = _state.listCup.FindAll(x => x.iCupType == byReqType && x.listTeam.Contains(team.iTeamId));
+			COut b = new COut().Push(list.Count);
+			foreach (Cup cup in list)
+			{
+				int iWin = 0, iLose = 0, iDraw = 0, iFor = 0, iAgainst = 0;
+				foreach (CupMatch m in cup.listMatch)
+				{
+					if (m.iResult != (int)Defines.E_RESULT.RESULT || (m.iHome != team.iTeamId && m.iAway != team.iTeamId)) continue;
+					int f = m.iHome == team.iTeamId ? m.iHomeGoals : m.iAwayGoals, a = m.iHome == team.iTeamId ? m.iAwayGoals : m.iHomeGoals;
+					iFor += f;
+					iAgainst += a;
+					if (f > a) iWin++;
+					else if (f < a) iLose++;
+					else iDraw++;
+				}
+				b.Push(cup.iDayOfSeason).Push(cup.iGamesId).Push((short)(iWin + iLose + iDraw)).Push((short)iWin).Push((short)iLose).Push((short)iDraw);
+				b.Push((short)iFor).Push((short)iAgainst).Push((short)0).Push((short)0).Push((short)0).Push((short)(iWin * 3 + iDraw)).Push((short)0);
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseCupMatchInfo__, new COut().Push(byReqType).Push(ab.Length, ab));
+		}
+
+		// A round's matches; first the round the team went out in (negative), or the cup's number of rounds.
+		private void RequestCupRoundInfo2(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesId, iGamesType, iRound;
+			kIn.Pop(out iGamesId).Pop(out iGamesType).Pop(out iRound);
+			Team team = TeamOf(c);
+			Cup cup = _state.listCup.Find(x => x.iGamesId == iGamesId);
+			if (team == null || cup == null) return;
+			CupMatch lost = cup.listMatch.Find(m => m.iResult == (int)Defines.E_RESULT.RESULT
+				&& ((m.iHome == team.iTeamId && m.iHomeGoals < m.iAwayGoals) || (m.iAway == team.iTeamId && m.iAwayGoals < m.iHomeGoals)));
+			List<CupMatch> list = cup.listMatch.FindAll(m => m.iRound == iRound);
+			COut b = new COut().Push((short)(lost != null ? -lost.iRound : cup.iRounds)).Push(list.Count);
+			foreach (CupMatch m in list)
+			{
+				b.Push(cup.iGamesId).Push(m.iScheduleId).Push(m.iTime).Push(cup.iGamesType).Push(0).Push(0).Push((short)m.iRound);
+				foreach (int iTeamId in new[] { m.iHome, m.iAway })
+				{
+					TableRow row = _state.league.listTable.Find(r => r.iTeamId == iTeamId);
+					Team t = FindTeam(iTeamId);
+					b.Push(row == null ? 0 : row.iUserNumber).Push((short)(t == null ? 0 : t.iNation)).Push(iTeamId).Push(row == null ? 0 : row.iBJ);
+					b.Push(row == null ? string.Empty : row.strName).Push((short)(row == null ? 0 : row.iEmblem));
+				}
+				b.Push((byte)m.iResult);
+				if (m.iResult == (int)Defines.E_RESULT.RESULT || m.iResult == (int)Defines.E_RESULT.PLAY)
+					b.Push(m.iTime).Push((byte)m.iHomeGoals).Push((byte)m.iAwayGoals).Push((byte)0).Push((byte)0).Push((byte)0);
+			}
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseCupRoundInfo2__, new COut().Push(iGamesId).Push(iGamesType).Push(iRound).Push(ab.Length, ab));
 		}
 	}
 }

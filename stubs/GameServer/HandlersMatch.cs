@@ -316,7 +316,7 @@ namespace GameServerStub
 				b.Push(0).Push(0);
 				PushRawFormation(b, FormationOf(mp.aTeam[t], mp.aiLineUp[t]));
 				b.Push((byte)0).Push(0).Push(0f).Push(0f).Push(0f);
-				for (int i = 0; i < 10; ++i) b.Push(0);
+				for (int i = 0; i < 11; ++i) b.Push(0);
 			}
 			for (int t = 0; t < 2; ++t)
 			{

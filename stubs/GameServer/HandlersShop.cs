@@ -134,7 +134,7 @@ namespace GameServerStub
 			case 33:
 			case 34:
 				InvenItem inven = AddInven(team, item);
-				PushInven(b, inven.iSlot, inven.iItemId, inven.iItemType, inven.iCount);
+				PushInven(b, inven.iSlot, inven.iItemId, inven.iItemType, inven.iCount, inven.iParam1);
 				break;
 			case 37:
 				team.iMaxPlayerCount += item.iCount;
@@ -197,7 +197,7 @@ namespace GameServerStub
 		{
 			int iSlot = team.tickets.iSlot;
 			foreach (InvenItem i in team.listInven) iSlot = Math.Max(iSlot, i.iSlot);
-			InvenItem inven = new InvenItem { iSlot = iSlot + 1, iItemId = item.iItemId, iItemType = item.iItemType, iCount = item.iCount };
+			InvenItem inven = new InvenItem { iSlot = iSlot + 1, iItemId = item.iItemId, iItemType = item.iItemType, iCount = item.iCount, iParam1 = item.iParam1 };
 			team.listInven.Add(inven);
 			return inven;
 		}

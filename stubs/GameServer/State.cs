@@ -19,6 +19,10 @@ namespace GameServerStub
 		public List<TourTeam> listWorldTour = new List<TourTeam>();
 		public List<Continent> listContinent = new List<Continent>();
 		public List<Nation> listNation = new List<Nation>();
+		// The world challenge's AI teams, three or so a nation; a team's challenge index is its bit in the cleared flags.
+		public List<WcTeam> listChallengeTeam = new List<WcTeam>();
+		// Seconds from a world tour or world challenge matchmaking to kick-off.
+		public int iTourMatchDelay = 60;
 		public EventInfo events = new EventInfo();
 		// The chat service's channels and the notices on its board, sent on entering a channel with the front board's
 		// standing ticker notice ("x_10_text": the text by language, 10 English).
@@ -26,6 +30,7 @@ namespace GameServerStub
 		public List<BoardMsg> listBoardMsg = new List<BoardMsg>();
 		public string strFrontBoard = string.Empty;
 		public Ranking ranking = new Ranking();
+		public List<Cup> listCup = new List<Cup>();
 		public TradeInfo trade = new TradeInfo();
 		public List<Reward> listQuest = new List<Reward>();
 		public List<Reward> listTutorialQuest = new List<Reward>();
@@ -64,6 +69,12 @@ namespace GameServerStub
 				}
 			}
 			foreach (Match match in state.league.listSchedule) match.iTime += iNow;
+			foreach (Cup cup in state.listCup)
+			{
+				cup.iStart += iNow;
+				cup.iFinish += iNow;
+				foreach (CupMatch match in cup.listMatch) match.iTime += iNow;
+			}
 			foreach (Banner banner in state.events.listBanner)
 			{
 				banner.iStart += iNow;
@@ -156,6 +167,14 @@ namespace GameServerStub
 		public List<int> listTutorialReward = new List<int>();
 		public List<int> listWorldTourCleared = new List<int>();
 		public List<int> listContinentCleared = new List<int>();
+		// World tour levels won on the server day iWorldTourDay (played again the next day), world challenge teams beaten
+		// (challenge index), the continent whose clear the challenge map still has to show (0 none).
+		public List<int> listWorldTourDaily = new List<int>();
+		public int iWorldTourDay;
+		public List<int> listChallengeCleared = new List<int>();
+		public int iWcVictory;
+		// Tour and challenge matches made and not yet counted in the progress above.
+		public List<TourMatch> listTourMatch = new List<TourMatch>();
 		public List<Player> listPlayer = new List<Player>();
 		public List<InvenItem> listInven = new List<InvenItem>();
 		public Tickets tickets = new Tickets();
@@ -173,6 +192,24 @@ namespace GameServerStub
 		// The lucky ball whose second draw is open (0 none) and the prizes left in its balls.
 		public int iGachaItemId;
 		public List<int> listGachaPrize = new List<int>();
+		// Past seasons, one competition a record (SResultInfo's history, SRecordInfo's totals).
+		public List<SeasonRecord> listHistory = new List<SeasonRecord>();
+	}
+
+	// One competition of a past season: the team's final rank and record in it (Defines.STTeamHistory).
+	public class SeasonRecord
+	{
+		public int iSeasonYear;
+		public int iSeasonWeek;
+		public int iGamesType;
+		public int iGameLevel;
+		public int iRank;
+		public int iWin;
+		public int iDraw;
+		public int iLose;
+		public int iPoint;
+		public int iGoals;
+		public int iConceded;
 	}
 
 	public class Player
@@ -223,6 +260,9 @@ namespace GameServerStub
 		public int iItemId;
 		public int iItemType;
 		public int iCount;
+		// The item's params (Tables.lua Item params 1-2): an emblem's or uniform's id; a buff's kind (1 FP, 2 DP) and bonus.
+		public int iParam1;
+		public int iParam2;
 	}
 
 	public class Tickets
@@ -335,8 +375,29 @@ namespace GameServerStub
 		public int iContinent;
 		public int iNation;
 		public int iRewardItemId;
-		public int iClearCount;
-		public int iTotalCount;
+	}
+
+	public class WcTeam
+	{
+		public int iTeamId;
+		public string strName;
+		public int iEmblem;
+		public int iUniform;
+		public int iChallengeIndex;
+		public int iContinent;
+		public int iNation;
+		public int iLevel;
+		public int iItemId;
+		public int iFund;
+		public int iDP;
+	}
+
+	// A world tour (level) or world challenge (challenge index) match by its schedule id.
+	public class TourMatch
+	{
+		public int iScheduleId;
+		public int iGamesType;
+		public int iIndex;
 	}
 
 	// Progress towards an achievement: its count so far and the count it needs.
@@ -366,6 +427,8 @@ namespace GameServerStub
 		public int iCount;
 		public int iPriceFP;
 		public int iPriceGP;
+		// An emblem's or uniform's id (InvenItem.iParam1 of what it adds).
+		public int iParam1;
 		public List<int> listPrize = new List<int>();
 		public int iNextPrize;
 	}
@@ -419,6 +482,49 @@ namespace GameServerStub
 		public List<int> listCardPool = new List<int>();
 	}
 
+	// A cup: a system cup (iCupType 0) or an FA cup (1, entered for a fee), its knock-out rounds numbered down to the final
+	// (round r has 2^r teams), the round being played, the teams in it and the bracket's matches.
+	public class Cup
+	{
+		public int iGamesId;
+		public int iCupType;
+		public int iGamesType;
+		public string strTitle = string.Empty;
+		// Defines.E_CUP_STATE: 0 wait, 1 registration, 2 in play, 3 ended.
+		public int iState;
+		public int iRounds;
+		public int iRound;
+		public int iStart;
+		public int iFinish;
+		public int iDayOfSeason;
+		public int iGroup;
+		public int iMinTeams;
+		public int iMaxTeams;
+		public int iMinGamesType;
+		public int iMinGamesLevel;
+		public int iMaxGamesType;
+		public int iMaxGamesLevel;
+		public int iFee;
+		// Funds and DP for the winner, the runner-up and so on.
+		public int[] aiRankFund = new int[8];
+		public int[] aiRankDP = new int[8];
+		public List<int> listTeam = new List<int>();
+		public List<CupMatch> listMatch = new List<CupMatch>();
+	}
+
+	public class CupMatch
+	{
+		public int iRound;
+		public int iScheduleId;
+		public int iTime;
+		public int iHome;
+		public int iAway;
+		// Defines.E_RESULT; goals are sent once played.
+		public int iResult;
+		public int iHomeGoals;
+		public int iAwayGoals;
+	}
+
 	// Ranked matches: the weekly league ranking and the daily rankings (one a level: 1 all, 2 amateur, 3 pro), by points.
 	public class Ranking
 	{
@@ -448,18 +554,19 @@ namespace GameServerStub
 		public List<RankRow> listRow = new List<RankRow>();
 	}
 
+	// A team's place in an ended daily ranking and the funds and DP it earned.
 	public class DailyResult
 	{
 		public int iTeamId;
 		public int iGamesId;
 		public int iGamesLevel;
-		public int iGamesNode;
-		public int iUserLevel;
+		public int iRank;
 		public int iPoint;
 		public int iWin;
+		public int iDraw;
 		public int iLose;
-		public int iBonus;
-		public int iRisingPoint;
+		public int iFP;
+		public int iDP;
 	}
 
 	public class ChatChannel
@@ -519,6 +626,8 @@ namespace GameServerStub
 		public int[] aiPotenRate = { 0, 9500, 9000, 8500, 8000, 7500, 7000, 6500, 6000, 5500, 5000 };
 		public int iEnchantRateStep = -1000;
 		public int iMaterialRateStep = 1000;
+		// A power-up item (type 25) adds this many percent, as its param1 in Tables.lua shows.
+		public int iPowerUpItemRate = 20;
 		public int iSeed = 1;
 
 		public int PowerUpRate(int iPoten, int iEnchant, int iMaterialEnchant)

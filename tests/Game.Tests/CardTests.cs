@@ -82,6 +82,26 @@ public class CardTests
 		}
 	}
 
+	// With the power-up item picked the request goes as an item use; its 20% brings the 80% chance to certain.
+	[Fact]
+	public void APowerUpItemRaisesTheChanceAndIsUsedUp()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Server.State.cards.aiPotenRate[8] = 8000;
+			game.SignIn();
+			string F = S + "MenuPop/Fusion/";
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\ntap " + F + "_btnBottom\nwait 1\ntap " + F
+				+ "_scrCardMenuFusionItem/_listView/Scroll/PowerUpItemList0\nwait 1\nshow " + F + "_dfontFusionRateItem\ntap " + F
+				+ "_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\n");
+			Assert.Contains("\"+20%\"", strShow);
+			Assert.Equal(1, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Null(TeamOf(game).listInven.Find(i => i.iSlot == 5));
+			Assert.Null(SharedData.listInven.Find(i => i.sInvenSlotID == 5));
+			Assert.Equal(1, CardOf(100019).iEnchantLevel);
+		}
+	}
+
 	[Fact]
 	public void APowerUpWithoutEnoughDPIsRefused()
 	{

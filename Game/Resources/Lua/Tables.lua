@@ -43,8 +43,8 @@ Item = {
 	item{ id = 1002, tab = 2, type = 92, currency = 3, price = 20, count = 10000 },
 	item{ id = 1004, tab = 3, type = 11, currency = 1, price = 3000 },
 	item{ id = 1201, tab = 3, type = 12, currency = 3, price = 20 },
-	item{ id = 3301, tab = 4, type = 33, currency = 1, price = 2000 },
-	item{ id = 3401, tab = 4, type = 34, currency = 1, price = 2000 },
+	item{ id = 3301, tab = 4, type = 33, currency = 1, price = 2000, param1 = 3 },
+	item{ id = 3401, tab = 4, type = 34, currency = 1, price = 2000, param1 = 3401 },
 	item{ id = 3701, tab = 4, type = 37, currency = 3, price = 10, count = 5 },
 	item{ id = 8201, tab = 4, type = 82, currency = 3, price = 5 },
 	item{ id = 8202, tab = 4, type = 82, currency = 1, price = 1000, param2 = 1 },
@@ -52,6 +52,13 @@ Item = {
 	item{ id = 1001, tab = 5, type = 93, currency = 3, price = 10, count = 5 },
 	item{ id = 3101, tab = 5, type = 31, currency = 3, price = 5, count = 100 },
 	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param2 = 1 },
+	-- Sold on the club page only (no shop tab): an emblem and a uniform; a buff (param1 1 FP, 2 DP; param3 seconds)
+	-- and a team name ticket, not sold.
+	item{ id = 3302, tab = 0, type = 33, currency = 1, price = 3000, param1 = 5 },
+	item{ id = 3402, tab = 0, type = 34, currency = 1, price = 3000, param1 = 3402 },
+	item{ id = 3201, sell = 0, type = 32, currency = 1, price = 1000, param1 = 1, param2 = 10, param3 = 604800 },
+	item{ id = 3501, sell = 0, type = 35, currency = 3, price = 10 },
+	item{ id = 2501, sell = 0, type = 25, currency = 1, price = 1000, param1 = 20, param2 = 1 },
 	item{ id = 9601, sell = 0, type = 96, currency = 5, price = 3300, count = 30, ios = "flat30", android = "flat30", usd = "2.99" },
 }
 Item_count = #Item
@@ -59,6 +66,7 @@ Item_count = #Item
 -- Uniforms: index, item type, home colour, away colour, image.
 Uniform = {
 	{ 3401, 34, 1, 2, 3401 },
+	{ 3402, 34, 3, 4, 3402 },
 }
 Uniform_count = #Uniform
 
