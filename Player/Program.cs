@@ -21,7 +21,7 @@ public static class Program
 	{
 		Loop.RegisterLevel("SEmpty", () => new GameObject("SEmpty").AddComponent<SEmpty>());
 		Loop.RegisterLevel("SIntro", () => {
-			new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+			new GameObject("Main Camera", typeof(Camera), typeof(FieldCamera)).tag = "MainCamera";
 			GameObject goRoot = new GameObject("SRoot");
 			goRoot.AddComponent<SRoot>();
 			goRoot.AddComponent<T3ButtonManager>();

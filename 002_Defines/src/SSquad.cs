@@ -675,8 +675,12 @@ public class SSquad : GameScene
 	{
 		vsmMatchFormation.PLAYER_AUTO_CHANGE stAutoChange = SharedData.stTeamInfo.GetFmtFormation(_eLineUp).stAutoChange;
 		stAutoChange.iIsAllOptionEnable = stData._iIsAllOptionEnable;
+		// The reply holds four of a set's six options: they go into the stored set, which keeps all six.
 		for (int i = 0; i < stData._listChangeSet.Count && i < stAutoChange.astAutoChangeSet.Length; ++i)
-			stAutoChange.astAutoChangeSet[i] = stData._listChangeSet[i];
+		{
+			stAutoChange.astAutoChangeSet[i].iChangeSetEnabled = stData._listChangeSet[i].iChangeSetEnabled;
+			System.Array.Copy(stData._listChangeSet[i].iChangeOption, stAutoChange.astAutoChangeSet[i].iChangeOption, stData._listChangeSet[i].iChangeOption.Length);
+		}
 		ResponseSave();
 	}
 

@@ -5,7 +5,8 @@ using Defines;
 
 /// <summary>
 /// The game's text tables by number, read from tab-separated files under Resources/Strings
-/// (one entry a line: id, then its fields; "\n" in a field is a line break; '#' starts a comment).
+/// (one entry a line: id, then its fields; "\n" in a field is a line break; '#' starts a comment):
+/// the current language's folder (Strings/Korean/...) where it has the table, else English (Strings/...).
 /// Init opens the loading gate that SRoot.Update drives (the patch step would open it too);
 /// LoadEach reads the tables from the given one on and marks the loading complete.
 /// </summary>
@@ -37,7 +38,7 @@ public static class StringData
 	public static bool _bProcessLoading;
 	public static bool _bStartLoading;
 	public static bool _bCompleteLoading;
-	/// <summary>Only English text is shipped, so there is no language to pick.</summary>
+	/// <summary>Only English text is shipped, so there is no language to pick at the first start.</summary>
 	public static bool _bShowLanguagePopup;
 	public static int _iCurrLoading;
 
@@ -48,6 +49,8 @@ public static class StringData
 
 	public static void Init()
 	{
+		// The language chosen earlier (LanguagePopup) picks the tables again at each start.
+		SharedData.SetCurrLanguage((LanguageType)SharedData.GetCurrLanguageNumber());
 		_bProcessLoading = true;
 		_bStartLoading = true;
 		_bCompleteLoading = false;
@@ -113,7 +116,11 @@ public static class StringData
 
 	private static void Load(string strTable)
 	{
-		TextAsset text = Resources.Load("Strings/" + strTable) as TextAsset;
+		TextAsset text = null;
+		if (LanguageType.ENG != SharedData.GetCurrLanguage())
+		{ text = Resources.Load("Strings/" + SharedData.GetLanguageName(SharedData.GetCurrLanguage()) + "/" + strTable, typeof(TextAsset)) as TextAsset; }
+		if (null == text)
+		{ text = Resources.Load("Strings/" + strTable) as TextAsset; }
 		if (null == text || null == text.text)
 		{ return; }
 

@@ -83,7 +83,7 @@ public class T3Lua
 		{ return default(T); }
 
 		DynValue fn = _script.Globals.Get(strName);
-		if (DataType.Function != fn.Type)
+		if (DataType.Function != fn.Type && DataType.ClrFunction != fn.Type)
 		{ return default(T); }
 
 		return _script.Call(fn, aoArgs).ToObject<T>();

@@ -43,6 +43,7 @@ namespace GameServerStub
 		}
 
 		private List<MatchPlay> _listMatchPlay = new List<MatchPlay>();
+		public List<MatchPlay> MatchPlays { get { return _listMatchPlay; } }
 		private Timer _timerMatch;
 
 		private void InitMatchHandlers()
@@ -53,8 +54,8 @@ namespace GameServerStub
 			_dicHandler[CCli2Match.__ENUM_FUNCTION_TYPE_RequestMatchPlayStatus__] = RequestMatchPlayStatus;
 			_dicHandler[CCli2Match.__ENUM_FUNCTION_TYPE_RequestChangeTactics__] = RequestChangeTactics;
 			_dicHandler[CCli2Match.__ENUM_FUNCTION_TYPE_RequestSkipWtMatch__] = RequestSkipWtMatch;
-			// Each second: matches whose time has come start, matches whose time is over end.
-			_timerMatch = new Timer(_ => { lock (_lock) TickMatches(); }, null, 1000, 1000);
+			// Five times a second: matches whose time has come start, matches whose time is over end.
+			_timerMatch = new Timer(_ => { lock (_lock) TickMatches(); }, null, 200, 200);
 		}
 
 		private void TickMatches()
@@ -89,9 +90,11 @@ namespace GameServerStub
 			mp.aTeam[1] = away;
 			for (int t = 0; t < 2; ++t)
 			{
-				mp.aiLineUp[t] = MatchLineUp(mp.aTeam[t], iGamesType);
+				mp.aiLineUp[t] = match == null ? 0 : t == 0 ? match.iHomeLineUp : match.iAwayLineUp;
+				if (mp.aiLineUp[t] == 0) mp.aiLineUp[t] = MatchLineUp(mp.aTeam[t], iGamesType);
 				mp.alistSquad[t] = MatchSquad(mp.aTeam[t], mp.aiLineUp[t]);
 			}
+			if (match != null) mp.listRewarded = match.listRewarded;
 			PlayOut(mp);
 			_listMatchPlay.Add(mp);
 			if (match != null) match.iResult = (int)Defines.E_RESULT.PLAY;
@@ -110,6 +113,9 @@ namespace GameServerStub
 			mp.match.iResult = (int)Defines.E_RESULT.RESULT;
 			mp.match.iHomeGoals = mp.aiGoals[0];
 			mp.match.iAwayGoals = mp.aiGoals[1];
+			foreach (int[] g in mp.listGoal)
+				mp.match.listGoal.Add(new Goal { iTeamId = mp.aTeam[g[0]].iTeamId, iMin = g[3], iSec = g[4], ui64Scorer = mp.alistSquad[g[0]][g[1]].ui64Id,
+					ui64Assist = g[2] == 0 ? 0 : mp.alistSquad[g[0]][g[2]].ui64Id });
 			// Only the league's own matches count in its table (not ranked or friendly ones).
 			if (mp.match.iGamesType != 0) return;
 			List<TableRow> listTable = _state.league.listTable;

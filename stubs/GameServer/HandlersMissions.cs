@@ -123,6 +123,8 @@ namespace GameServerStub
 			int iSlot = iIdx - (int)E_MISSIONS_INDEX.TUTORIAL_START - 1;
 			if (!team.listTutorial.Contains(iSlot)) team.listTutorial.Add(iSlot);
 			if (!team.listTutorialReward.Contains(iSlot)) team.listTutorialReward.Add(iSlot);
+			// A skip is answered as a reward with nothing in it: the reply the client waits on to close its loading.
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTutorialReward__, new COut().Push(iIdx).Push(team.iFP).Push(team.iDP).Push((uint)0, (byte[])null));
 			NotifyTutorialDone(c, team);
 		}
 	}

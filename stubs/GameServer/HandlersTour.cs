@@ -48,10 +48,7 @@ namespace GameServerStub
 				WcTeam wc = _state.listChallengeTeam.Find(t => t.iChallengeIndex == tm.iIndex);
 				if (wc == null || team.listContinentCleared.Contains(wc.iContinent)) continue;
 				if (_state.listChallengeTeam.TrueForAll(t => t.iContinent != wc.iContinent || team.listChallengeCleared.Contains(t.iChallengeIndex)))
-				{
 					team.listContinentCleared.Add(wc.iContinent);
-					team.iWcVictory = wc.iContinent;
-				}
 			}
 		}
 
@@ -126,14 +123,13 @@ namespace GameServerStub
 		//-------------------------------------------------------------------
 		// World challenge
 		//-------------------------------------------------------------------
-		// The continents with the cleared ones (by number); a continent just cleared comes first, once, for the map to show.
+		// The continents with the cleared ones (by number).
 		private void RequestWcContinentInfo(Connection c, byte byService, CIn kIn)
 		{
 			Team team = TeamOf(c);
 			if (team == null) return;
 			SettleTourMatches(team);
-			COut b = new COut().Push(team.iWcVictory).Push(_state.listContinent.Count);
-			team.iWcVictory = 0;
+			COut b = new COut().Push(0).Push(_state.listContinent.Count);
 			foreach (Continent ct in _state.listContinent) b.Push(ct.iNum).Push(ct.iRewardItemId);
 			byte[] ab = b.ToArray();
 			byte[] abCleared = Bits(team.listContinentCleared, 2);

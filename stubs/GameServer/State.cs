@@ -168,11 +168,10 @@ namespace GameServerStub
 		public List<int> listWorldTourCleared = new List<int>();
 		public List<int> listContinentCleared = new List<int>();
 		// World tour levels won on the server day iWorldTourDay (played again the next day), world challenge teams beaten
-		// (challenge index), the continent whose clear the challenge map still has to show (0 none).
+		// (challenge index).
 		public List<int> listWorldTourDaily = new List<int>();
 		public int iWorldTourDay;
 		public List<int> listChallengeCleared = new List<int>();
-		public int iWcVictory;
 		// Tour and challenge matches made and not yet counted in the progress above.
 		public List<TourMatch> listTourMatch = new List<TourMatch>();
 		public List<Player> listPlayer = new List<Player>();

@@ -1,4 +1,4 @@
-// Stand-in for the SpotGamer web portal SDK: no web page; the server check answers open, terms are accepted, a web login answers one local account, Google sign-in fails; answers arrive on the next frame.
+// Stand-in for the SpotGamer web portal SDK: no web page; the server check answers open, terms are accepted, a web login answers one local account, Google sign-in fails, pages open and close at once, a guest transfer succeeds; answers arrive on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -87,12 +87,26 @@ namespace SpotGamer
 		{
 		}
 
+		// A portal page (no page is shown: it opens and is closed at once): its name, or DATATRANSFER for the guest
+		// transfer page, which answers that the guest's data went to a portal account.
+		public string _strPage;
+
 		public void OpenSpot(EntityInfo entityInfo, Action<SPGResult> onSuccess, Action<SPGResult> onFail)
 		{
+			OpenPage(entityInfo.PageName);
+			Answer(onSuccess, new SPGResult("0", string.Empty));
 		}
 
 		public void OpenDataTransfer(EntityInfo entityInfo, Action<SPGResult> onSuccess, Action<SPGResult> onFail)
 		{
+			OpenPage("DATATRANSFER");
+			Answer(onSuccess, new SPGResult("0", string.Empty));
+		}
+
+		void OpenPage(string strPage)
+		{
+			_strPage = strPage;
+			Debug.Log("[WebView] page " + strPage);
 		}
 
 		void Answer(Action<SPGResult> onAnswer, SPGResult result)

@@ -211,7 +211,8 @@ namespace UnityEngine
 		// A prefab file (<path>.prefab under Resources) holds what the editor set on a prefab, one line an object:
 		// "child/path<TAB>Component<TAB>field=value<TAB>...", with "." for the prefab's root. A field holding
 		// objects takes the path of an object (a list or array: paths split by ','), the component of its type there.
-		// "-Component" in place of a component: the object has none (the prefab's own class that the code adds itself).
+		// "-Component" in place of a component: the object has none (the prefab's own class that the code adds itself);
+		// "-" alone: the object is not there (a field the editor left empty reads null).
 		internal static GameObject MakePrefab(string strName, string strFile)
 		{
 			GameObject go = MakeAsset(strName);
@@ -236,7 +237,8 @@ namespace UnityEngine
 				if (a.Length < 2) continue;
 				if (a[1].StartsWith("-"))
 				{
-					t._gameObject._listComponent.RemoveAll(k => k.GetType().Name == a[1].Substring(1));
+					if (a[1] == "-") Scene.DestroyGameObject(t._gameObject);
+					else t._gameObject._listComponent.RemoveAll(k => k.GetType().Name == a[1].Substring(1));
 					continue;
 				}
 				Type type = ComponentType(a[1]);
@@ -272,6 +274,8 @@ namespace UnityEngine
 			}
 			if (ft == typeof(GameObject)) return Path(tRoot, v)._gameObject;
 			if (typeof(Component).IsAssignableFrom(ft)) return Path(tRoot, v)._gameObject.GetComponent(ft);
+			// Another asset (a texture): its Resources path.
+			if (typeof(Object).IsAssignableFrom(ft)) return Resources.Load(v, ft);
 			// "{}": a [Serializable] class field, which the editor saves as a default instance.
 			if (v == "{}") return Activator.CreateInstance(ft);
 			return ft.IsEnum ? Enum.Parse(ft, v) : Convert.ChangeType(v, ft, CultureInfo.InvariantCulture);

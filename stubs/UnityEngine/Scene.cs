@@ -334,7 +334,7 @@ namespace UnityEngine
 			CancelInvoke(mb, null);
 		}
 
-		static void DestroyGameObject(GameObject go)
+		internal static void DestroyGameObject(GameObject go)
 		{
 			if (go._bDestroyed || go._bDestroying) return;
 			go._bDestroying = true;

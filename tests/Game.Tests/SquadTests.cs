@@ -54,6 +54,44 @@ public class SquadTests
 		}
 	}
 
+	// On line-up 2 the strategy menu sets the attack and defence plans, Castro as captain and the
+	// first substitution (from minute 55); switching to line-up 1 asks to save first, and the save
+	// sends formation, key players and substitutions. The next visit shows them again.
+	[Fact]
+	public void StrategyMenuChangesAreSavedOnTheServerAndComeBack()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			const string MENU = "tap SRoot/SSquad/_btnStrategy\nwait 3\n";
+			const string PAGE = "SRoot/SSquad/SquadStrategy/Menu/";
+			const string SUB = "SRoot/SSquad/_scrSquadMenuSub/_scrSquadMenuSub1";
+			string strSave = game.Run(SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n" + MENU
+				+ "tap " + PAGE + "btnTeam\nwait 2\ntap SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\n"
+				+ "tap SRoot/SSquad/_scrSquadMenuStrategy/_goDefence/btnDefence4\nwait 1\n"
+				+ "tap " + PAGE + "btnDesignation\nwait 2\ntap " + Field(9) + "/_button\ntap SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0/_button\n"
+				+ "tap " + PAGE + "btnSub\nwait 2\ntap " + SUB + "/_btnUse\ntap " + SUB + "/_goSquadMenuSubItem/Time3\nwait 1\n"
+				+ "key back\nwait 2\nkey back\nwait 2\ntap SRoot/SSquad/_scrSelectLineUp/btnLineUp1\nwait 1\n"
+				+ "show SRoot/SSquad/_scrSquadPopupSave\ntap SRoot/SSquad/_btnSaveOK\nwait 2\n");
+			Assert.Contains("_dfontStrategyAttack \"Long balls\"", strSave);
+			Assert.Contains("_dfontSub1 \"On\"", strSave);
+
+			Formation f = game.Server.State.FindAccount("local1").team.aFormation[1];
+			int n = vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS;
+			Assert.Equal(new[] { 3, 4 }, f.aiField.Skip(n * 5 + 5).Take(2));
+			Assert.Equal(9, f.aiField[f.aiField.Length - 23]);
+			Assert.Equal(new[] { 1, 3 }, f.aiAutoChange.Skip(1).Take(2));
+			Assert.Equal(Defines.E_LINEUP.FIRST, SSquad._this._eLineUp);
+
+			string strShow = game.Run("tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\n" + SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n"
+				+ MENU + "tap " + PAGE + "btnDesignation\nwait 2\nshow SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0\n"
+				+ "tap " + PAGE + "btnSub\nwait 2\nshow " + SUB + "\n");
+			Assert.Contains("_dfontPlayerName \"Castro\"", strShow);
+			Assert.Contains("_dfontMent \"55,", strShow);
+			Assert.Equal(3, SharedData.stTeamInfo.GetFmtFormation(Defines.E_LINEUP.SECOND).iAtkSimpleStrategyOption);
+		}
+	}
+
 	// The trade market's tables come in the event reply at sign-in: the server's prices and
 	// probabilities replace the game's rows of the same potential and attribute, and its four offers
 	// come ten players each. (STrade itself opens only from home tags 8605/8065, on the home level.)
