@@ -276,7 +276,7 @@ public partial class LoginNet : BaseNet
 				AMisc.Progress(false, true, -1);
 			}
 		}
-		catch (System.Exception eK7) { UnityEngine.Debug.Log("K7DBG " + eK7); } catch
+		catch
 		{
 		}
 		return true;
@@ -422,7 +422,7 @@ public partial class LoginNet : BaseNet
 			sTOtherLeagueSchedule.listSchedule = new List<Defines.STSchedule>();
 			for (int i = 0; i < (int)sTOtherLeagueSchedule.iGames; i++)
 			{
-				Defines.STSchedule sTSchedule = default(Defines.STSchedule);
+				Defines.STSchedule sTSchedule = new Defines.STSchedule();
 				sTSchedule.iGameID = this._cIn.ReadInt();
 				sTSchedule.iScheduleID = this._cIn.ReadInt();
 				sTSchedule.lTime = this._cIn.ReadUint();

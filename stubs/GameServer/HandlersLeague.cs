@@ -25,6 +25,10 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestParticipationInCup__] = RequestParticipationInCup;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupMatchInfo__] = RequestCupMatchInfo;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupRoundInfo2__] = RequestCupRoundInfo2;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestCupSeasonTopRecord__] = RequestCupSeasonTopRecord;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestRankingSeasonTopRecord__] = RequestRankingSeasonTopRecord;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestBest11__] = RequestBest11;
+			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPlayersRank2__] = RequestPlayersRank2;
 		}
 
 		// A team by id: an account's, or a league club no account plays.
@@ -69,6 +73,7 @@ namespace GameServerStub
 			}
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseOtherTeamInfo__, new COut().Push(iUserNumber).Push(iTeamId).Push((uint)ab.Length, ab));
+			if (team != null) SendRankingRecordInfo(c, byService, iTeamId);
 		}
 
 		//-------------------------------------------------------------------
@@ -422,6 +427,118 @@ namespace GameServerStub
 			}
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseCupRoundInfo2__, new COut().Push(iGamesId).Push(iGamesType).Push(iRound).Push(ab.Length, ab));
+		}
+
+		//-------------------------------------------------------------------
+		// Season records: the hall of fame (cup finals and daily tops), the best eleven, the scorer and assist ranking
+		//-------------------------------------------------------------------
+		private void PushTopSide(COut b, int iTeamId)
+		{
+			TableRow row = _state.league.listTable.Find(r => r.iTeamId == iTeamId);
+			Team team = FindTeam(iTeamId);
+			b.Push(row == null ? 0 : row.iUserNumber).Push((short)(team == null ? 0 : team.iNation)).Push(iTeamId).Push(row == null ? 0 : row.iBJ);
+			b.Push(row == null ? string.Empty : row.strName).Push((short)(row == null ? 0 : row.iEmblem));
+		}
+
+		private byte[] EncodeSeasonTop(bool bRanking)
+		{
+			List<SeasonTop> list = _state.listSeasonTop.FindAll(t => (t.iGamesType == (int)Defines.E_GAMESTYPE.DAILYRANKING) == bRanking);
+			COut b = new COut().Push((short)list.Count);
+			foreach (SeasonTop t in list)
+			{
+				b.Push(t.iGamesId).Push(t.iGamesType);
+				if (bRanking) b.Push(t.iGamesLevel);
+				PushTopSide(b, t.iTeam1);
+				PushTopSide(b, t.iTeam2);
+				b.Push((byte)Defines.E_GAMESSTATE.END).Push(t.iTime).Push((byte)t.iGoal1).Push((byte)t.iGoal2).Push((byte)0).Push((byte)0);
+			}
+			return b.ToArray();
+		}
+
+		private void RequestCupSeasonTopRecord(Connection c, byte byService, CIn kIn)
+		{
+			byte[] ab = EncodeSeasonTop(false);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseCupSeasonTopRecord__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		private void RequestRankingSeasonTopRecord(Connection c, byte byService, CIn kIn)
+		{
+			byte[] ab = EncodeSeasonTop(true);
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseRankingSeasonTopRecord__, new COut().Push((uint)ab.Length, ab));
+		}
+
+		// A player as the best eleven and the player ranking read him: card, abilities, positions, enchant, team colour, no
+		// evaluation, no buff.
+		private void PushStatPlayer(COut b, int iTeamId, Player p)
+		{
+			TableRow row = _state.league.listTable.Find(r => r.iTeamId == iTeamId);
+			b.Push(row == null ? string.Empty : row.strName).Push(iTeamId);
+			b.Push((ulong)p.ui64Id).Push(p.iLicense).Push((byte)p.iCostLevel).Push((byte)p.iMaxCostLevel).Push((byte)PosOf(p));
+			b.Push((byte)p.iAge).Push((byte)p.iHeight).Push((byte)p.iWeight).Push((short)p.iNation).Push((byte)0).Push((byte)p.iCardGrade);
+			b.Push((short)p.iNationality).Push(p.iResId).Push(Abilities(p));
+			for (int i = 0; i < 16; ++i) b.Push((byte)p.aiPosValue[i]);
+			b.Push(new byte[24]).Push(new byte[24]).Push(0).Push(new byte[24]);
+		}
+
+		private void RequestBest11(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesType, iParam;
+			kIn.Pop(out iGamesType).Pop(out iParam);
+			COut b = new COut();
+			List<Best11> list = _state.listBest11.FindAll(x => x.iGamesType == iGamesType);
+			b.Push((byte)list.Count);
+			foreach (Best11 x in list)
+			{
+				Team team = FindTeam(x.iTeamId);
+				Player p = team == null ? null : team.listPlayer.Find(q => q.ui64Id == x.ui64PlayerId);
+				if (p == null) p = new Player { ui64Id = x.ui64PlayerId, strPos = "CM" };
+				b.Push(x.fAverage).Push(x.iRounds);
+				PushStatPlayer(b, x.iTeamId, p);
+			}
+			byte[] ab = list.Count == 0 ? new byte[0] : b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBest11_2__, new COut().Push(iGamesType).Push(iParam).Push(ab.Length, ab));
+		}
+
+		// Top scorers and assists of a games type, counted from its played matches.
+		private void RequestPlayersRank2(Connection c, byte byService, CIn kIn)
+		{
+			int iGamesType, iGamesLevel;
+			kIn.Pop(out iGamesType).Pop(out iGamesLevel);
+			Dictionary<Player, int[]> dic = new Dictionary<Player, int[]>();
+			Dictionary<int, int> dicRounds = new Dictionary<int, int>();
+			foreach (Match m in _state.league.listSchedule)
+			{
+				if (m.iResult != (int)Defines.E_RESULT.RESULT || (m.iGamesType != 0 ? m.iGamesType : _state.league.iGamesType) != iGamesType) continue;
+				MatchPlay mp = PlayedMatch(_state.league.iGameId, m.iScheduleId);
+				foreach (int iTeamId in new[] { m.iHome, m.iAway }) dicRounds[iTeamId] = (dicRounds.ContainsKey(iTeamId) ? dicRounds[iTeamId] : 0) + 1;
+				if (mp == null) continue;
+				foreach (int[] g in mp.listGoal)
+				{
+					for (int k = 0; k < 2; ++k)
+					{
+						if (k == 1 && g[2] == 0) continue;
+						Player p = mp.alistSquad[g[0]][g[1 + k]];
+						if (!dic.ContainsKey(p)) dic[p] = new[] { 0, 0, mp.aTeam[g[0]].iTeamId };
+						dic[p][k]++;
+					}
+				}
+			}
+			COut b = new COut();
+			for (int k = 0; k < 2; ++k)
+			{
+				List<KeyValuePair<Player, int[]>> list = new List<KeyValuePair<Player, int[]>>(dic);
+				list.RemoveAll(e => e.Value[k] == 0);
+				list.Sort((x, y) => y.Value[k].CompareTo(x.Value[k]));
+				if (list.Count > 10) list.RemoveRange(10, list.Count - 10);
+				b.Push((byte)list.Count);
+				foreach (KeyValuePair<Player, int[]> e in list)
+				{
+					b.Push(e.Value[k]).Push(dicRounds[e.Value[2]]);
+					PushStatPlayer(b, e.Value[2], e.Key);
+				}
+			}
+			byte[] ab = dic.Count == 0 ? new byte[0] : b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponsePlayersRank2__, new COut().Push(iGamesType).Push(iGamesLevel).Push(ab.Length, ab));
 		}
 	}
 }

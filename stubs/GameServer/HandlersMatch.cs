@@ -105,10 +105,13 @@ namespace GameServerStub
 			return mp;
 		}
 
-		// The match is over on the server: the result goes into the league.
+		// The match is over on the server: the result goes into the league and to the two teams' players (NotifyLeagueResult).
 		private void EndMatch(MatchPlay mp)
 		{
 			mp.bEnded = true;
+			byte[] ab = new COut().Push(mp.iGameId).Push(mp.iScheduleId).Push((byte)mp.aiGoals[0]).Push((byte)mp.aiGoals[1]).ToArray();
+			foreach (Connection c in MatchConnections(mp))
+				Send(c, Defines.E_SERVICE.CACHE, CCache2Cli.__ENUM_FUNCTION_TYPE_NotifyLeagueResult__, new COut().Push(ab.Length, ab));
 			if (mp.match == null) return;
 			mp.match.iResult = (int)Defines.E_RESULT.RESULT;
 			mp.match.iHomeGoals = mp.aiGoals[0];
@@ -277,7 +280,8 @@ namespace GameServerStub
 					noti(f, PLAYON, Defines.eGSIM_NOTI.FOUL, t, iPlayer, iFouled, (int)Defines.eFOULKIND_TYPE.TACKLE);
 					if (rnd.Next(4) == 0)
 					{
-						noti(f + 1, PLAYON, Defines.eGSIM_NOTI.CARD, t, iPlayer, 0, 0);
+						// A yellow card: MPGame.Noti_Kick shows card value + 1 as its E_FOUL_TYPE.
+						noti(f + 1, PLAYON, Defines.eGSIM_NOTI.CARD, t, iPlayer, (int)MPGame.E_FOUL_TYPE.YELLOW - 1, 0);
 						playMode(f + 1, Defines.EFmtPlayMode.Card_Yellow);
 					}
 					playMode(f + 2, Defines.EFmtPlayMode.FreeKick);
@@ -513,7 +517,7 @@ namespace GameServerStub
 			return account == null ? 0 : account.iUserNumber;
 		}
 
-		// Fund and DP a side earns: by the result, nothing before the match is over on the server... or skipped.
+		// Fund and DP a side earns by the result.
 		private static int[] MatchRewardOf(MatchPlay mp, int t)
 		{
 			int iFor = mp.aiGoals[t], iAgainst = mp.aiGoals[1 - t];
@@ -537,7 +541,7 @@ namespace GameServerStub
 
 		//-------------------------------------------------------------------
 		// The reward of a played match (ScheduleResult.ResponseMatchReward): fund and DP by the result, a ticket for a right
-		// prediction; once a team.
+		// prediction; once a team, and only when the match is over on the server.
 		//-------------------------------------------------------------------
 		private void RequestMatchReward(Connection c, byte byService, CIn kIn)
 		{
@@ -550,7 +554,7 @@ namespace GameServerStub
 			int iFund = 0, iDP = 0;
 			byte byRet = 1;
 			byte[] abToto = new byte[0];
-			if (t >= 0 && !mp.listRewarded.Contains(team.iTeamId))
+			if (t >= 0 && mp.bEnded && !mp.listRewarded.Contains(team.iTeamId))
 			{
 				mp.listRewarded.Add(team.iTeamId);
 				int[] aiReward = MatchRewardOf(mp, t);
@@ -571,6 +575,33 @@ namespace GameServerStub
 			COut o = new COut().Push(iGameId).Push(iScheduleId).Push(iGamesType).Push(byRet).Push(iFund).Push(iDP).Push(team.iFP).Push(team.iDP);
 			o.Push(0u, new byte[0]).Push((uint)abToto.Length, abToto).Push(0).Push(0);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseMatchReward__, o);
+		}
+
+		//-------------------------------------------------------------------
+		// The record against another team (LoginNet.ResponseRankingRecordInfo), sent after its page: matches, wins, draws,
+		// losses, the share won, goals for and against, and shots on target in the matches the server played.
+		//-------------------------------------------------------------------
+		private void SendRankingRecordInfo(Connection c, byte byService, int iOtherTeamId)
+		{
+			Team team = TeamOf(c);
+			if (team == null || team.iTeamId == iOtherTeamId) return;
+			int[] ai = new int[7];
+			foreach (Match m in _state.league.listSchedule)
+			{
+				bool bHome = m.iHome == team.iTeamId && m.iAway == iOtherTeamId;
+				if (m.iResult != (int)Defines.E_RESULT.RESULT || !(bHome || m.iAway == team.iTeamId && m.iHome == iOtherTeamId)) continue;
+				int iFor = bHome ? m.iHomeGoals : m.iAwayGoals, iAgainst = bHome ? m.iAwayGoals : m.iHomeGoals;
+				ai[0]++;
+				ai[iFor > iAgainst ? 1 : iFor == iAgainst ? 2 : 3]++;
+				ai[4] += iFor;
+				ai[5] += iAgainst;
+				MatchPlay mp = FindMatchPlay(_state.league.iGameId, m.iScheduleId);
+				if (mp != null) ai[6] += mp.aiOnTarget[bHome ? 0 : 1];
+			}
+			COut b = new COut().Push(ai[0]).Push(ai[1]).Push(ai[2]).Push(ai[3]).Push((byte)(ai[0] == 0 ? 0 : ai[1] * 100 / ai[0]));
+			b.Push((byte)ai[4]).Push((byte)ai[5]).Push((byte)ai[6]).Push((byte)0).Push((byte)0);
+			byte[] ab = b.ToArray();
+			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseRankingRecordInfo__, new COut().Push(ab.Length, ab));
 		}
 	}
 }

@@ -31,6 +31,9 @@ namespace GameServerStub
 		public string strFrontBoard = string.Empty;
 		public Ranking ranking = new Ranking();
 		public List<Cup> listCup = new List<Cup>();
+		// Season records: finals of past cups and dailies (hall of fame), the season's best eleven by games type.
+		public List<SeasonTop> listSeasonTop = new List<SeasonTop>();
+		public List<Best11> listBest11 = new List<Best11>();
 		public TradeInfo trade = new TradeInfo();
 		public List<Reward> listQuest = new List<Reward>();
 		public List<Reward> listTutorialQuest = new List<Reward>();
@@ -75,6 +78,7 @@ namespace GameServerStub
 				cup.iFinish += iNow;
 				foreach (CupMatch match in cup.listMatch) match.iTime += iNow;
 			}
+			foreach (SeasonTop top in state.listSeasonTop) top.iTime += iNow;
 			foreach (Banner banner in state.events.listBanner)
 			{
 				banner.iStart += iNow;
@@ -522,6 +526,28 @@ namespace GameServerStub
 		public int iResult;
 		public int iHomeGoals;
 		public int iAwayGoals;
+	}
+
+	// The final of a past cup (or the top two of a daily ranking, iGamesType DAILYRANKING with its level): slot 1 first.
+	public class SeasonTop
+	{
+		public int iGamesId;
+		public int iGamesType;
+		public int iGamesLevel;
+		public int iTeam1;
+		public int iTeam2;
+		public int iTime;
+		public int iGoal1;
+		public int iGoal2;
+	}
+
+	public class Best11
+	{
+		public int iGamesType;
+		public int iTeamId;
+		public ulong ui64PlayerId;
+		public float fAverage;
+		public int iRounds;
 	}
 
 	// Ranked matches: the weekly league ranking and the daily rankings (one a level: 1 all, 2 amateur, 3 pro), by points.

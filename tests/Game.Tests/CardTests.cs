@@ -22,7 +22,7 @@ public class CardTests
 			game.SignIn();
 			string strList = game.Run(CARDS + "show " + S + "_dfontPlayerCount\ntap " + S + "_scrMemberSorts/btnSort\nwait 1\ntap "
 				+ S + "_scrMemberSorts/_goSortPanel/btnSort3109\nwait 2\nshow " + S + "_scrMemberSorts\nshow " + S + "_listView/Scroll/Line0\n");
-			Assert.Contains("_dfontPlayerCount \"20\"", strList);
+			Assert.Contains("_dfontPlayerCount \"21\"", strList);
 			Assert.Contains("_dfontSort \"Name A-Z\"", strList);
 			Assert.Contains("_dfontName \"Brandt\"", strList);
 			Assert.Equal("K. Brandt", SCard._this._stSelectPlayer.strPlayerName);
@@ -39,7 +39,7 @@ public class CardTests
 				+ S + "_goCard2/PlayerRear/Bottom/btnRemove\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontDP\nshow " + S + "_dfontPlayerCount\n");
 			Assert.Contains("dfontValue \"+70\"", strShow);
 			Assert.Contains("_dfontDP \"390\"", strShow);
-			Assert.Contains("_dfontPlayerCount \"19\"", strShow);
+			Assert.Contains("_dfontPlayerCount \"20\"", strShow);
 			Assert.Null(PlayerOf(game, 100019));
 			Assert.Equal(390, TeamOf(game).iDP);
 			Assert.Null(CardOf(100019));

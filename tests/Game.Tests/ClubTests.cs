@@ -1,6 +1,9 @@
+using System.IO;
 using GameServerStub;
+using UnityEngine;
 using Xunit;
 
+// The club page (bottom 8606, home 2107), the settings (bottom 8607) and the help (bottom 8700), as the Player runs them.
 public class ClubTests
 {
 	const string C = "SRoot/SClubInfo/";
@@ -98,6 +101,106 @@ public class ClubTests
 			Assert.Contains("dfontRank \"5\"", strShow);
 			Assert.Contains("Rookie League  28G 16W 5D 7L  57%  51:31  53P", strShow);
 			Assert.Contains("Free Cup  1st x0  2nd x1", strShow);
+		}
+	}
+
+	//---------------------------------------------------------------- settings and help
+	const string S = "SRoot/SSetting/";
+	const string SETTINGS = "tap SRoot/SMainMenu/Bottom/btnSetting\nwait 3\n";
+
+	// The four switches turn off and stay off when the screen opens again; logout goes back to the intro with no saved sign-in.
+	[Fact]
+	public void SettingsSwitchesAreKeptAndLogoutClearsTheSignIn()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strShow = game.Run(SETTINGS + "tap " + S + "Options/btnBGM\ntap " + S + "Options/btnPush\ntap " + S + "Options/btnFX\ntap " + S + "Options/btnChat\n"
+				+ "tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\n" + SETTINGS + "show " + S + "Options\ntap " + S + "Options/btnLogout\nwait 5\nshow SIntroDefault\n");
+			Assert.DoesNotContain("font \"ON\"", strShow);
+			Assert.Contains("btnChat\n    font \"OFF\"", strShow.Replace("\r", ""));
+			Assert.Contains("btnLogin", strShow);
+			foreach (string strKey in new[] { "BGM", "PUSH", "FX", "CHAT" })
+				Assert.Equal(0, PlayerPrefs.GetInt(strKey, 1));
+			Assert.False(SoundSystem.EnableBGM);
+			Assert.Equal(string.Empty, PlayerPrefs.GetString("ID"));
+			Assert.Equal(string.Empty, PlayerPrefs.GetString("TOKEN"));
+		}
+	}
+
+	// Korean is chosen: the game goes back to the intro and reads the Korean tables where there are any (one is put here),
+	// the English ones elsewhere; the choice stays after a restart.
+	[Fact]
+	public void ALanguageSwitchesTheTextTables()
+	{
+		string strDir = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Strings", "Korean");
+		Directory.CreateDirectory(strDir);
+		string strEnglish = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Strings", "GameText.txt"));
+		File.WriteAllText(Path.Combine(strDir, "GameText.txt"), strEnglish.Replace("\n603\tLanguage", "\n603\tEonEo"));
+		try
+		{
+			using (GameSession game = new GameSession())
+			{
+				const string L = S + "LanguagePopup/";
+				game.SignIn();
+				string strShow = game.Run(SETTINGS + "show " + S + "_buttonLanguage\ntap " + S + "_buttonLanguage\nwait 2\ntap " + L + "_listView/Scroll/pi0/RightBtn\nwait 0.5\n"
+					+ "show " + L + "_listView/Scroll/pi0\ntap " + L + "_buttonOK\nwait 5\nshow SIntroDefault\ntap SIntroDefault/btnLogin\nwait 5\n" + SETTINGS + "show " + S + "_buttonLanguage\n"
+					+ "show " + S + "_buttonNotice\n");
+				Assert.Contains("font \"Language\"", strShow);
+				Assert.Contains("_font \"Korean\"\n    _goSelect", strShow.Replace("\r", ""));
+				Assert.Contains("btnLogin", strShow);
+				Assert.Contains("font \"EonEo\"", strShow);
+				Assert.Contains("font \"Notice\"", strShow);
+				Assert.Equal(Defines.LanguageType.KOR, SharedData.GetCurrLanguage());
+				game.Restart();
+				Assert.Equal(Defines.LanguageType.KOR, SharedData.GetCurrLanguage());
+				Assert.Equal("EonEo", StringData.GetStringFromGameText(603));
+			}
+		}
+		finally
+		{
+			Directory.Delete(strDir, true);
+		}
+	}
+
+	// The notice opens the portal's forum page; a guest's transfer page hands its data to a portal account, and the game signs out
+	// with the guest's sign-in cleared.
+	[Fact]
+	public void ForumAndGuestTransferGoThroughThePortal()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run("wait 3\ntap SIntroDefault/btnGuest\nwait 1\ntap SIntroDefault/Popup/bg/btnOK\nwait 5\n");
+			game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST")).team = TeamOf(game);
+			game.Restart();
+			string strShow = game.Run("wait 3\ntap SIntroDefault/btnNormal\nwait 5\n" + SETTINGS + "tap " + S + "_buttonNotice\nwait 1\n");
+			Assert.Equal("FORUM", SpotGamer.WebView.instance._strPage);
+			strShow += game.Run("show " + S + "_buttonTransfer\ntap " + S + "_buttonTransfer\nwait 5\nshow SIntroDefault\n");
+			Assert.Contains("font \"Link guest account\"", strShow);
+			Assert.Contains("btnGuest", strShow);
+			Assert.Equal("DATATRANSFER", SpotGamer.WebView.instance._strPage);
+			Assert.Equal(string.Empty, PlayerPrefs.GetString("ID_GUEST"));
+			Assert.Equal(string.Empty, PlayerPrefs.GetString("TOKEN_GUEST"));
+		}
+	}
+
+	// On the squad screen the help shows the squad's page; next shows the second page, back the first, the back key closes it.
+	[Fact]
+	public void HelpPagesOpenAndPageThrough()
+	{
+		const string H = "SRoot/HelpSquad01/";
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strFirst = game.Run("tap SRoot/SMainMenu/Bottom/btnSquad\nwait 3\ntap SRoot/SMainMenu/Bottom/btnHelp\nwait 3\nshow SRoot/HelpSquad01\n");
+			string strNext = game.Run("tap " + H + "_btn2\nwait 1\nshow SRoot/HelpSquad01\n");
+			string strBack = game.Run("tap " + H + "_btn1\nwait 1\nshow SRoot/HelpSquad01\nkey back\nwait 2\nshow SRoot/HelpSquad01\n");
+			Assert.Contains("font \"Set your starting eleven.\"", strFirst);
+			Assert.Contains("HelpSquad02(Clone)", strNext);
+			Assert.DoesNotContain("_goTweenObjects", strNext);
+			Assert.Contains("font \"Set your starting eleven.\"", strBack);
+			Assert.DoesNotContain("HelpSquad02(Clone)", strBack);
+			Assert.Contains("no object at SRoot/HelpSquad01", strBack);
 		}
 	}
 }

@@ -20,7 +20,8 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strHub = game.Run(HUB + "show SRoot/SGlobalLeague\n");
+			// From the home's league panel (tag 321); the other jobs come in by the bottom menu (8604).
+			string strHub = game.Run("tap SRoot/SGlobalHome/leagueManager/btnLeague\nwait 2\ntap SRoot/SGlobalLeague/Popup/bg/btnClose\nwait 1\nshow SRoot/SGlobalLeague\n");
 			Assert.Contains("List0\n      dfont \"League\"", strHub);
 			Assert.Contains("List1\n      dfont \"Cup\"", strHub);
 			int iRank = game.Server.State.league.listTable.Find(r => r.iTeamId == MyTeam(game).iTeamId).iRank;
@@ -118,6 +119,71 @@ public class LeagueTests
 			Assert.Equal(iMatches, game.Server.State.league.listSchedule.Count);
 			game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\n");
 			Assert.NotNull(SShop._this);
+		}
+	}
+
+	[Fact]
+	public void DailyRankTellsTheLastResultAndMatchesForATicket()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Team team = MyTeam(game);
+			int iFP = team.iFP, iTickets = team.tickets.iCount;
+			string strDaily = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank\n");
+			Assert.Contains("_dfontGradeRank \"Rank 2\"", strDaily);
+			Assert.Contains("_dfontRewardFp \"500\"", strDaily);
+			Assert.Contains("_scrRankMe\n    _sprListBG\n    _sprSelect\n    _dfontRank \"2\"", strDaily);
+			Assert.Equal(iFP + 500, team.iFP);
+			Assert.Empty(game.Server.State.ranking.listDailyResult);
+
+			string strPopup = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank/RankPopup\n");
+			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
+			Assert.Equal(iTickets - 1, team.tickets.iCount);
+			Assert.Equal((int)Defines.E_GAMESTYPE.DAILYRANKING, game.Server.State.league.listSchedule.Last().iGamesType);
+		}
+	}
+
+	[Fact]
+	public void CupsShowTheBracketAndAnFACupIsEnteredForItsFee()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Team team = MyTeam(game);
+			int iFP = team.iFP;
+			string strBracket = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List1\nwait 4\ntap SRoot/SGlobalLeague/SCup/L/ListToday/Scroll/Cell1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SCup/SRound/R\n");
+			Assert.Contains("TeamL\n            font \"Riverside FC\"\n            emb\n            fontScore\n            fontExScore\n            MyBorderL\n          TeamR\n            font \"Granite City\"", strBracket);
+			Assert.Contains("fontR1 \"Round 3\"", strBracket);
+
+			string strFA = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\n"
+				+ "tap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
+			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);
+			Assert.Contains(team.iTeamId, fa.listTeam);
+			Assert.Equal(iFP - fa.iFee, team.iFP);
+			Assert.Contains("_dfontFP \"" + team.iFP.ToString("n0") + "\"", strFA);
+		}
+	}
+
+	[Fact]
+	public void HallOfFameBest11AndPlayerRankingShowTheSeason()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strFame = game.Run(HUB + "tap SRoot/SGlobalLeague/SelectLeague/btnHallofFame\nwait 4\ntap SRoot/SGlobalLeague/SFame/_list/Scroll/Cup_0\nwait 2\n"
+				+ "tap SRoot/SGlobalLeague/SFame/btnPrev\nwait 2\nshow SRoot/SGlobalLeague/SFame/_scrSeasonTop\n");
+			Assert.Contains("_font1stName \"Harbor Athletic\"", strFame);
+			Assert.Contains("_font2ndName \"Northgate Rovers\"", strFame);
+
+			string strRank = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List0\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnPlayerRank\nwait 4\n"
+				+ "show SRoot/SGlobalLeague/SRegular/SPlayerRank/_goBodyL/pg0\n");
+			Assert.Contains("_fontGoal \"2\"", strRank);
+			Assert.Contains("dfontName \"Castro\"", strRank);
+
+			string strBest = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnBest11\nwait 4\nshow SRoot/SGlobalLeague/SRegular/SBest11/_goField\n");
+			Assert.Contains("dfontName \"Moreau\"", strBest);
+			Assert.Contains("_fontTeamName \"Harbor Athletic\"", strBest);
 		}
 	}
 }

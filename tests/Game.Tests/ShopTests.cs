@@ -66,7 +66,7 @@ public class ShopTests
 			game.SignIn();
 			string strCard = game.Run(SHOP + Buy(3, 1) + "wait 1\nshow " + S + "ShopUseItemPlayerCardGiant/CardGiant\ntap " + S + "ShopUseItemPlayerCardGiant/_goBG\nwait 1\n");
 			Assert.Contains("dfontName \"Lindqvist\"", strCard);
-			Assert.Equal(21, TeamOf(game).listPlayer.Count);
+			Assert.Equal(22, TeamOf(game).listPlayer.Count);
 			Assert.Equal(5, TeamOf(game).iGP);
 		}
 	}
@@ -180,10 +180,10 @@ public class ShopTests
 			Assert.Equal(5, TeamOf(game).iGP);
 			Assert.Equal(58500, TeamOf(game).iFP);
 
-			TeamOf(game).iMaxPlayerCount = 20;
+			TeamOf(game).iMaxPlayerCount = 21;
 			string strFull = game.Run(Buy(3, 0) + "show SRoot/NotifyError/bg\n");
 			Assert.Contains("fontHead \"Squad full [304]\"", strFull);
-			Assert.Equal(20, TeamOf(game).listPlayer.Count);
+			Assert.Equal(21, TeamOf(game).listPlayer.Count);
 			Assert.Equal(58500, TeamOf(game).iFP);
 		}
 	}

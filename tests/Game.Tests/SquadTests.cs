@@ -92,6 +92,35 @@ public class SquadTests
 		}
 	}
 
+	// From home the trade market's entry page lists the three reserves of potential 6-8; with two
+	// picked the trade button stays off (the code's own check), with the third the trade goes out
+	// and the server takes the three and their price and gives a new player, shown as a giant card.
+	[Fact]
+	public void ThreeReservesAreTradedForANewPlayer()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			const string T = "SRoot/STrade/InTrade/";
+			const string R = T + "_listView/Scroll/TradeMenuSelectList1/_goSquadPlayer/";
+			string strTwo = game.Run("tap SRoot/SGlobalHome/tradeManager/btnTrade\nwait 4\ntap SRoot/STrade/_stTradeList/btnTradeStart\nwait 3\n"
+				+ "tap " + R + "Player0/_button\ntap " + R + "Player1/_button\nwait 1\ntap " + T + "_btnTrade\nwait 1\nshow " + T + "Popup\n");
+			Assert.Contains("no object at " + T + "Popup", strTwo);
+
+			string strTrade = game.Run("tap " + R + "Player2/_button\nwait 1\nshow " + T + "_dfontFP\ntap " + T + "_btnTrade\nwait 1\n"
+				+ "tap " + T + "Popup/bg/btnOK\nwait 4\nshow " + T + "ShopUseItemPlayerCardGiant/CardGiant\n");
+			Assert.Contains("_dfontFP \"27000\"", strTrade);
+			Assert.Contains("dfontName \"Santos\"", strTrade);
+
+			Team team = game.Server.State.FindAccount("local1").team;
+			Assert.Equal(48500 - 27000, team.iFP);
+			Assert.DoesNotContain(team.listPlayer, p => p.ui64Id == 100019 || p.ui64Id == 100020 || p.ui64Id == 100021);
+			ulong ui64New = team.listPlayer.Single(p => p.strShort == "Santos").ui64Id;
+			Assert.Contains(SharedData.stTeamInfo.listPlayer, p => p.ui64PlayerID == ui64New);
+			Assert.DoesNotContain(SharedData.stTeamInfo.listPlayer, p => p.ui64PlayerID == 100019);
+		}
+	}
+
 	// The trade market's tables come in the event reply at sign-in: the server's prices and
 	// probabilities replace the game's rows of the same potential and attribute, and its four offers
 	// come ten players each. (STrade itself opens only from home tags 8605/8065, on the home level.)
