@@ -21,19 +21,9 @@ public class COut
 		_stream = new MemoryStream(iCapacity);
 	}
 
-	public int Seek
-	{
-		get { return (int)_stream.Position; }
-	}
-
 	public int Length
 	{
 		get { return (int)_stream.Length; }
-	}
-
-	public void SetEncoder(Encoding encoding)
-	{
-		_encoder = encoding;
 	}
 
 	public bool IsValid()
@@ -113,14 +103,6 @@ public class COut
 		return this;
 	}
 	public COut Push(float arg)
-	{
-		byte[] ab = BitConverter.GetBytes(arg);
-		if(NetEndian.IsBigEndian)
-			Array.Reverse(ab);
-		Write(ab);
-		return this;
-	}
-	public COut Push(double arg)
 	{
 		byte[] ab = BitConverter.GetBytes(arg);
 		if(NetEndian.IsBigEndian)

@@ -1,20 +1,6 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Nicknames shown on the top of player cards, by license number; a card without one shows none.
+/// Nicknames shown on the top of player cards; SharedData holds one and team creation hands it on.
 /// </summary>
 public class CardNickname
 {
-	Dictionary<int, string>	_dicNickname	= new Dictionary<int, string>();
-
-	public void SetNickname(int iLicenseNumber, string strNickname)
-	{
-		_dicNickname[iLicenseNumber] = strNickname;
-	}
-
-	public string GetNickname(int iLicenseNumber)
-	{
-		string strNickname;
-		return _dicNickname.TryGetValue(iLicenseNumber, out strNickname) ? strNickname : string.Empty;
-	}
 }

@@ -47,11 +47,6 @@ public class STeamCreate : GameScene
 	List<Defines.STPlayerPack>	_listPlayerPack		= new List<Defines.STPlayerPack>();
 	List<Defines.STPlayer>	_listPlayer18			= new List<Defines.STPlayer>();
 
-	public static void DeDestroy()
-	{
-		_this = null;
-	}
-
 	public override void Awake()
 	{
 		_this = this;

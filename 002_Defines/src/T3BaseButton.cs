@@ -23,7 +23,6 @@ public class T3BaseButton : MonoBehaviour
 	public string _strImageCheck = string.Empty;
 
 	protected bool _bEnable = true;
-	protected bool _bCollide = true;
 	protected bool _bPress = false;
 	protected bool _bAtlasImage = false;
 
@@ -32,16 +31,6 @@ public class T3BaseButton : MonoBehaviour
 	public bool IsChecked
 	{
 		get { return _bChecked; }
-	}
-
-	public bool IsEnable
-	{
-		get { return _bEnable; }
-	}
-
-	public bool IsCollide
-	{
-		get { return _bCollide; }
 	}
 
 	public exSprite sprite
@@ -122,7 +111,6 @@ public class T3BaseButton : MonoBehaviour
 
 	public virtual void SetCollide(bool bCollide)
 	{
-		_bCollide = bCollide;
 		// The collider is what a touch hits; a button made without one gets one to switch off.
 		Collider col = GetComponent<Collider>();
 		if (null == col)

@@ -39,10 +39,6 @@ public class T3Popup : PopupScene
 		OK,
 		OK_CLOSE
 	}
-	public static class Define
-	{
-		public enum POPUP_BUTTON_TYPE { ONE_BUTTON = 1, TWO_BUTTON = 2 }
-	}
 
 	/// <summary>
 	/// 팝업 생성. T3Popup 상속받은 함수를 써줄 경우 strClassName에 파생클래스의 이름을 넣어준다.

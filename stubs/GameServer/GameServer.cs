@@ -19,7 +19,7 @@ namespace GameServerStub
 
 		public State State { get { return _state; } }
 		public int Port { get { return _iPort; } }
-		// Server time in seconds since 1970 (UTC); a test may set its own clock before Start.
+		// Server time in seconds since 1970 (UTC); a test may set its own clock (the seed's times count from its value at Start).
 		public Func<int> Clock = () => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public bool Verbose = true;
 

@@ -20,7 +20,6 @@ namespace GameServerStub
 		private void InitHandlers()
 		{
 			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginEx__] = RequestLoginEx;
-			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginExFroDev__] = RequestLoginEx;
 			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterGuest__] = RequestRegisterGuest;
 			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterGoogle__] = RequestRegisterGoogle;
 			_dicHandler[CCli2Login.__ENUM_FUNCTION_TYPE_RequestRegisterFaceBook__] = RequestRegisterFaceBook;

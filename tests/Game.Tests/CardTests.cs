@@ -10,8 +10,7 @@ public class CardTests
 	const string WEISS = CARDS + "tap " + S + "_scrMemberSorts/btnSort\nwait 1\ntap " + S + "_scrMemberSorts/_goSortPanel/btnSort3110\nwait 2\n";
 	const string FUSION = WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\ntap " + S + "MenuPop/Fusion/_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\n";
 
-	static Team TeamOf(GameSession game) { return game.Server.State.FindAccount("local1").team; }
-	static Player PlayerOf(GameSession game, ulong ui64Id) { return TeamOf(game).listPlayer.Find(p => p.ui64Id == ui64Id); }
+	static Player PlayerOf(GameSession game, ulong ui64Id) { return game.Team.listPlayer.Find(p => p.ui64Id == ui64Id); }
 	static Defines.STPlayer CardOf(ulong ui64Id) { return SharedData.stTeamInfo.listPlayer.Find(p => p.ui64PlayerID == ui64Id); }
 
 	[Fact]
@@ -41,7 +40,7 @@ public class CardTests
 			Assert.Contains("_dfontDP \"390\"", strShow);
 			Assert.Contains("_dfontPlayerCount \"20\"", strShow);
 			Assert.Null(PlayerOf(game, 100019));
-			Assert.Equal(390, TeamOf(game).iDP);
+			Assert.Equal(390, game.Team.iDP);
 			Assert.Null(CardOf(100019));
 		}
 	}
@@ -59,7 +58,7 @@ public class CardTests
 			Assert.Contains("_dfontFP \"47,500\"", strShow);
 			Assert.Equal(1, PlayerOf(game, 100019).iEnchantLevel);
 			Assert.Null(PlayerOf(game, 100020));
-			Assert.Equal(310, TeamOf(game).iDP);
+			Assert.Equal(310, game.Team.iDP);
 			Assert.Equal(1, CardOf(100019).iEnchantLevel);
 			Assert.Null(CardOf(100020));
 		}
@@ -77,7 +76,7 @@ public class CardTests
 			Assert.DoesNotContain("no object", strShow);
 			Assert.Equal(0, PlayerOf(game, 100019).iEnchantLevel);
 			Assert.Null(PlayerOf(game, 100020));
-			Assert.Equal(47500, TeamOf(game).iFP);
+			Assert.Equal(47500, game.Team.iFP);
 			Assert.Equal(0, CardOf(100019).iEnchantLevel);
 		}
 	}
@@ -96,7 +95,7 @@ public class CardTests
 				+ "_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\n");
 			Assert.Contains("\"+20%\"", strShow);
 			Assert.Equal(1, PlayerOf(game, 100019).iEnchantLevel);
-			Assert.Null(TeamOf(game).listInven.Find(i => i.iSlot == 5));
+			Assert.Null(game.Team.listInven.Find(i => i.iSlot == 5));
 			Assert.Null(SharedData.listInven.Find(i => i.sInvenSlotID == 5));
 			Assert.Equal(1, CardOf(100019).iEnchantLevel);
 		}
@@ -107,13 +106,13 @@ public class CardTests
 	{
 		using (GameSession game = new GameSession())
 		{
-			TeamOf(game).iDP = 5;
+			game.Team.iDP = 5;
 			game.SignIn();
 			string strShow = game.Run(FUSION + "show SRoot/NotifyError\n");
 			Assert.Contains("[302]", strShow);
 			Assert.NotNull(PlayerOf(game, 100020));
 			Assert.Equal(0, PlayerOf(game, 100019).iEnchantLevel);
-			Assert.Equal(5, TeamOf(game).iDP);
+			Assert.Equal(5, game.Team.iDP);
 		}
 	}
 
@@ -133,7 +132,7 @@ public class CardTests
 			Player p = PlayerOf(game, 100019);
 			Assert.Equal(15, p.aiStat[1]);
 			Assert.Equal(53, p.aiPosValue[3]);
-			Assert.Equal(206, TeamOf(game).iDP);
+			Assert.Equal(206, game.Team.iDP);
 			Assert.Equal(53, (int)CardOf(100019).afPosAbValues[3]);
 		}
 	}
@@ -149,7 +148,7 @@ public class CardTests
 			Assert.Contains("fontBody \"Used\"", strShow);
 			Assert.Contains("dfontItemCount \"x1\"", strShow);
 			Assert.Equal(100, PlayerOf(game, 100019).iHealth);
-			Assert.Equal(1, TeamOf(game).listInven.Find(i => i.iSlot == 4).iCount);
+			Assert.Equal(1, game.Team.listInven.Find(i => i.iSlot == 4).iCount);
 			Assert.Equal(100, CardOf(100019).iHealth);
 		}
 	}

@@ -15,7 +15,6 @@ public class ClubTests
 		return "tap " + C + "_scrClubInfoInfo1/_btnTeamName\nwait 1\ntap " + P + "_btnOK\nwait 1\ntext " + strName + "\ntap " + P + "_btnOK\nwait 2\n";
 	}
 
-	static Team TeamOf(GameSession game) { return game.Server.State.FindAccount("local1").team; }
 
 	//---------------------------------------------------------------- the jobs
 
@@ -39,7 +38,7 @@ public class ClubTests
 			Assert.Contains("dfontName \"Lion emblem\"", strShow);
 			Assert.Contains("_dfontEmblemNameName \"Lion emblem\"", strShow);
 			Assert.Contains("_dfontUniformItemName \"Away uniform\"", strShow);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Equal(5, team.iEmblem);
 			Assert.Equal(3402, team.iUniform);
 			Assert.Equal(48500 - 6000, team.iFP);
@@ -62,7 +61,7 @@ public class ClubTests
 			Assert.Contains("_dfontChange \"New name : <c:ff0000ff>Lions</c>\"", strShow);
 			Assert.Contains("_dfontTeamNameName \"Team name change ticket <c:ff0000ff>x0</c>\"", strShow);
 			Assert.Contains("_dfontDescription \"Your new team name is set.", strShow);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Equal("Lions", team.strNameChange);
 			Assert.Equal("Riverside FC", team.strName);
 			Assert.DoesNotContain(team.listInven, i => i.iItemType == 35);
@@ -82,7 +81,7 @@ public class ClubTests
 				+ "Popup/bg/btnOK\nwait 0.5\nshow SRoot/Toast\n");
 			Assert.Contains("dfontName \"Attack buff\"", strShow);
 			Assert.Contains("_dfontMessage \"Buff on +10\"", strShow);
-			Assert.DoesNotContain(TeamOf(game).listInven, i => i.iItemType == 32);
+			Assert.DoesNotContain(game.Team.listInven, i => i.iItemType == 32);
 			Assert.DoesNotContain(SharedData.listInven, i => i.sItemType == 32);
 		}
 	}
@@ -171,7 +170,7 @@ public class ClubTests
 		using (GameSession game = new GameSession())
 		{
 			game.Run("wait 3\ntap SIntroDefault/btnGuest\nwait 1\ntap SIntroDefault/Popup/bg/btnOK\nwait 5\n");
-			game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST")).team = TeamOf(game);
+			game.Server.State.FindAccount(PlayerPrefs.GetString("ID_GUEST")).team = game.Team;
 			game.Restart();
 			string strShow = game.Run("wait 3\ntap SIntroDefault/btnNormal\nwait 5\n" + SETTINGS + "tap " + S + "_buttonNotice\nwait 1\n");
 			Assert.Equal("FORUM", SpotGamer.WebView.instance._strPage);

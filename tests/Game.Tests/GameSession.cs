@@ -11,10 +11,15 @@ using Xunit;
 public sealed class GameSession : IDisposable
 {
 	public readonly GameServer Server;
+	readonly string _strData;
+
+	// The team of the web portal's local account, on the server.
+	public Team Team { get { return Server.State.FindAccount("local1").team; } }
 
 	public GameSession()
 	{
 		string strData = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		_strData = strData;
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", strData);
 		int iPort = T3Lua.GetInt("LOGIN_PORT");
 		// GAME_TEST_PORT moves one test run to another port, through the game's own external Lua settings.
@@ -28,6 +33,11 @@ public sealed class GameSession : IDisposable
 		Server = new GameServer(iPort);
 		Server.Verbose = false;
 		Server.Start();
+		Boot();
+	}
+
+	void Boot()
+	{
 		Loop.Reset();
 		// The game's own logout resets what a new start in this process needs reset.
 		SIntro.GoIntro();
@@ -56,11 +66,7 @@ public sealed class GameSession : IDisposable
 		Loop.Run(0.5f);
 		ClientSocketManager.DisconnectAll();
 		ClientSocketManager.Check();
-		Loop.Reset();
-		// The game's own logout resets what a new start in this process needs reset.
-		SIntro.GoIntro();
-		Loop.Reset();
-		Program.Boot();
+		Boot();
 	}
 
 	public void Dispose()
@@ -69,5 +75,6 @@ public sealed class GameSession : IDisposable
 		ClientSocketManager.Check();
 		Server.Stop();
 		Loop.Reset();
+		if (Directory.Exists(_strData)) Directory.Delete(_strData, true);
 	}
 }

@@ -4,21 +4,6 @@ using Xunit;
 
 public class HomeTests
 {
-	[Fact]
-	public void WebSignInReachesHomeWithTheServersTeam()
-	{
-		using (GameSession game = new GameSession())
-		{
-			string strHome = game.SignIn();
-			Defines.STTeamInfo team = SharedData.stTeamInfo;
-			Assert.NotNull(team);
-			Assert.Contains("\"" + team.strTeamName + "\"", strHome);
-			Assert.Contains("_dfontFP \"48,500\"", strHome);
-			Assert.Contains("_dfontTicket", strHome);
-			Assert.Equal(game.Server.State.FindAccount("local1").team.strName, team.strTeamName);
-		}
-	}
-
 	// Home: the assets (SP on the main menu's bar), league rank, next match and the marks; the bottom menu and a home button move to their screens.
 	[Fact]
 	public void HomeShowsTheClubAndItsMenusMoveToTheirScreens()
@@ -26,6 +11,7 @@ public class HomeTests
 		using (GameSession game = new GameSession())
 		{
 			string strHome = game.SignIn();
+			Assert.Contains("_dfontClubName \"" + game.Team.strName + "\"", strHome);
 			Assert.Contains("_dfontGP \"25\"", strHome);
 			Assert.Contains("_dfontDP \"320\"", strHome);
 			Assert.Contains("_dfontRank \"2\"", strHome);

@@ -9,11 +9,6 @@ public class LeagueTests
 	const string SCHEDULE = "tap SRoot/SMainMenu/Bottom/btnSchedule\nwait 2\n";
 	const string CELL = "SRoot/SSchedule/_listView/Scroll/SL0";
 
-	static Team MyTeam(GameSession game)
-	{
-		return game.Server.State.FindAccount("local1").team;
-	}
-
 	[Fact]
 	public void LeagueHubListsTheCompetitionsAndTheLeagueRank()
 	{
@@ -24,7 +19,7 @@ public class LeagueTests
 			string strHub = game.Run("tap SRoot/SGlobalHome/leagueManager/btnLeague\nwait 2\ntap SRoot/SGlobalLeague/Popup/bg/btnClose\nwait 1\nshow SRoot/SGlobalLeague\n");
 			Assert.Contains("List0\n      dfont \"League\"", strHub);
 			Assert.Contains("List1\n      dfont \"Cup\"", strHub);
-			int iRank = game.Server.State.league.listTable.Find(r => r.iTeamId == MyTeam(game).iTeamId).iRank;
+			int iRank = game.Server.State.league.listTable.Find(r => r.iTeamId == game.Team.iTeamId).iRank;
 			Assert.Contains("dfontSelectRank \"" + iRank + "\"", strHub);
 		}
 	}
@@ -50,7 +45,7 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			Team team = MyTeam(game);
+			Team team = game.Team;
 			int iFP = team.iFP;
 			string strResult = game.Run(SCHEDULE + "tap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
 			Assert.Contains("fontTime \"12:40'\"\n              fontName \"Castro\"\n            Assist\n              fontName \"Novak\"", strResult);
@@ -85,7 +80,7 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			Team team = MyTeam(game);
+			Team team = game.Team;
 			int iTickets = team.tickets.iCount;
 			string strRank = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\nshow SRoot/SGlobalLeague/SRank/_listView\n");
 			Assert.Contains("_dfontRank \"3\"\n      _sprEmblem\n      _dfontTeamName \"Riverside FC\"\n      _dfontPoint \"120\"", strRank);
@@ -110,7 +105,7 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			Team team = MyTeam(game);
+			Team team = game.Team;
 			team.tickets.iCount = 0;
 			team.tickets.iLastUpdate = game.Server.Clock();
 			int iMatches = game.Server.State.league.listSchedule.Count;
@@ -128,7 +123,7 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			Team team = MyTeam(game);
+			Team team = game.Team;
 			int iFP = team.iFP, iTickets = team.tickets.iCount;
 			string strDaily = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank\n");
 			Assert.Contains("_dfontGradeRank \"Rank 2\"", strDaily);
@@ -150,7 +145,7 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			Team team = MyTeam(game);
+			Team team = game.Team;
 			int iFP = team.iFP;
 			string strBracket = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List1\nwait 4\ntap SRoot/SGlobalLeague/SCup/L/ListToday/Scroll/Cell1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SCup/SRound/R\n");
 			Assert.Contains("TeamL\n            font \"Riverside FC\"\n            emb\n            fontScore\n            fontExScore\n            MyBorderL\n          TeamR\n            font \"Granite City\"", strBracket);

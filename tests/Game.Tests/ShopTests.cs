@@ -14,7 +14,6 @@ public class ShopTests
 		return "tap " + S + "ShopMain/btnTab" + iTab + "\nwait 1\ntap " + L + "_listView/Scroll/si" + iCell + "\ntap " + L + "btnBuy\nwait 3\n";
 	}
 
-	static Team TeamOf(GameSession game) { return game.Server.State.FindAccount("local1").team; }
 
 	//---------------------------------------------------------------- the jobs
 
@@ -36,8 +35,8 @@ public class ShopTests
 			Assert.Contains("_dfontTitle \"You got Club funds\"", strBuy);
 			Assert.Contains("_dfontGP \"5\"", strBuy);
 			Assert.Contains("_dfontFP \"58,500\"", strBuy);
-			Assert.Equal(5, TeamOf(game).iGP);
-			Assert.Equal(58500, TeamOf(game).iFP);
+			Assert.Equal(5, game.Team.iGP);
+			Assert.Equal(58500, game.Team.iFP);
 			Assert.Equal(58500, SharedData.stTeamInfo.iFPoint);
 		}
 	}
@@ -51,9 +50,9 @@ public class ShopTests
 			string strCard = game.Run(SHOP + Buy(3, 0) + "wait 9\nshow " + S + "ShopUseItemPlayerCard/_goInvenCards\ntap " + S + "ShopUseItemPlayerCard/_goButtonConfirm\nwait 2\nshow " + S + "ShopUseItemPlayerCard\n");
 			Assert.Contains("dfontName \"Lindqvist\"", strCard);
 			Assert.Contains("no object at " + S + "ShopUseItemPlayerCard", strCard);
-			Player p = TeamOf(game).listPlayer.Find(k => k.iLicense == 300021);
+			Player p = game.Team.listPlayer.Find(k => k.iLicense == 300021);
 			Assert.NotNull(p);
-			Assert.Equal(45500, TeamOf(game).iFP);
+			Assert.Equal(45500, game.Team.iFP);
 			Assert.Contains(SharedData.stTeamInfo.listPlayer, k => k.ui64PlayerID == p.ui64Id);
 		}
 	}
@@ -66,8 +65,8 @@ public class ShopTests
 			game.SignIn();
 			string strCard = game.Run(SHOP + Buy(3, 1) + "wait 1\nshow " + S + "ShopUseItemPlayerCardGiant/CardGiant\ntap " + S + "ShopUseItemPlayerCardGiant/_goBG\nwait 1\n");
 			Assert.Contains("dfontName \"Lindqvist\"", strCard);
-			Assert.Equal(22, TeamOf(game).listPlayer.Count);
-			Assert.Equal(5, TeamOf(game).iGP);
+			Assert.Equal(22, game.Team.listPlayer.Count);
+			Assert.Equal(5, game.Team.iGP);
 		}
 	}
 
@@ -86,7 +85,7 @@ public class ShopTests
 				+ LUCKY + "Ball/Ball2/btnBall\nwait 6\nshow SRoot/ShopPopup\n");
 			Assert.Contains("_dfontGold \"5\"", strSecond);
 			Assert.Contains("_dfontTitle \"You got Ticket pack\"", strSecond);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Equal(15, team.iGP);
 			Assert.Equal(58500, team.iFP);
 			Assert.Equal(8, team.tickets.iCount);
@@ -102,12 +101,12 @@ public class ShopTests
 			game.SignIn();
 			string strDP = game.Run(SHOP + Buy(4, 4) + "show " + L + "ShopUseItemDP/_dfontItemDescription\ntap " + L + "ShopUseItemDP/_goBG\nwait 1\n");
 			Assert.Contains("\"You received Development points.\"", strDP);
-			Assert.Equal(420, TeamOf(game).iDP);
+			Assert.Equal(420, game.Team.iDP);
 			Assert.Equal(420, SharedData.stTeamInfo.iDPoint);
 			string strRoulette = game.Run("tap " + L + "_listView/Scroll/si5\ntap " + L + "btnBuy\nwait 3\ntap " + S + "ShopUseItemRoulette/_sprTouch\nwait 8\nshow SRoot/ShopPopup\n");
 			Assert.Contains("_dfontTitle \"You got Club funds\"", strRoulette);
-			Assert.Equal(20, TeamOf(game).iGP);
-			Assert.Equal(57500, TeamOf(game).iFP);
+			Assert.Equal(20, game.Team.iGP);
+			Assert.Equal(57500, game.Team.iFP);
 		}
 	}
 
@@ -130,7 +129,7 @@ public class ShopTests
 			string strStore = game.Run(SHOP + Buy(1, 1) + "show SRoot/ShopPopup\nshow SRoot/SMainMenu/_scrStatusBar\n");
 			Assert.Contains("_dfontTitle \"Not bought: Golden ball pack\"", strStore);
 			Assert.Contains("_dfontGP \"25\"", strStore);
-			Assert.Equal(25, TeamOf(game).iGP);
+			Assert.Equal(25, game.Team.iGP);
 			Assert.Equal(3, game.Server.State.iNextOrderNum);
 
 			// A store purchase a test completes goes on to the charge, whose receipt the store SDK (absent) would send:
@@ -138,7 +137,7 @@ public class ShopTests
 			InappBilling.CompleteNextPurchase();
 			string strPaid = game.Run("tap SRoot/ShopPopup/btnOK\nwait 1\ntap " + L + "btnBuy\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
 			Assert.Contains("_dfontGP \"25\"", strPaid);
-			Assert.Equal(25, TeamOf(game).iGP);
+			Assert.Equal(25, game.Team.iGP);
 			Assert.Equal(4, game.Server.State.iNextOrderNum);
 		}
 	}
@@ -150,19 +149,19 @@ public class ShopTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			int iMail = TeamOf(game).listMail.Count;
+			int iMail = game.Team.listMail.Count;
 			string strShow = game.Run("tap SRoot/SMainMenu/Bottom/btnSetting\nwait 3\ntap SRoot/SSetting/_btnCoupon\nwait 1\ntap " + C + "fontTeamName\ntext SPRI\ntap "
 				+ C + "fontTeamName2\ntext NG24\ntap " + C + "btnOK\nwait 1\nshow " + C + "fontResult\ntap " + C + "btnOK\nwait 1\nshow " + C + "fontResult\ntap "
 				+ C + "fontTeamName2\ntext XXXX\ntap " + C + "btnOK\nwait 1\nshow " + C + "fontResult\n");
 			Assert.Contains("fontResult \"The coupon was used. Your reward is in your messages.\"", strShow);
 			Assert.Contains("fontResult \"This coupon was already used.\"", strShow);
 			Assert.Contains("fontResult \"This coupon code does not exist.\"", strShow);
-			Assert.Equal(iMail + 1, TeamOf(game).listMail.Count);
-			Assert.Equal(5000, TeamOf(game).listMail[iMail].iFP);
+			Assert.Equal(iMail + 1, game.Team.listMail.Count);
+			Assert.Equal(5000, game.Team.listMail[iMail].iFP);
 
 			// An empty box: the code turns the send button off.
 			game.Run("tap " + C + "fontTeamName2\ntext\n");
-			Assert.False(PopupCoupon._this._btnAction.IsEnable);
+			Assert.False(PopupCoupon._this._btnAction.GetComponent<UnityEngine.Collider>().enabled);
 		}
 	}
 
@@ -177,14 +176,14 @@ public class ShopTests
 			game.SignIn();
 			string strPoor = game.Run(SHOP + Buy(2, 0) + "tap SRoot/ShopPopup/btnOK\nwait 1\ntap " + L + "btnBuy\nwait 2\nshow SRoot/NotifyError/bg\ntap SRoot/NotifyError/bg/btnClose\nwait 1\n");
 			Assert.Contains("fontHead \"Not enough golden balls [311]\"", strPoor);
-			Assert.Equal(5, TeamOf(game).iGP);
-			Assert.Equal(58500, TeamOf(game).iFP);
+			Assert.Equal(5, game.Team.iGP);
+			Assert.Equal(58500, game.Team.iFP);
 
-			TeamOf(game).iMaxPlayerCount = 21;
+			game.Team.iMaxPlayerCount = 21;
 			string strFull = game.Run(Buy(3, 0) + "show SRoot/NotifyError/bg\n");
 			Assert.Contains("fontHead \"Squad full [304]\"", strFull);
-			Assert.Equal(21, TeamOf(game).listPlayer.Count);
-			Assert.Equal(58500, TeamOf(game).iFP);
+			Assert.Equal(21, game.Team.listPlayer.Count);
+			Assert.Equal(58500, game.Team.iFP);
 		}
 	}
 }

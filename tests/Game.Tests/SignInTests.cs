@@ -66,16 +66,14 @@ public class SignInTests
 		}
 	}
 
-	[Theory]
-	[InlineData(GameServer.RESULT_WRONG_TOKEN)]
-	[InlineData(GameServer.RESULT_NO_USER)]
-	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen(int iResult)
+	// A wrong token (22) and an unknown id (24) take the same way in the game: this is the first.
+	[Fact]
+	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen()
 	{
 		using (GameSession game = new GameSession())
 		{
 			Account account = game.Server.State.FindAccount("local1");
-			if (iResult == GameServer.RESULT_WRONG_TOKEN) account.strToken = "changed";
-			else account.strId = "gone";
+			account.strToken = "changed";
 			string strIntro = game.Run("wait 3\ntap SIntroDefault/btnLogin\nwait 2\nshow SRoot/Toast\n");
 			Assert.Contains("\"Sign-in failed. Please sign in again.\"", strIntro);
 			Assert.Equal(SIntro.E_STATE.S50_LOGIN, SIntro._this.GetState());

@@ -11,7 +11,6 @@ public class SocialTests
 	const string A = "SRoot/SGlobalHome/HomeAchievements/";
 	const string C = "SRoot/Chatting/";
 
-	static Team TeamOf(GameSession game) { return game.Server.State.FindAccount("local1").team; }
 	static string Cell(int i) { return F + "_listView/Scroll/homefriend" + i + "/Fcmm/"; }
 
 	//-------------------------------------------------------------------
@@ -30,7 +29,7 @@ public class SocialTests
 			Assert.Contains("\"Old Mill Town\"", strShow);
 			Assert.Contains("Friends\\n<c:ffff00ff>3</c>/3", strShow);
 			Assert.Contains("\"A friendly match request was sent.\"", strShow);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Contains(1004, team.listFriend);
 			Assert.Empty(team.listFriendAsking);
 			Match m = game.Server.State.league.listSchedule.Find(s => s.iGamesType == (int)Defines.E_GAMESTYPE.USERFRIENDLY);
@@ -53,7 +52,7 @@ public class SocialTests
 			Assert.Contains("fontBody \"No club was found.\"", strShow);
 			Assert.Contains("fontTeamName \"Granite City\"", strShow);
 			Assert.Contains("_dfontTeamName \"Granite City\"", strShow);
-			Assert.Equal(new System.Collections.Generic.List<int> { 1006 }, TeamOf(game).listFriendAsked);
+			Assert.Equal(new System.Collections.Generic.List<int> { 1006 }, game.Team.listFriendAsked);
 		}
 	}
 
@@ -62,11 +61,11 @@ public class SocialTests
 	{
 		using (GameSession game = new GameSession())
 		{
-			TeamOf(game).iSocialTeamCount = 1;
+			game.Team.iSocialTeamCount = 1;
 			game.SignIn();
 			string strShow = game.Run(FRIENDS + "tap " + Cell(0) + "_btnDelete\nwait 1\ntap " + F + "PopupFriendDelete/bg/btnOK\nwait 1\ntap "
 				+ F + "_grpCheck/tab2\nwait 1\ntap " + Cell(0) + "_btnAction\nwait 1\nshow SRoot/NotifyError\n");
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Single(team.listFriend);
 			Assert.Contains("[309]", strShow);
 			Assert.Contains(1004, team.listFriendAsking);
@@ -91,7 +90,7 @@ public class SocialTests
 			Assert.Contains("_dfontFP \"49,500\"", strShow);
 			Assert.Contains("_dfontTicket \"8\"", strShow);
 			Assert.DoesNotContain("NewLETTER", strShow);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Empty(team.listMail);
 			Assert.Equal(49500, team.iFP);
 			Assert.Equal(370, team.iDP);
@@ -105,7 +104,7 @@ public class SocialTests
 		{
 			game.SignIn();
 			game.Run(LETTERS);
-			TeamOf(game).listMail.RemoveAll(m => m.iIndex == 2);
+			game.Team.listMail.RemoveAll(m => m.iIndex == 2);
 			string strShow = game.Run("tap " + M + "_listView/Scroll/homemessage1/btnAction\nwait 2\nshow SRoot\n");
 			Assert.Contains("[" + GameServer.ERROR_ALREADY_REWARDED + "]", strShow);
 			Assert.Equal(320, SharedData.stTeamInfo.iDPoint);
@@ -127,7 +126,7 @@ public class SocialTests
 			Assert.Contains("\"1 of 2 (50%)\"", strShow);
 			Assert.Contains("_dfontTitle \"First win\"", strShow);
 			Assert.Contains("_dfontFP \"49,000\"", strShow);
-			Team team = TeamOf(game);
+			Team team = game.Team;
 			Assert.Equal(49000, team.iFP);
 			Assert.Contains(0, team.listAchievementReward);
 			game.Server.CompleteAchievement(team, 1);

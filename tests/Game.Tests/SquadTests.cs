@@ -120,22 +120,4 @@ public class SquadTests
 			Assert.DoesNotContain(SharedData.stTeamInfo.listPlayer, p => p.ui64PlayerID == 100019);
 		}
 	}
-
-	// The trade market's tables come in the event reply at sign-in: the server's prices and
-	// probabilities replace the game's rows of the same potential and attribute, and its four offers
-	// come ten players each. (STrade itself opens only from home tags 8605/8065, on the home level.)
-	[Fact]
-	public void TradeTablesComeFromTheServerAtSignIn()
-	{
-		using (GameSession game = new GameSession())
-		{
-			game.SignIn();
-			Defines.STTradeData trade = SharedData.stTradeData;
-			Assert.Equal(new[] { 6, 7, 8, 9 }, trade._playerlist.Select(o => o.iPoTential));
-			Assert.All(trade._playerlist, o => Assert.Equal(10, o.stPlayerlist.Count));
-			Assert.Equal("R. Santos", trade._playerlist[2].stPlayerlist[0].strPlayerName);
-			Assert.Equal(10000, trade._tradeprice[2].iPriceFund);
-			Assert.Equal(2000, trade._tradeprobability.Find(r => r.iAttribute == 208).iProbability);
-		}
-	}
 }

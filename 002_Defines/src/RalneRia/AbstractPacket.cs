@@ -19,22 +19,6 @@ namespace RalneRia
         protected abstract void OnWrite();
         protected abstract void OnRead();
 
-        public byte[] Write()
-        {
-            _kOut.ResetSeek();
-            _kOut.Push((byte)type);
-            OnWrite();
-            return _kOut.ToArray();
-        }
-
-        public void Read(byte[] abyData)
-        {
-            byte byType;
-            _kIn = new CIn(abyData);
-            _kIn.Pop(out byType);
-            OnRead();
-        }
-
         protected void _WriteString(string str)
         {
             _kOut.Push(str);
