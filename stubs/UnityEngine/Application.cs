@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Scene.RequestLevel(name, false); }
 		public static void LoadLevelAdditive(string name) { Scene.RequestLevel(name, true); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Scene.RequestLevel(name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Scene.RequestLevel(name, true); }
 
 		public static void Quit() { Scene._bQuit = true; }

@@ -12,8 +12,6 @@ namespace UnityEngine
 		static readonly List<Coroutine> _listRun = new List<Coroutine>();
 
 		MonoBehaviour _mb;
-		IEnumerator _root;
-		string _strMethod;
 		readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
 		bool _bDone;
 		E_WAIT _eWait;
@@ -23,7 +21,7 @@ namespace UnityEngine
 
 		Coroutine() { }
 
-		internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine, string strMethod)
+		internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!Object.IsAlive(mb) || !mb.gameObject.activeInHierarchy)
@@ -33,23 +31,17 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co._mb = mb;
-			co._root = routine;
-			co._strMethod = strMethod;
 			co._stack.Push(routine);
 			_listRun.Add(co);
 			co.Step();
 			return co;
 		}
 
-		internal static void Stop(MonoBehaviour mb, string strMethod, IEnumerator routine, Coroutine coroutine)
+		internal static void Stop(MonoBehaviour mb)
 		{
 			foreach (Coroutine co in _listRun)
 			{
-				if (!ReferenceEquals(co._mb, mb)) continue;
-				if (strMethod != null && co._strMethod != strMethod) continue;
-				if (routine != null && !ReferenceEquals(co._root, routine)) continue;
-				if ((object)coroutine != null && !ReferenceEquals(co, coroutine)) continue;
-				co._bDone = true;
+				if (ReferenceEquals(co._mb, mb)) co._bDone = true;
 			}
 			_listRun.RemoveAll(c => c._bDone);
 		}

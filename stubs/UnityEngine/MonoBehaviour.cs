@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Coroutine.Start(this, routine, null);
+			return Coroutine.Start(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -27,19 +27,11 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Coroutine.Start(this, e, methodName);
+			return Coroutine.Start(this, e);
 		}
 
-		public void StopCoroutine(string methodName) { Coroutine.Stop(this, methodName, null, null); }
-		public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, null, routine, null); }
-		public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, null, null, routine); }
-		public void StopAllCoroutines() { Coroutine.Stop(this, null, null, null); }
 
-		public void Invoke(string methodName, float time) { Scene.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Scene.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Scene.CancelInvoke(this, null); }
+		public void Invoke(string methodName, float time) { Scene.AddInvoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { Scene.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Scene.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Scene.IsInvoking(this, methodName); }
 	}
 }

@@ -95,23 +95,12 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-
-		public static bool HasKey(string key) { return Prefs().ContainsKey(key); }
 
 		public static void DeleteKey(string key)
 		{
 			if (Prefs().Remove(key)) Write();
 		}
-
-		public static void DeleteAll()
-		{
-			Prefs().Clear();
-			Write();
-		}
-
-		public static void Save() { Write(); }
 
 		internal static void Clear() { _strLoaded = null; }
 	}

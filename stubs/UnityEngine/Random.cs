@@ -5,11 +5,6 @@ namespace UnityEngine
 	{
 		static System.Random _random = new System.Random(0);
 
-		public static void InitState(int seed)
-		{
-			_random = new System.Random(seed);
-		}
-
 		// As Unity: max is excluded, and min comes back when max equals min.
 		public static int Range(int min, int max)
 		{

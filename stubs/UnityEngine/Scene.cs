@@ -13,7 +13,6 @@ namespace UnityEngine
 			public MonoBehaviour mb;
 			public string strMethod;
 			public double dTime;
-			public float fRepeat;
 			public bool bCancelled;
 		}
 
@@ -145,7 +144,7 @@ namespace UnityEngine
 					mb._bEnabledCalled = false;
 					Call(mb, "OnDisable");
 				}
-				Coroutine.Stop(mb, null, null, null);
+				Coroutine.Stop(mb);
 				return;
 			}
 			if (!mb._bAwoken)
@@ -238,23 +237,18 @@ namespace UnityEngine
 		}
 
 		//---------------------------------------------------------------- invoke
-		internal static void AddInvoke(MonoBehaviour mb, string strMethod, float fTime, float fRepeat)
+		internal static void AddInvoke(MonoBehaviour mb, string strMethod, float fTime)
 		{
-			_listInvoke.Add(new InvokeEntry { mb = mb, strMethod = strMethod, dTime = Time._dTime + fTime, fRepeat = fRepeat });
+			_listInvoke.Add(new InvokeEntry { mb = mb, strMethod = strMethod, dTime = Time._dTime + fTime });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour mb, string strMethod)
 		{
 			foreach (InvokeEntry e in _listInvoke)
 			{
-				if (ReferenceEquals(e.mb, mb) && (strMethod == null || e.strMethod == strMethod)) e.bCancelled = true;
+				if (ReferenceEquals(e.mb, mb) && e.strMethod == strMethod) e.bCancelled = true;
 			}
 			_listInvoke.RemoveAll(e => e.bCancelled);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string strMethod)
-		{
-			return _listInvoke.Exists(e => !e.bCancelled && ReferenceEquals(e.mb, mb) && (strMethod == null || e.strMethod == strMethod));
 		}
 
 		static void RunInvokes()
@@ -268,8 +262,7 @@ namespace UnityEngine
 					continue;
 				}
 				if (!Time.Reached(e.dTime)) continue;
-				if (e.fRepeat > 0f) e.dTime += e.fRepeat;
-				else e.bCancelled = true;
+				e.bCancelled = true;
 				if (FindMethod(e.mb.GetType(), e.strMethod, 0) == null)
 				{
 					Debug.LogError("Trying to Invoke method: " + e.mb.GetType().Name + "." + e.strMethod + " couldn't be called.");
@@ -330,7 +323,7 @@ namespace UnityEngine
 				Call(mb, "OnDisable");
 			}
 			if (mb._bAwoken) Call(mb, "OnDestroy");
-			Coroutine.Stop(mb, null, null, null);
+			Coroutine.Stop(mb);
 			CancelInvoke(mb, null);
 		}
 

@@ -46,16 +46,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return _abyData; } }
 		public string text { get { return TextAsset.Decode(_abyData); } }
 
-		public Texture2D texture
-		{
-			get
-			{
-				Texture2D tex = new Texture2D(2, 2);
-				tex.LoadImage(_abyData);
-				return tex;
-			}
-		}
-
 		// A bundle that is not here (or not readable here) hands out blank art, as missing art does.
 		public AssetBundle assetBundle
 		{
