@@ -108,12 +108,19 @@ namespace GameServerStub
 				mail.iExpireDate = mail.iRegDate + 30 * 86400;
 				team.listMail.Add(mail);
 			}
+			TutorialDone(c, byService, team, iIdx);
+		}
+
+		// The reward reply (the reward itself goes by mail), then the completion notice.
+		private void TutorialDone(Connection c, byte byService, Team team, int iIdx)
+		{
 			COut o = new COut().Push(iIdx).Push(team.iFP).Push(team.iDP).Push((uint)0, (byte[])null);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTutorialReward__, o);
 			NotifyTutorialDone(c, team);
 		}
 
-		// Skipping marks the tutorial done with no reward; the game gets only the completion notice.
+		// Skipping marks the tutorial done with no reward; it is answered as a reward with nothing in it,
+		// the reply the client waits on to close its loading.
 		private void RequestTutorialSkip(Connection c, byte byService, CIn kIn)
 		{
 			int iIdx;
@@ -123,9 +130,7 @@ namespace GameServerStub
 			int iSlot = iIdx - (int)E_MISSIONS_INDEX.TUTORIAL_START - 1;
 			if (!team.listTutorial.Contains(iSlot)) team.listTutorial.Add(iSlot);
 			if (!team.listTutorialReward.Contains(iSlot)) team.listTutorialReward.Add(iSlot);
-			// A skip is answered as a reward with nothing in it: the reply the client waits on to close its loading.
-			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseTutorialReward__, new COut().Push(iIdx).Push(team.iFP).Push(team.iDP).Push((uint)0, (byte[])null));
-			NotifyTutorialDone(c, team);
+			TutorialDone(c, byService, team, iIdx);
 		}
 	}
 }
