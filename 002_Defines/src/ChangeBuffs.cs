@@ -71,6 +71,7 @@ public class ChangeBuffs : GameScene
 	{
 		base.Start();
 		AMisc.SetTextDynamic(_dfontTitle, SharedData.stTeamInfo.strTeamName);
+		AMiscGame.SetGameText(_dfontNone, 392);
 		InitBuff();
 	}
 
@@ -141,6 +142,8 @@ public class ChangeBuffs : GameScene
 		}
 
 		InitBuff();
+		// The inventory again: the buff now running and its end (LoginNet.ResponseInven2), shown on the club page.
+		_loginNet._kProxyCache.RequestInven2(Defines.E_SERVICE.CACHE);
 		AMisc.Progress(false, true);
 		BaseScene.Toast(string.Format("{0} +{1}", StringData.GetStringFromGameText(T3Lua.GetString("CHANGE_BUFF", 1)), iBuffValue));
 	}

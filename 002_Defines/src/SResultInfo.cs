@@ -252,7 +252,7 @@ public class SResultInfo : GameScene
                 case E_GAMESTYPE.ROOKIELG:
                 case E_GAMESTYPE.AMALG:
                 case E_GAMESTYPE.PROLG:
-                    strPTS = stTeamHistory.sConc.ToString();
+                    strPTS = stTeamHistory.fPoint.ToString();
                     break;
             }
 
@@ -450,7 +450,7 @@ public class SResultInfo : GameScene
                     case E_GAMESTYPE.ROOKIELG:
                     case E_GAMESTYPE.AMALG:
                     case E_GAMESTYPE.PROLG:
-                        strPTS = stData.sConc.ToString();
+                        strPTS = stData.fPoint.ToString();
                         break;
                 }
 

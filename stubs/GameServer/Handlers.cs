@@ -319,10 +319,10 @@ namespace GameServerStub
 		}
 
 		// One inventory row as LoginNet.ResponseInven2 and ResponseInvenTicketInfo2 read it.
-		private static void PushInven(COut b, int iSlot, int iItemId, int iItemType, int iCount, int iParam1 = 0)
+		private static void PushInven(COut b, int iSlot, int iItemId, int iItemType, int iCount, int iParam1 = 0, int iUseEnd = 0)
 		{
 			b.Push((short)iSlot).Push(iItemId).Push((short)iItemType).Push((short)iCount).Push(0);
-			b.Push((byte)0).Push((short)0).Push(0).Push(0);
+			b.Push((byte)(iUseEnd > 0 ? 1 : 0)).Push((short)0).Push(0).Push(iUseEnd);
 			b.Push(iParam1).Push(0).Push(0);
 			b.Push((byte)0).Push(0).Push(0);
 		}
@@ -332,9 +332,11 @@ namespace GameServerStub
 			Team team = TeamOf(c);
 			if (team == null) return;
 			RefillTickets(team);
+			int iNow = Clock();
+			team.listInven.RemoveAll(i => i.iCount <= 0 && i.iUseEnd <= iNow);
 			COut b = new COut().Push((short)(team.listInven.Count + 1));
 			PushInven(b, team.tickets.iSlot, team.tickets.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
-			foreach (InvenItem item in team.listInven) PushInven(b, item.iSlot, item.iItemId, item.iItemType, item.iCount, item.iParam1);
+			foreach (InvenItem item in team.listInven) PushInven(b, item.iSlot, item.iItemId, item.iItemType, item.iCount, item.iParam1, item.iUseEnd > iNow ? item.iUseEnd : 0);
 			byte[] ab = b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseInven2__, new COut().Push(ab.Length, ab));
 		}

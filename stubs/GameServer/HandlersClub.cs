@@ -22,10 +22,11 @@ namespace GameServerStub
 		//-------------------------------------------------------------------
 		// Items used from the club page (RequestUseItem by item type)
 		//-------------------------------------------------------------------
-		// Type 32, a buff: used up; the reply names the buff and its bonus.
+		// Type 32, a buff: one used, in use for its seconds (kept in the inventory until then); the reply names the buff and its bonus.
 		private COut UseBuffItem(Connection c, InvenItem item, CIn kInfo)
 		{
-			UseUp(TeamOf(c), item);
+			--item.iCount;
+			item.iUseEnd = Clock() + item.iParam3;
 			return new COut().Push((short)32).Push((short)item.iSlot).Push((short)item.iCount).Push(item.iItemId).Push(item.iParam2);
 		}
 

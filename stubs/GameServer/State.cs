@@ -263,9 +263,12 @@ namespace GameServerStub
 		public int iItemId;
 		public int iItemType;
 		public int iCount;
-		// The item's params (Tables.lua Item params 1-2): an emblem's or uniform's id; a buff's kind (1 FP, 2 DP) and bonus.
+		// The item's params (Tables.lua Item params 1-3): an emblem's or uniform's id; a buff's kind (1 FP, 2 DP), bonus and seconds.
 		public int iParam1;
 		public int iParam2;
+		public int iParam3;
+		// A used buff: in use until this server time.
+		public int iUseEnd;
 	}
 
 	public class Tickets

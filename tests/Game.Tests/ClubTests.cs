@@ -69,20 +69,22 @@ public class ClubTests
 		}
 	}
 
-	// The attack buff is used from the buff screen: the server's bonus is told and the item is gone.
+	// The attack buff is used from the buff screen: the server's bonus is told, the list says it is empty, and back on the club page
+	// the buff runs with its 7 days left.
 	[Fact]
-	public void ABuffIsUsedUp()
+	public void ABuffIsUsedAndRuns()
 	{
 		const string B = C + "ChangeBuffs/";
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
 			string strShow = game.Run(CLUB + "tap " + C + "_scrClubInfoInfo2/btnBuffFP\nwait 2\nshow " + B + "_goList\ntap " + B + "_goList/Buff0/btnUse\nwait 1\ntap " + B
-				+ "Popup/bg/btnOK\nwait 0.5\nshow SRoot/Toast\n");
+				+ "Popup/bg/btnOK\nwait 0.5\nshow SRoot/Toast\nwait 0.5\nshow " + B + "_dfontNone\nkey back\nwait 2\nshow " + C + "_scrClubInfoInfo2/_dfontLeftDayFP\n");
 			Assert.Contains("dfontName \"Attack buff\"", strShow);
 			Assert.Contains("_dfontMessage \"Buff on +10\"", strShow);
-			Assert.DoesNotContain(game.Team.listInven, i => i.iItemType == 32);
-			Assert.DoesNotContain(SharedData.listInven, i => i.sItemType == 32);
+			Assert.Contains("_dfontNone \"No items to use.\"", strShow);
+			Assert.Contains("_dfontLeftDayFP \"7\"", strShow);
+			Assert.Equal(0, game.Team.listInven.Find(i => i.iItemType == 32).iCount);
 		}
 	}
 
@@ -93,11 +95,13 @@ public class ClubTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strShow = game.Run(CLUB + "tap " + C + "_btnHistory\nwait 3\nshow " + C + "SResultInfo/_dfontTSeason\nshow " + C + "SResultInfo/_listView/Scroll/RI2\nkey back\nwait 2\n"
+			string strShow = game.Run(CLUB + "tap " + C + "_btnHistory\nwait 3\nshow " + C + "SResultInfo/_dfontTSeason\nshow " + C + "SResultInfo/_dfontBPTS\nshow " + C + "SResultInfo/_listView/Scroll/RI2\nkey back\nwait 2\n"
 				+ "tap " + C + "_btnRecord\nwait 3\nshow " + C + "SRecordInfo\n");
 			Assert.Contains("_dfontTSeason \"23-4 SEASON\"", strShow);
 			Assert.Contains("dfontSeason \"23-3\"", strShow);
 			Assert.Contains("dfontRank \"5\"", strShow);
+			Assert.Contains("_dfontBPTS \"32\"", strShow);
+			Assert.Contains("dfontPTS \"21\"", strShow);
 			Assert.Contains("Rookie League  28G 16W 5D 7L  57%  51:31  53P", strShow);
 			Assert.Contains("Free Cup  1st x0  2nd x1", strShow);
 		}
