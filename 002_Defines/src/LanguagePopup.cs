@@ -164,6 +164,9 @@ public class LanguagePopup : T3Popup
                 SharedData.SetCurrLanguage(_selectType);
                 SIntro.GoIntro();
                 break;
+            case 20015:
+                SMainMenu._this.BackScene();
+                break;
         }
     }
 

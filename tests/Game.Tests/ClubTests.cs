@@ -131,7 +131,7 @@ public class ClubTests
 		}
 	}
 
-	// Korean is chosen: the game goes back to the intro and reads the Korean tables where there are any (one is put here),
+	// Cancel closes the language popup; then Korean is chosen: the game goes back to the intro and reads the Korean tables where there are any (one is put here),
 	// the English ones elsewhere; the choice stays after a restart.
 	[Fact]
 	public void ALanguageSwitchesTheTextTables()
@@ -146,9 +146,11 @@ public class ClubTests
 			{
 				const string L = S + "LanguagePopup/";
 				game.SignIn();
-				string strShow = game.Run(SETTINGS + "show " + S + "_buttonLanguage\ntap " + S + "_buttonLanguage\nwait 2\ntap " + L + "_listView/Scroll/pi0/RightBtn\nwait 0.5\n"
+				string strShow = game.Run(SETTINGS + "tap " + S + "_buttonLanguage\nwait 2\ntap " + L + "_buttonCancel\nwait 1\nshow " + S + "LanguagePopup\n"
+					+ "show " + S + "_buttonLanguage\ntap " + S + "_buttonLanguage\nwait 2\ntap " + L + "_listView/Scroll/pi0/RightBtn\nwait 0.5\n"
 					+ "show " + L + "_listView/Scroll/pi0\ntap " + L + "_buttonOK\nwait 5\nshow SIntroDefault\ntap SIntroDefault/btnLogin\nwait 5\n" + SETTINGS + "show " + S + "_buttonLanguage\n"
 					+ "show " + S + "_buttonNotice\n");
+				Assert.Contains("no object at " + S + "LanguagePopup", strShow);
 				Assert.Contains("font \"Language\"", strShow);
 				Assert.Contains("_font \"Korean\"\n    _goSelect", strShow.Replace("\r", ""));
 				Assert.Contains("btnLogin", strShow);
