@@ -189,19 +189,28 @@ public class ClubTests
 		}
 	}
 
-	// On the squad screen the help shows the squad's page; next shows the second page, back the first, the back key closes it.
+	// The status bar's help opens the page of the screen it is on: the regular league's, the cup's, the cards' and the squad's; next
+	// shows the second page, back the first, the back key closes it.
 	[Fact]
 	public void HelpPagesOpenAndPageThrough()
 	{
+		const string HELP = "tap SRoot/SMainMenu/_scrStatusBar/_btnHelp\nwait 3\n";
+		const string L = "SRoot/SGlobalLeague/";
 		const string H = "SRoot/HelpSquad01/";
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strFirst = game.Run("tap SRoot/SMainMenu/Bottom/btnSquad\nwait 3\ntap SRoot/SMainMenu/Bottom/btnHelp\nwait 3\nshow SRoot/HelpSquad01\n");
+			string strLeague = game.Run("tap SRoot/SMainMenu/Bottom/btnLeague\nwait 2\ntap " + L + "Popup/bg/btnClose\nwait 1\ntap " + L + "ListButtonManager/List0\nwait 2\n" + HELP
+				+ "show SRoot/HelpReagular\nkey back\nwait 2\nkey back\nwait 2\ntap " + L + "ListButtonManager/List1\nwait 3\n" + HELP + "show SRoot/HelpSystemCup\nkey back\nwait 2\n");
+			string strCard = game.Run("tap SRoot/SMainMenu/Bottom/btnCard\nwait 3\n" + HELP + "tap SRoot/HelpPlayer01/_btn2\nwait 1\nshow SRoot/HelpPlayer01\nkey back\nwait 2\n");
+			string strFirst = game.Run("tap SRoot/SMainMenu/Bottom/btnSquad\nwait 3\n" + HELP + "show SRoot/HelpSquad01\n");
 			string strNext = game.Run("tap " + H + "_btn2\nwait 1\nshow SRoot/HelpSquad01\n");
 			string strBack = game.Run("tap " + H + "_btn1\nwait 1\nshow SRoot/HelpSquad01\nkey back\nwait 2\nshow SRoot/HelpSquad01\n");
+			Assert.Contains("font \"Check the schedule for your next match.\"", strLeague);
+			Assert.Contains("font \"Prize funds and DP are paid by final place.\"", strLeague);
+			Assert.Contains("font \"Release players you do not need.\"", strCard);
 			Assert.Contains("font \"Set your starting eleven.\"", strFirst);
-			Assert.Contains("HelpSquad02(Clone)", strNext);
+			Assert.Contains("font \"Choose your tactics before a match.\"", strNext);
 			Assert.DoesNotContain("_goTweenObjects", strNext);
 			Assert.Contains("font \"Set your starting eleven.\"", strBack);
 			Assert.DoesNotContain("HelpSquad02(Clone)", strBack);
