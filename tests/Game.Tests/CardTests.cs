@@ -34,9 +34,12 @@ public class CardTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnRight\nwait 1\nshow " + S + "_goCard2/PlayerRear/Bottom\ntap "
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnRight\nwait 1\nshow " + S + "_goCard2/PlayerRear\ntap "
 				+ S + "_goCard2/PlayerRear/Bottom/btnRemove\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontDP\nshow " + S + "_dfontPlayerCount\n");
 			Assert.Contains("dfontValue \"+70\"", strShow);
+			Assert.Contains("<c:888888ff>Born: </c>", strShow);
+			Assert.Contains("<c:888888ff>Club: </c><c:ffffffff>Riverside FC</c>\\n<c:888888ff>Age: </c>", strShow);
+			Assert.Contains("dfont1 \"Slot 4\"", strShow);
 			Assert.Contains("_dfontDP \"390\"", strShow);
 			Assert.Contains("_dfontPlayerCount \"20\"", strShow);
 			Assert.Null(PlayerOf(game, 100019));
@@ -125,10 +128,12 @@ public class CardTests
 			game.SignIn();
 			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnGrowth\nwait 1\ntap " + S + "MenuPop/Growth/Stat0/_btn\nwait 2\nshow "
 				+ S + "MenuPop/Growth/Stat0\ntap " + S + "MenuPop/Growth/_btnTab2\nwait 1\ntap " + S + "MenuPop/Growth/Pos3\nwait 1\ntap "
-				+ S + "MenuPop/Growth/_btnCardMenuGrowthPositionUse\nwait 2\nshow " + S + "MenuPop/Growth/Pos3\nshow " + S + "_dfontDP\n");
+				+ S + "MenuPop/Growth/_btnCardMenuGrowthPositionUse\nwait 2\nshow " + S + "MenuPop/Growth/Pos3\nshow " + S + "_dfontDP\ntap "
+				+ S + "MenuPop/Growth/_btnTab3\nwait 2\ntap " + S + "MenuPop/Growth/_goPenel3/btnScouter\nwait 1\nshow " + S + "Popup\n");
 			Assert.Contains("_dfontValue \"61\"", strShow);
 			Assert.Contains("_dfontValue \"53\"", strShow);
 			Assert.Contains("_dfontDP \"206\"", strShow);
+			Assert.Contains("fontBody \"You do not have enough scouter or coach tickets.\"", strShow);
 			Player p = PlayerOf(game, 100019);
 			Assert.Equal(15, p.aiStat[1]);
 			Assert.Equal(53, p.aiPosValue[3]);
@@ -145,7 +150,7 @@ public class CardTests
 			game.SignIn();
 			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnItem\nwait 1\ntap " + S + "MenuPop/Item/_btnItemUse\nwait 2\nshow "
 				+ S + "Popup\nshow " + S + "MenuPop/Item/_listView\n");
-			Assert.Contains("fontBody \"Used\"", strShow);
+			Assert.Contains("fontBody \"Condition drink was used.\"", strShow);
 			Assert.Contains("dfontItemCount \"x1\"", strShow);
 			Assert.Equal(100, PlayerOf(game, 100019).iHealth);
 			Assert.Equal(1, game.Team.listInven.Find(i => i.iSlot == 4).iCount);

@@ -47,7 +47,8 @@ public class LeagueTests
 			game.SignIn();
 			Team team = game.Team;
 			int iFP = team.iFP;
-			string strResult = game.Run(SCHEDULE + "tap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
+			string strResult = game.Run(SCHEDULE + "tap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\nshow " + CELL + "\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
+			Assert.Contains("_btnResultFont \"Result\"", strResult);
 			Assert.Contains("fontTime \"12:40'\"\n              fontName \"Castro\"\n            Assist\n              fontName \"Novak\"", strResult);
 			Assert.Contains("fontName \"Lakeside Wanderers\"\n      fontScore \"2\"", strResult);
 			Assert.Contains("MomL(Clone)\n    _sprPhoto\n    _sprPos [squad_player_position_st]\n    _sprPoten\n    _sprFlag\n    _fontName \"Castro\"", strResult);
@@ -127,6 +128,7 @@ public class LeagueTests
 			int iFP = team.iFP, iTickets = team.tickets.iCount;
 			string strDaily = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank\n");
 			Assert.Contains("_dfontGradeRank \"Rank 2\"", strDaily);
+			Assert.Contains("_btnAll\n    dfont \"All\"\n  _btnAma\n    dfont \"Amateur\"", strDaily);
 			Assert.Contains("_dfontRewardFp \"500\"", strDaily);
 			Assert.Contains("_scrRankMe\n    _sprListBG\n    _sprSelect\n    _dfontRank \"2\"", strDaily);
 			Assert.Equal(iFP + 500, team.iFP);

@@ -47,8 +47,9 @@ public class ShopTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strCard = game.Run(SHOP + Buy(3, 0) + "wait 9\nshow " + S + "ShopUseItemPlayerCard/_goInvenCards\ntap " + S + "ShopUseItemPlayerCard/_goButtonConfirm\nwait 2\nshow " + S + "ShopUseItemPlayerCard\n");
+			string strCard = game.Run(SHOP + Buy(3, 0) + "wait 9\nshow " + S + "ShopUseItemPlayerCard/_goInvenCards\ntap " + S + "ShopUseItemPlayerCard/_goButtonRemove\nwait 1\nshow SRoot/Popup\ntap SRoot/Popup/bg/btnClose\nwait 1\ntap " + S + "ShopUseItemPlayerCard/_goButtonConfirm\nwait 2\nshow " + S + "ShopUseItemPlayerCard\n");
 			Assert.Contains("dfontName \"Lindqvist\"", strCard);
+			Assert.Contains("fontBody \"Some selected cards have potential 6 or more. Remove them?\"", strCard);
 			Assert.Contains("no object at " + S + "ShopUseItemPlayerCard", strCard);
 			Player p = game.Team.listPlayer.Find(k => k.iLicense == 300021);
 			Assert.NotNull(p);
@@ -90,6 +91,31 @@ public class ShopTests
 			Assert.Equal(58500, team.iFP);
 			Assert.Equal(8, team.tickets.iCount);
 			Assert.Equal(15, SharedData.stTeamInfo.iGPoint);
+		}
+	}
+
+	// The second draw is refused by the code: with a player pack (1004) next in a full squad, and with the golden balls
+	// spent on the first when the next is a DP pack (3101, 5 GP).
+	[Fact]
+	public void ALuckyBallsSecondDrawNeedsRoomAndItsPrice()
+	{
+		const string LUCKY = L + "ShopUseItemLucky/";
+		const string DRAW = "tap " + LUCKY + "Ball/Ball1/btnBall\nwait 5\ntap SRoot/ShopPopup/btnOK\nwait 5\ntap " + LUCKY + "_goPopup/btnBuy\nwait 2\nshow " + LUCKY + "PopupError\n";
+		using (GameSession game = new GameSession())
+		{
+			GameServerStub.ShopItem ball = game.Server.State.listShop.Find(s => s.iItemId == 8201);
+			ball.listPrize = new System.Collections.Generic.List<int> { 1002, 1004, 3101, 1001, 1003 };
+			game.Team.iGP = 10;
+			game.Team.iMaxPlayerCount = 21;
+			game.SignIn();
+			string strFull = game.Run(SHOP + Buy(4, 3) + DRAW + "tap " + LUCKY + "PopupError/bg/btnOK\nwait 2\n");
+			Assert.Contains("fontBody \"There is no room in your squad for these players.\"", strFull);
+			ball.listPrize = new System.Collections.Generic.List<int> { 1002, 3101, 1001, 1003, 1004 };
+			ball.iNextPrize = 0;
+			string strPoor = game.Run(Buy(4, 3) + DRAW);
+			Assert.Contains("fontBody \"You do not have enough to pay for this draw.\"", strPoor);
+			Assert.Equal(0, game.Team.iGP);
+			Assert.Equal(21, game.Team.listPlayer.Count);
 		}
 	}
 

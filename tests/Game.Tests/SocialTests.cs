@@ -35,6 +35,7 @@ public class SocialTests
 			Match m = game.Server.State.league.listSchedule.Find(s => s.iGamesType == (int)Defines.E_GAMESTYPE.USERFRIENDLY);
 			Assert.Equal(team.iTeamId, m.iHome);
 			Assert.Contains(SharedData.listSchedule, s => s.eGameType == Defines.E_GAMESTYPE.USERFRIENDLY && s.iScheduleID == m.iScheduleId);
+			Assert.Contains("fontBody \"Record      Win      Draw      Loss\\n\\nTotal      00      00      00", game.Run("tap " + Cell(0) + "_btnRecord\nwait 1\nshow " + F + "PopupFriendRecord\n"));
 		}
 	}
 
@@ -163,9 +164,10 @@ public class SocialTests
 		{
 			game.SignIn();
 			string strShow = game.Run("tap " + C + "btnChat\nwait 1\ntap " + C + "ChatBox/_btnChannel\ntext 9\nwait 0.5\nshow SRoot/Toast\ntap "
-				+ C + "ChatBox/_btnChannel\ntext 2\nwait 1\nshow " + C + "ChatBox/_fontChannel\n");
+				+ C + "ChatBox/_btnChannel\ntext 2\nwait 1\nshow " + C + "ChatBox\n");
 			Assert.Contains("\"Enter a channel from 1 to 50.\"", strShow);
 			Assert.Contains("_fontChannel \"2 channel\"", strShow);
+			Assert.Contains("fontMsg \"2 is your channel now.\"", strShow);
 			Assert.Equal(2, UnityEngine.PlayerPrefs.GetInt("CHATTING_CHANNEL", 0));
 		}
 	}

@@ -66,13 +66,16 @@ public class SquadTests
 			const string MENU = "tap SRoot/SSquad/_btnStrategy\nwait 3\n";
 			const string PAGE = "SRoot/SSquad/SquadStrategy/Menu/";
 			const string SUB = "SRoot/SSquad/_scrSquadMenuSub/_scrSquadMenuSub1";
-			string strSave = game.Run(SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n" + MENU
-				+ "tap " + PAGE + "btnTeam\nwait 2\ntap SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\n"
+			string strSave = game.Run(SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\nshow SRoot/SSquad/_scrSelectLineUp/btnLineUp2\n" + MENU
+				+ "show SRoot/SSquad/SquadStrategy/Menu\ntap " + PAGE + "btnTeam\nwait 2\nshow SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\ntap SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\n"
 				+ "tap SRoot/SSquad/_scrSquadMenuStrategy/_goDefence/btnDefence4\nwait 1\n"
 				+ "tap " + PAGE + "btnDesignation\nwait 2\ntap " + Field(9) + "/_button\ntap SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0/_button\n"
 				+ "tap " + PAGE + "btnSub\nwait 2\ntap " + SUB + "/_btnUse\ntap " + SUB + "/_goSquadMenuSubItem/Time3\nwait 1\n"
 				+ "key back\nwait 2\nkey back\nwait 2\ntap SRoot/SSquad/_scrSelectLineUp/btnLineUp1\nwait 1\n"
 				+ "show SRoot/SSquad/_scrSquadPopupSave\ntap SRoot/SSquad/_btnSaveOK\nwait 2\n");
+			Assert.Contains("btnLineUp2\n  font \"Second lineup\"", strSave);
+			Assert.Contains("btnDesignation\n    font \"Key players\"\n  btnSub\n    font \"Substitutes\"", strSave);
+			Assert.Contains("btnAttack3\n  font \"Long balls\"", strSave);
 			Assert.Contains("_dfontStrategyAttack \"Long balls\"", strSave);
 			Assert.Contains("_dfontSub1 \"On\"", strSave);
 
