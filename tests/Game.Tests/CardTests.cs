@@ -28,6 +28,20 @@ public class CardTests
 		}
 	}
 
+	// The list moved to a lower card (as a release or a closed card menu moves it) still shows its rows.
+	[Fact]
+	public void TheListMovedToALowerCardShowsItsRows()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Run(WEISS);
+			SCard._this._adapter.MoveToCell(100020);
+			string strList = game.Run("wait 1\nshow " + S + "_listView\n");
+			Assert.Contains("_dfontName \"Quinn\"", strList);
+		}
+	}
+
 	[Fact]
 	public void ReleasingACardPaysItsDP()
 	{
