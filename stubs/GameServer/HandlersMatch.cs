@@ -179,7 +179,7 @@ namespace GameServerStub
 				if (a[s] != null) continue;
 				Player p = new Player { ui64Id = (ulong)team.iTeamId * 1000 + 900 + (ulong)s, iLicense = 400001 + s, iOriginId = 400001 + s, strPos = astrPos[s],
 					iAge = 20 + rnd.Next(12), iHeight = 172 + rnd.Next(20), iWeight = 68 + rnd.Next(16), iNation = team.iNation, iCostLevel = 3, iMaxCostLevel = 8, iResId = 1, iSlot = s, iPosValue = 70 };
-				for (int i = 0; i < p.aiStat.Length; ++i) p.aiStat[i] = 50 + rnd.Next(20);
+				for (int i = 0; i < p.aiStat.Length; ++i) p.aiStat[i] = 5 + rnd.Next(3);
 				a[s] = p;
 			}
 			return a.ToList();

@@ -25,6 +25,8 @@ public class CardTests
 			Assert.Contains("_dfontSort \"Name A-Z\"", strList);
 			Assert.Contains("_dfontName \"Brandt\"", strList);
 			Assert.Equal("K. Brandt", SCard._this._stSelectPlayer.strPlayerName);
+			// The level the shown card's stats give is the server's.
+			Assert.Equal(3, SCard._this._stSelectPlayer.iCostLevel);
 		}
 	}
 
