@@ -311,11 +311,11 @@ namespace GameServerStub
 			for (int i = 0; i < 20; ++i) b.Push((byte)p.aiStat[i]);
 			b.Push((byte)p.iEnchantLevel);
 			for (int i = 0; i < 20; ++i) b.Push((byte)p.iEnchantLevel);	// each enchant level adds 1 to every ability (CardRules)
-			b.Push(0).Push((byte)p.iCardGrade);
+			b.Push(p.iBonusEnchant).Push((byte)p.iCardGrade);
 			PushBytes(b, new byte[12]);
 			b.Push((short)p.iNationality).Push((byte)p.iHairStyle).Push((byte)p.iHairColor);
-			b.Push(0);
-			for (int i = 0; i < 20; ++i) b.Push((byte)0);
+			b.Push(p.iBuffSeasonId);
+			for (int i = 0; i < 20; ++i) b.Push((byte)p.iBuff);
 		}
 
 		// One inventory row as LoginNet.ResponseInven2 and ResponseInvenTicketInfo2 read it.

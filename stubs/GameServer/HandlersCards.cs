@@ -22,7 +22,10 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPowerUp2__] = RequestPowerUp2;
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestUseItem__] = RequestUseItem;
 			_dicUseItem[21] = UseConditionItem;
+			_dicUseItem[22] = UseSeasonItem;
+			_dicUseItem[23] = UseTrainingItem;
 			_dicUseItem[25] = UsePowerUpItem;
+			_dicUseItem[26] = UseTrainingItem;
 		}
 
 		private static Player PlayerOf(Team team, long i64PlayerId)
@@ -166,16 +169,18 @@ namespace GameServerStub
 			}
 			COut o = new COut().Push(Draw(p, material, 0) ? 1 : 0).Push(team.iFP).Push(team.iDP).Push(i64PlayerId).Push(i64Consumed);
 			PushEnchant(o, p);
-			o.Push(0);
+			o.Push(p.iBonusEnchant);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponsePowerUp2__, o);
 		}
 
-		// The fusion's draw, iBonus hundredths of a percent added to the chance; a success raises the enchant level.
+		// The fusion's draw, iBonus and the card's fail bonus (hundredths of a percent) added to the chance; a success raises
+		// the enchant level and clears the fail bonus, a failure adds CardRules.iFailBonus to it.
 		private bool Draw(Player p, Player material, int iBonus)
 		{
 			if (_randomCards == null) _randomCards = new Random(_state.cards.iSeed);
 			int iMaterialEnchant = material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_RARE || material.iCardGrade == (int)Defines.E_CARDGRADE.E_CARDGRADE_STARPLAYER_RARE ? 6 : material.iEnchantLevel;
-			bool bSuccess = material.iLicense == p.iLicense || _randomCards.Next(10000) < _state.cards.PowerUpRate(p.iMaxCostLevel, p.iEnchantLevel + 1, iMaterialEnchant) + iBonus;
+			bool bSuccess = material.iLicense == p.iLicense || _randomCards.Next(10000) < _state.cards.PowerUpRate(p.iMaxCostLevel, p.iEnchantLevel + 1, iMaterialEnchant) + iBonus + p.iBonusEnchant;
+			p.iBonusEnchant = bSuccess ? 0 : p.iBonusEnchant + _state.cards.iFailBonus;
 			if (bSuccess) ++p.iEnchantLevel;
 			Log("   power-up " + p.strShort + (bSuccess ? " -> +" + p.iEnchantLevel : " failed"));
 			return bSuccess;
@@ -222,17 +227,49 @@ namespace GameServerStub
 			if (--item.iCount <= 0) team.listInven.Remove(item);
 		}
 
-		// Type 21, a condition item: the card's condition back to 100.
-		private COut UseConditionItem(Connection c, InvenItem item, CIn kInfo)
+		// The card an item is used on (the use info's player id), the item used up; null when there is no such card.
+		private Player UsedOn(Connection c, InvenItem item, CIn kInfo)
 		{
 			ulong ui64PlayerId;
 			kInfo.Pop(out ui64PlayerId);
 			Team team = TeamOf(c);
 			Player p = PlayerOf(team, (long)ui64PlayerId);
+			if (p != null) UseUp(team, item);
+			return p;
+		}
+
+		// Type 21, a condition item: the card's condition up by the item's param1, to 100 at most.
+		private COut UseConditionItem(Connection c, InvenItem item, CIn kInfo)
+		{
+			Player p = UsedOn(c, item, kInfo);
 			if (p == null) return null;
-			UseUp(team, item);
-			p.iHealth = 100;
-			return new COut().Push((short)21).Push(ui64PlayerId).Push((byte)p.iHealth).Push((short)item.iSlot).Push((short)item.iCount);
+			p.iHealth = Math.Min(100, p.iHealth + item.iParam1);
+			return new COut().Push((short)21).Push(p.ui64Id).Push((byte)p.iHealth).Push((short)item.iSlot).Push((short)item.iCount);
+		}
+
+		// Type 22, a season item: the item's param2 added to every ability for param1 seasons, this one included.
+		private COut UseSeasonItem(Connection c, InvenItem item, CIn kInfo)
+		{
+			Player p = UsedOn(c, item, kInfo);
+			if (p == null) return null;
+			p.iBuffSeasonId = _state.league.iSeasonId + item.iParam1 - 1;
+			p.iBuff = item.iParam2;
+			return new COut().Push((short)22).Push(p.ui64Id).Push(p.iBuffSeasonId).Push(p.iBuff).Push((short)item.iSlot).Push((short)item.iCount);
+		}
+
+		// Types 23 and 26, training items: every ability (23, to 20 at most) or every position value (26, to 100 at most)
+		// up by the item's param1; the reply carries the cost level, the 16 position values and the 24 abilities.
+		private COut UseTrainingItem(Connection c, InvenItem item, CIn kInfo)
+		{
+			Player p = UsedOn(c, item, kInfo);
+			if (p == null) return null;
+			int[] ai = item.iItemType == 23 ? p.aiStat : p.aiPosValue;
+			for (int i = 0; i < ai.Length; ++i) ai[i] = Math.Min(item.iItemType == 23 ? 20 : 100, ai[i] + item.iParam1);
+			p.iCostLevel = _state.cards.CostLevel(p);
+			COut o = new COut().Push((short)item.iItemType).Push(p.ui64Id).Push((byte)p.iCostLevel);
+			for (int i = 0; i < 16; ++i) o.Push((byte)p.aiPosValue[i]);
+			for (int iAb = 0; iAb < 24; ++iAb) o.Push((byte)(StatIndex(p, iAb) < 0 ? 0 : p.aiStat[StatIndex(p, iAb)]));
+			return o.Push((short)item.iSlot).Push((short)item.iCount);
 		}
 
 		// Type 25, a power-up item: the fusion of RequestPowerUp2 with the chance raised by CardRules.iPowerUpItemRate.
@@ -253,7 +290,7 @@ namespace GameServerStub
 			COut o = new COut().Push((short)25).Push((short)item.iSlot).Push((short)item.iCount);
 			o.Push(Draw(p, material, _state.cards.iPowerUpItemRate * 100) ? 1 : 0).Push(team.iFP).Push(team.iDP).Push(ui64PlayerId).Push(ui64Consumed);
 			PushEnchant(o, p);
-			return o.Push(0);
+			return o.Push(p.iBonusEnchant);
 		}
 	}
 }

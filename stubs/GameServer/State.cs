@@ -240,6 +240,11 @@ namespace GameServerStub
 		// Defines.E_CARDGRADE: 0 a normal card, 1 rare, 2 star player, 3 star player rare.
 		public int iCardGrade;
 		public int iEnchantLevel;
+		// Failed power-ups' bonus to the next one's chance, in hundredths of a percent (CardRules.iFailBonus).
+		public int iBonusEnchant;
+		// A season item's bonus to every ability (iBuff), up to and including the season iBuffSeasonId.
+		public int iBuffSeasonId;
+		public int iBuff;
 		public int iNationality;
 		public int iHairStyle;
 		public int iHairColor;
@@ -263,7 +268,8 @@ namespace GameServerStub
 		public int iItemId;
 		public int iItemType;
 		public int iCount;
-		// The item's params (Tables.lua Item params 1-2): an emblem's or uniform's id; a buff's kind (1 FP, 2 DP) and bonus.
+		// The item's params (Tables.lua Item params 1-2): an emblem's or uniform's id; a buff's kind (1 FP, 2 DP) and bonus;
+		// a card item's effect (HandlersCards).
 		public int iParam1;
 		public int iParam2;
 	}
@@ -653,11 +659,26 @@ namespace GameServerStub
 		public int iMaterialRateStep = 1000;
 		// A power-up item (type 25) adds this many percent, as its param1 in Tables.lua shows.
 		public int iPowerUpItemRate = 20;
+		// A failed power-up adds this to the card's next chance (hundredths of a percent, Tables.lua CardEnchant's bonus rate).
+		public int iFailBonus = 500;
+		// A card's cost level: one more for every iLevelStep of its five category totals, a total over 80 counting 0 (Tables.lua PlayerLevel_idx).
+		public int iLevelStep = 48;
 		public int iSeed = 1;
 
 		public int PowerUpRate(int iPoten, int iEnchant, int iMaterialEnchant)
 		{
 			return aiPotenRate[Math.Clamp(iPoten, 0, aiPotenRate.Length - 1)] + (iEnchant - 1) * iEnchantRateStep + iMaterialEnchant * iMaterialRateStep;
+		}
+
+		public int CostLevel(Player p)
+		{
+			int iTotal = 0;
+			for (int i = 0; i < p.aiStat.Length; i += 4)
+			{
+				int iCategory = p.aiStat[i] + p.aiStat[i + 1] + p.aiStat[i + 2] + p.aiStat[i + 3];
+				if (iCategory <= 80) iTotal += iCategory;
+			}
+			return Math.Clamp(iTotal / iLevelStep + 1, 1, p.iMaxCostLevel);
 		}
 	}
 

@@ -61,26 +61,33 @@ public class CardTests
 		}
 	}
 
-	// Weiss takes F. Quinn (no line-up, the same potential) as material at the shown 60% and the seeded draw succeeds.
+	// Weiss takes F. Quinn (no line-up, the same potential) as material at the shown 0% and the earlier failures' shown
+	// +100% bonus: the draw succeeds and clears the bonus.
 	[Fact]
 	public void APowerUpChargesUsesTheMaterialAndRaisesTheCard()
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Server.State.cards.aiPotenRate[8] = 0;
+			PlayerOf(game, 100019).iBonusEnchant = 10000;
 			game.SignIn();
-			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\nshow " + S + "MenuPop/Fusion/_dfontFusionRateCard\ntap "
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\nshow " + S + "MenuPop/Fusion\ntap "
 				+ S + "MenuPop/Fusion/_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontFP\n");
-			Assert.Contains("\"60%\"", strShow);
+			Assert.Contains("_dfontFusionRateCard \"0%\"", strShow);
+			Assert.Contains("_dfontPowerupEnchantBonusBonus \"+100%\"", strShow);
 			Assert.Contains("_dfontFP \"47,500\"", strShow);
 			Assert.Equal(1, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Equal(0, PlayerOf(game, 100019).iBonusEnchant);
 			Assert.Null(PlayerOf(game, 100020));
 			Assert.Equal(310, game.Team.iDP);
 			Assert.Equal(1, CardOf(100019).iEnchantLevel);
+			Assert.Equal(0, CardOf(100019).iBonusEnchant);
 			Assert.Null(CardOf(100020));
 		}
 	}
 
-	// The seeded draw fails when the chance is nil: the charge and the material are gone, the card stays.
+	// The seeded draw fails when the chance is nil: the charge and the material are gone, the card stays and gets the
+	// fail bonus (5%) the next try shows.
 	[Fact]
 	public void AFailedPowerUpStillChargesAndUsesTheMaterial()
 	{
@@ -88,9 +95,11 @@ public class CardTests
 		{
 			game.Server.State.cards.aiPotenRate[8] = 0;
 			game.SignIn();
-			string strShow = game.Run(FUSION + "show " + S + "CardEffectPowerUpFail\n");
+			string strShow = game.Run(FUSION + "show " + S + "CardEffectPowerUpFail\nwait 4\nshow " + S + "MenuPop/Fusion/_dfontPowerupEnchantBonusBonus\n");
 			Assert.DoesNotContain("no object", strShow);
+			Assert.Contains("\"+5%\"", strShow);
 			Assert.Equal(0, PlayerOf(game, 100019).iEnchantLevel);
+			Assert.Equal(500, PlayerOf(game, 100019).iBonusEnchant);
 			Assert.Null(PlayerOf(game, 100020));
 			Assert.Equal(47500, game.Team.iFP);
 			Assert.Equal(0, CardOf(100019).iEnchantLevel);
@@ -153,19 +162,33 @@ public class CardTests
 		}
 	}
 
+	// Each item the item menu lists is used with its own values: the condition item's param1 (set to 30 here), the
+	// season item's +2 to every ability, the training items' +1 to every ability and +2 to every position value.
 	[Fact]
-	public void AConditionItemUsedOnACardRestoresItsCondition()
+	public void EachCardItemIsUsedWithItsOwnEffect()
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Team.listInven.Find(i => i.iSlot == 4).iParam1 = 30;
 			game.SignIn();
-			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnItem\nwait 1\ntap " + S + "MenuPop/Item/_btnItemUse\nwait 2\nshow "
-				+ S + "Popup\nshow " + S + "MenuPop/Item/_listView\n");
-			Assert.Contains("fontBody \"Used\"", strShow);
+			string USE = "tap " + S + "MenuPop/Item/_btnItemUse\nwait 2\nshow " + S + "Popup\ntap " + S + "Popup/bg/btnOK\nwait 1\n";
+			string NEXT = "tap " + S + "MenuPop/Item/_listView/Scroll/CardMenuItemList1\n" + USE;
+			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnItem\nwait 1\nshow " + S + "MenuPop/Item/_listView\n" + USE + NEXT + NEXT + NEXT
+				+ "show " + S + "MenuPop/Item/_listView\n");
+			Assert.Contains("dfontItemSeason \"1 seasons\"", strShow);
+			Assert.Equal(4, strShow.Split("fontBody \"Used\"").Length - 1);
 			Assert.Contains("dfontItemCount \"x1\"", strShow);
-			Assert.Equal(100, PlayerOf(game, 100019).iHealth);
+			Player p = PlayerOf(game, 100019);
+			Assert.Equal(70, p.iHealth);
 			Assert.Equal(1, game.Team.listInven.Find(i => i.iSlot == 4).iCount);
-			Assert.Equal(100, CardOf(100019).iHealth);
+			Assert.Null(game.Team.listInven.Find(i => i.iSlot >= 9));
+			Defines.STPlayer stCard = CardOf(100019);
+			Assert.Equal(70, stCard.iHealth);
+			Assert.Equal(2, stCard.aiAbValuesBuff[0]);
+			Assert.Equal(15, stCard.aiAbValues[1]);
+			Assert.Equal(15, p.aiStat[1]);
+			Assert.Equal(54, (int)stCard.afPosAbValues[3]);
+			Assert.Equal(54, p.aiPosValue[3]);
 		}
 	}
 }

@@ -51,7 +51,12 @@ Item = {
 	item{ id = 8301, tab = 4, type = 83, currency = 3, price = 5 },
 	item{ id = 1001, tab = 5, type = 93, currency = 3, price = 10, count = 5 },
 	item{ id = 3101, tab = 5, type = 31, currency = 3, price = 5, count = 100 },
-	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param2 = 1 },
+	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param1 = 100, param2 = 1 },
+	-- Card items (the card screen's item menu lists a group a param2): a season item (param1 seasons, param2 to every
+	-- ability), training items (param1 to every ability, type 23, or to every position value, type 26).
+	item{ id = 2201, sell = 0, type = 22, currency = 1, price = 1000, param1 = 1, param2 = 2 },
+	item{ id = 2301, sell = 0, type = 23, currency = 1, price = 1000, param1 = 1, param2 = 3 },
+	item{ id = 2601, sell = 0, type = 26, currency = 1, price = 1000, param1 = 2, param2 = 4 },
 	-- Sold on the club page only (no shop tab): an emblem and a uniform; a buff (param1 1 FP, 2 DP; param3 seconds)
 	-- and a team name ticket, not sold.
 	item{ id = 3302, tab = 0, type = 33, currency = 1, price = 3000, param1 = 5 },
