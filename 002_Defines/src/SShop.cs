@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 public class SShop : GameScene
 {
-	// Shop tab 5 holds the tickets (item type 93); E_TYPE is passed to SetType(int) uncast.
-	public static class E_TYPE { public const int TICKET = 5; }
+	// Shop tab 4 holds the tickets (item type 93), as the first-commit callers open it; E_TYPE is passed to SetType(int) uncast.
+	public static class E_TYPE { public const int TICKET = 4; }
 	public enum SHOP_TYPE { TICKET = E_TYPE.TICKET }
 	public T3DynamicFont				fontTitle;
 

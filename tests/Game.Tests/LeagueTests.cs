@@ -104,6 +104,7 @@ public class LeagueTests
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Team.iMaxPlayerCount = 22;
 			game.SignIn();
 			Team team = game.Team;
 			team.tickets.iCount = 0;
@@ -112,8 +113,13 @@ public class LeagueTests
 			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\ntap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 2\nshow SRoot/NotifyError\n");
 			Assert.Contains("[303]", strError);
 			Assert.Equal(iMatches, game.Server.State.league.listSchedule.Count);
-			game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\n");
+			// OK opens the shop's ticket tab; its ticket pack is bought with one squad slot free.
+			string strShop = game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\nshow SRoot/SShop/_scrShopList/_listView\n"
+				+ "tap SRoot/SShop/_scrShopList/_listView/Scroll/si6\ntap SRoot/SShop/_scrShopList/btnBuy\nwait 3\nshow SRoot/ShopPopup\n");
 			Assert.NotNull(SShop._this);
+			Assert.Contains("_dfontItemName \"Tickets\"", strShop);
+			Assert.Contains("_dfontTitle \"You got Ticket pack\"", strShop);
+			Assert.Equal(5, team.tickets.iCount);
 		}
 	}
 

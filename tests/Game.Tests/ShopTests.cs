@@ -28,7 +28,8 @@ public class ShopTests
 			Assert.Contains("_dfontItemName \"Golden ball pack\"", strTabs);
 			Assert.Contains("_dfontItemName \"Giant player card\"", strTabs);
 			Assert.Contains("_dfontItemName \"Lucky ball\"", strTabs);
-			Assert.Contains("_dfontSubTitle \"Tickets\"", strTabs);
+			Assert.Contains("_dfontItemName \"Tickets\"", strTabs);
+			Assert.Contains("_dfontSubTitle \"Development points\"", strTabs);
 			Assert.Contains("_dfontItemName \"Development points\"", strTabs);
 
 			string strBuy = game.Run(Buy(2, 0) + "show SRoot/ShopPopup\nshow SRoot/SMainMenu/_scrStatusBar\n");

@@ -49,7 +49,7 @@ Item = {
 	item{ id = 8201, tab = 4, type = 82, currency = 3, price = 5 },
 	item{ id = 8202, tab = 4, type = 82, currency = 1, price = 1000, param2 = 1 },
 	item{ id = 8301, tab = 4, type = 83, currency = 3, price = 5 },
-	item{ id = 1001, tab = 5, type = 93, currency = 3, price = 10, count = 5 },
+	item{ id = 1001, tab = 4, type = 93, currency = 3, price = 10, count = 5 },
 	item{ id = 3101, tab = 5, type = 31, currency = 3, price = 5, count = 100 },
 	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param1 = 100, param2 = 1 },
 	-- Card items (the card screen's item menu lists a group a param2): a season item (param1 seasons, param2 to every
