@@ -659,7 +659,7 @@ namespace GameServerStub
 		public int iMaterialRateStep = 1000;
 		// A power-up item (type 25) adds this many percent, as its param1 in Tables.lua shows.
 		public int iPowerUpItemRate = 20;
-		// A failed power-up adds this to the card's next chance (hundredths of a percent, Tables.lua CardEnchant's bonus rate).
+		// A failed power-up adds this to the card's next chance, in hundredths of a percent (the fusion screen shows it as its bonus).
 		public int iFailBonus = 500;
 		// A card's cost level: one more for every iLevelStep of its five category totals, a total over 80 counting 0 (Tables.lua PlayerLevel_idx).
 		public int iLevelStep = 48;
