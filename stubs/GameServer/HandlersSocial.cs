@@ -265,31 +265,12 @@ namespace GameServerStub
 			}
 		}
 
-		// An item of the shop list delivered into the team (GP, FP or tickets; no other kind here); its buy info as the shop's reply carries it.
+		// An item of the shop list delivered into the team as the shop delivers it (no item, or a refused one: null); its buy info as the shop's reply carries it.
 		private byte[] GiveItem(Team team, int iItemId)
 		{
 			ShopItem item = _state.listShop.Find(s => s.iItemId == iItemId);
-			if (iItemId == 0 || item == null) return null;
-			COut b = new COut().Push((byte)item.iItemType);
-			if (item.iItemType == (int)Defines.E_ITEMTYPE.GOLDENBALL)
-			{
-				team.iGP += item.iCount;
-				b.Push(team.iGP);
-			}
-			else if (item.iItemType == (int)Defines.E_ITEMTYPE.GAMEMONEY)
-			{
-				team.iFP += item.iCount;
-				b.Push(team.iFP);
-			}
-			else if (item.iItemType == (int)Defines.E_ITEMTYPE.TICKET)
-			{
-				RefillTickets(team);
-				team.tickets.iCount += item.iCount;
-				b.Push(1);
-				PushInven(b, team.tickets.iSlot, item.iItemId, (int)Defines.E_ITEMTYPE.TICKET, team.tickets.iCount);
-			}
-			else
-				return null;
+			COut b = new COut();
+			if (iItemId == 0 || item == null || Deliver(team, item, b) != 0) return null;
 			b.Push((byte)Defines.E_CURRENCY.GOLDENBALL).Push(team.iGP);
 			byte[] ab = b.ToArray();
 			return new COut().Push(ab.Length).Push(ab).ToArray();

@@ -20,8 +20,8 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestWcMatching__] = RequestWcMatching;
 		}
 
-		// Counts the tour and challenge matches whose result is in: a win clears the level (and marks it won today) or the
-		// challenge team, and a continent whose nations are all cleared.
+		// Counts the tour and challenge matches whose result is in: a win pays the stage and clears the level (and marks it won
+		// today) or the challenge team, and a continent whose nations are all cleared.
 		private void SettleTourMatches(Team team)
 		{
 			int iDay = Clock() / 86400;
@@ -40,16 +40,27 @@ namespace GameServerStub
 				if ((bHome ? m.iHomeGoals - m.iAwayGoals : m.iAwayGoals - m.iHomeGoals) <= 0) continue;
 				if (tm.iGamesType == (int)Defines.E_GAMESTYPE.WORLDTOUR)
 				{
+					TourTeam tt = _state.listWorldTour.Find(t => t.iLevel == tm.iIndex);
+					if (tt != null) PayStage(team, tt.iFund, tt.iDP, tt.iItemId);
 					if (!team.listWorldTourCleared.Contains(tm.iIndex)) team.listWorldTourCleared.Add(tm.iIndex);
 					team.listWorldTourDaily.Add(tm.iIndex);
 					continue;
 				}
 				if (!team.listChallengeCleared.Contains(tm.iIndex)) team.listChallengeCleared.Add(tm.iIndex);
 				WcTeam wc = _state.listChallengeTeam.Find(t => t.iChallengeIndex == tm.iIndex);
+				if (wc != null) PayStage(team, wc.iFund, wc.iDP, wc.iItemId);
 				if (wc == null || team.listContinentCleared.Contains(wc.iContinent)) continue;
 				if (_state.listChallengeTeam.TrueForAll(t => t.iContinent != wc.iContinent || team.listChallengeCleared.Contains(t.iChallengeIndex)))
 					team.listContinentCleared.Add(wc.iContinent);
 			}
+		}
+
+		// A won stage pays what its popup shows: fund, DP and its item.
+		private void PayStage(Team team, int iFund, int iDP, int iItemId)
+		{
+			team.iFP += iFund;
+			team.iDP += iDP;
+			GiveItem(team, iItemId);
 		}
 
 		// The opponent of a tour or challenge match plays as a club of the league (a squad of the match's reserves).

@@ -75,15 +75,18 @@ public class SocialTests
 	//-------------------------------------------------------------------
 	// Letter box
 	//-------------------------------------------------------------------
-	// The DP gift first, then the rest: the welcome letter's FP and its item, five tickets.
+	// The DP gift first, then the rest: the welcome letter's FP and its item, five tickets; the pack letter (left by "get all")
+	// on its own, its player card.
 	[Fact]
 	public void TakingLettersMovesTheirRewardsIntoTheTeam()
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Team.listMail.Add(new Mail { iIndex = 3, iType = 1, strMessage = "PACK_10_A player pack", iItemId = 1004, iItemType = 11, iExpireDate = 2592000 });
+			int iPlayers = game.Team.listPlayer.Count;
 			game.SignIn();
 			string strShow = game.Run(LETTERS + "show " + M + "_listView\ntap " + M + "_listView/Scroll/homemessage1/btnAction\nwait 2\nshow SRoot/SGlobalHome/titleBarManager\ntap "
-				+ M + "btnGetAll\nwait 2\nshow " + M + "_dfontNotification\nshow SRoot/SGlobalHome\n");
+				+ M + "btnGetAll\nwait 2\ntap " + M + "_listView/Scroll/homemessage0/btnAction\nwait 2\nshow " + M + "_dfontNotification\nshow SRoot/SGlobalHome\n");
 			Assert.Contains("dfont1 \"A gift from Harbor Athletic\"", strShow);
 			Assert.Contains("_dfontDP \"370\"", strShow);
 			Assert.Contains("\"No messages.\"", strShow);
@@ -94,6 +97,9 @@ public class SocialTests
 			Assert.Empty(team.listMail);
 			Assert.Equal(49500, team.iFP);
 			Assert.Equal(370, team.iDP);
+			Assert.Equal(iPlayers + 1, team.listPlayer.Count);
+			Assert.Equal(iPlayers + 1, SharedData.stTeamInfo.listPlayer.Count);
+			Assert.Contains("_dfontBuyCountCardSlot \"22/30\"", strShow);
 		}
 	}
 

@@ -82,8 +82,8 @@ public class TourTests
 		}
 	}
 
-	// Once a tour or challenge match has its result, a win counts: the next tour stage opens (the won one rests for the
-	// day), and the nation's progress moves on.
+	// Once a tour or challenge match has its result, a win counts: it pays the stage's fund, DP and item, the next tour stage
+	// opens (the won one rests for the day), and the nation's progress moves on.
 	[Fact]
 	public void WonMatchesMoveTheTourAndTheChallengeOn()
 	{
@@ -98,6 +98,7 @@ public class TourTests
 			Assert.Contains("dfontWorldevel \"LV. 5\"\n  dfontNextWorldClub \"Delta Kings\"", game.Run(HOME + WORLD + "show SRoot/SGlobalTour/btnWorldTour\n"));
 			Assert.Contains(3, team.listWorldTourCleared);
 			Assert.Equal(new[] { 3 }, team.listWorldTourDaily);
+			Assert.Equal(new[] { 48600, 420, 7 }, new[] { team.iFP, team.iDP, team.tickets.iCount });
 
 			game.Run(HOME + VIETNAM + "tap " + NATION + "Map/btn/Stage1\nwait 2\ntap " + NATION + "TourPopup/_btnStart\nwait 6\n");
 			m = game.Server.State.league.listSchedule.Find(x => x.iGamesType == (int)Defines.E_GAMESTYPE.WORLDCHALLENGE);
@@ -105,6 +106,7 @@ public class TourTests
 			m.iAwayGoals = 1;
 			Assert.Contains("dfontProcess \"66% complete\"", game.Run(HOME + ASIA + "show SRoot/SGlobalTour/SChallenge/Asia/Vietnam\n"));
 			Assert.Equal(new[] { 0, 1 }, team.listChallengeCleared);
+			Assert.Equal(new[] { 58800, 620 }, new[] { team.iFP, team.iDP });
 			Assert.Empty(team.listTourMatch);
 		}
 	}
