@@ -101,7 +101,7 @@ namespace GameServerStub
 				Mail mail = new Mail();
 				mail.iIndex = team.listMail.Count == 0 ? 1 : team.listMail[team.listMail.Count - 1].iIndex + 1;
 				mail.iType = 1;
-				mail.strMessage = "TUTORIAL";
+				mail.strMessage = "TUTORIAL_10_Tutorial reward";
 				mail.iFP = reward.iType == 0 ? reward.iValue : 0;
 				mail.iDP = reward.iType == 1 ? reward.iValue : 0;
 				mail.iRegDate = Clock();

@@ -260,7 +260,7 @@ namespace GameServerStub
 				Mail mail = new Mail();
 				mail.iIndex = team.listMail.Count == 0 ? 1 : team.listMail[team.listMail.Count - 1].iIndex + 1;
 				mail.iType = 1;
-				mail.strMessage = "COUPON";
+				mail.strMessage = "COUPON_10_Coupon reward";
 				mail.iFP = coupon.iType == 0 ? coupon.iValue : 0;
 				mail.iDP = coupon.iType == 1 ? coupon.iValue : 0;
 				mail.iRegDate = Clock();

@@ -64,6 +64,7 @@ public class HomeTests
 			Assert.Contains(0, team.listTutorialReward);
 			Assert.Equal(iMails + 1, team.listMail.Count);
 			Assert.True(SharedData.abitTutorial[0]);
+			Assert.Contains("dfont1 \"Tutorial reward\"", game.Run("tap SGlobalHome/etcManager/btnLetter\nwait 3\nshow SRoot/SGlobalHome/HomeMessages/_listView\n"));
 		}
 	}
 

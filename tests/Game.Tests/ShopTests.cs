@@ -162,6 +162,7 @@ public class ShopTests
 			// An empty box: the code turns the send button off.
 			game.Run("tap " + C + "fontTeamName2\ntext\n");
 			Assert.False(PopupCoupon._this._btnAction.GetComponent<UnityEngine.Collider>().enabled);
+			Assert.Contains("dfont1 \"Coupon reward\"", game.Run("tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\ntap SRoot/SGlobalHome/etcManager/btnLetter\nwait 3\nshow SRoot/SGlobalHome/HomeMessages/_listView\n"));
 		}
 	}
 
