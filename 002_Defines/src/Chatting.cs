@@ -129,8 +129,13 @@ public class Chatting : PopupScene
 		_scrChannelList.SetChannelList(stChannelList);
 	}
 
+	// A notice as the system bar reads it (KEY_language_text...): the text of the game's language; a card notice comes formatted.
 	public void AddNotify(string strNotify)
 	{
+		string[] astrNoti = strNotify.Split('_');
+		string strLan = SharedData.GetStrLanguage(SharedData.GetCurrLanguage());
+		for (int i = 1; i + 1 < astrNoti.Length; i += 2)
+			if (astrNoti[i] == strLan) strNotify = astrNoti[i + 1];
 		pChatBox.AddNotify(strNotify);
 	}
 

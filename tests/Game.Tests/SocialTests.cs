@@ -144,7 +144,7 @@ public class SocialTests
 	//-------------------------------------------------------------------
 	// Chat and news ticker
 	//-------------------------------------------------------------------
-	// The chat enters channel 1 with home: the board's notice and the ticker arrive, a message comes back from the server.
+	// The chat enters channel 1 with home: the board's notice and the ticker (its text alone, in the chat too) arrive, a message comes back from the server.
 	[Fact]
 	public void ChatRelaysAMessageAndShowsTheBoardAndTicker()
 	{
@@ -156,6 +156,7 @@ public class SocialTests
 			Assert.Contains("\"1 channel\"", strShow);
 			Assert.Contains("GM : </c><c:00ff9cff>Welcome to the club chat.", strShow);
 			Assert.Contains("Riverside FC : </c><c:bbbcbeff>Hello everyone", strShow);
+			Assert.Contains("fontMsg \"The spring cup starts this week!\"", strShow);
 			game.Server.PostBoardMsg("GM", "Maintenance at noon.");
 			Assert.Contains("Maintenance at noon.", game.Run("wait 1\nshow " + C + "ChatBox\n"));
 		}
