@@ -19,6 +19,7 @@ public class EtcButtonCase : MonoBehaviour
 	// One mark per MAIN_NEW value, in its order.
 	public List<GameObject>	_listNewMark;
 
+	// The marks start hidden, as the prefab holds them.
 	void Awake()
 	{
 		if (0 == _listNewMark.Count)
@@ -26,6 +27,7 @@ public class EtcButtonCase : MonoBehaviour
 			foreach (MAIN_NEW e in Enum.GetValues(typeof(MAIN_NEW)))
 				_listNewMark.Add(transform.Find("New" + e).gameObject);
 		}
+		foreach (GameObject go in _listNewMark) go.SetActive(false);
 	}
 
 	public void AlarmNewHomeButton(MAIN_NEW eNew)

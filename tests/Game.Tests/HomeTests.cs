@@ -18,6 +18,7 @@ public class HomeTests
 			Assert.Contains("_dfontTeamName \"Harbor Athletic\"", strHome);
 			Assert.Contains("_sprEventTag [tag_new]", strHome);
 			Assert.Contains("NewLETTER", strHome);
+			Assert.DoesNotContain("NewSHOP", strHome);
 			Assert.Contains("_dfontSP \"40\"", game.Run("show SRoot/SMainMenu/_scrStatusBar\n"));
 
 			game.Run("tap SMainMenu/Bottom/btnCard\nwait 3\n");
