@@ -104,8 +104,9 @@ public class HomeTests
 		}
 	}
 
-	// Events: the server's notices open their popups (promotion, the day's attendance, an event reward), the attendance
-	// button opens the stamps again, and a golden-ball bonus updates the asset bar.
+	// Events: the server's notices open their popups (promotion, the day's attendance, an event reward), the promotion's
+	// "don't show again today" holds, the attendance OK closes its stamps and the button opens them again, and a golden-ball
+	// bonus updates the asset bar.
 	[Fact]
 	public void ServerNoticesOpenTheEventPopups()
 	{
@@ -120,13 +121,17 @@ public class HomeTests
 			Assert.Contains(StringData.dicPopupMsg[300006].GetDesc(), strRoot);
 			Assert.Equal(3, PlayerPrefs.GetInt("EventAttendDay"));
 
-			strRoot = game.Run("tap EventFriend2/bg/btnOK\nwait 1\ntap EventImage/btnClose\nwait 1\nkey back\nwait 2\nshow SRoot\n");
+			strRoot = game.Run("tap EventFriend2/bg/btnOK\nwait 1\ntap EventImage/_btnToday\ntap EventImage/btnClose\nwait 1\ntap EventAttend/btnOK\nwait 2\nshow SRoot\n");
 			Assert.DoesNotContain("EventAttend", strRoot);
 			Assert.Contains("stamp3", game.Run("tap SGlobalHome/etcManager/btnAttend\nwait 2\nshow SRoot/EventAttend\n"));
 
 			game.Server.GiveGoldenBallBonus("local1", 5);
 			Assert.Contains("_dfontGP \"30\"", game.Run("wait 1\nshow SRoot/SMainMenu/_scrStatusBar\n"));
 			Assert.Equal(30, SharedData.stTeamInfo.iGPoint);
+
+			// "Don't show again today", ticked, holds after signing in again.
+			game.Restart();
+			Assert.DoesNotContain("EventImage", game.SignIn() + game.Run("show SRoot\n"));
 		}
 	}
 }
