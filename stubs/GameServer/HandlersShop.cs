@@ -19,6 +19,7 @@ namespace GameServerStub
 		const int TAB_ROULETTE = 83;
 		const int TAB_STORE = 81;
 		const int TAB_FLAT = 96;
+		const int TAB_NOTICE = 95;
 
 		private void InitShopHandlers()
 		{
@@ -44,6 +45,11 @@ namespace GameServerStub
 				SendBuyReply(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBuyItem__, team, iStoreItemId, null);
 				return;
 			}
+			if (item.iItemType == TAB_NOTICE)
+			{
+				BuyNotice(c, byService, team, item, kIn);
+				return;
+			}
 			int iError = item.iItemType == TAB_STORE || item.iItemType == TAB_FLAT ? (int)Defines.E_GAME_ERROR_T._FCMM_GAME_ERROR_BILLINGEXCEPTIONERROR : Pay(team, item);
 			COut b = new COut();
 			if (iError == 0 && (iError = Deliver(team, item, b)) != 0) Refund(team, item);
@@ -53,6 +59,25 @@ namespace GameServerStub
 				return;
 			}
 			SendBuyReply(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBuyItem__, team, iStoreItemId, b);
+		}
+
+		// The chat's paid notice (ChatBox, the megaphone): its price, then the data (the team name and the text) on the chat
+		// board of everyone in a channel; the reply sets the totals only.
+		private void BuyNotice(Connection c, byte byService, Team team, ShopItem item, CIn kIn)
+		{
+			int iLen;
+			byte[] abData;
+			kIn.Pop(out iLen, out abData);
+			int iError = Pay(team, item);
+			if (iError != 0)
+			{
+				NotifyError(c, iError);
+				return;
+			}
+			CIn kData = new CIn(abData);
+			string strUser = kData.ReadString(kData.ReadInt());
+			PostBoardMsg(strUser, kData.ReadString(kData.ReadInt()));
+			SendBuyReply(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBuyItem__, team, item.iItemId, null);
 		}
 
 		private void RequestBuyGachaItem(Connection c, byte byService, CIn kIn)

@@ -420,7 +420,7 @@ namespace GameServerStub
 	}
 
 	// A shop item sold for FP or GP, by its item type (SetResponseBuyItem): 11 player cards, 12 a giant card,
-	// 31 DP, 33/34 emblem/uniform, 37 player slots, 82 lucky ball, 83 roulette, 91 GP, 92 FP, 93 tickets;
+	// 31 DP, 33/34 emblem/uniform, 37 player slots, 82 lucky ball, 83 roulette, 91 GP, 92 FP, 93 tickets, 95 a chat notice;
 	// 81 and 96 are sold by the store (real money) only. A ball or roulette holds listPrize and awards
 	// them in turn.
 	public class ShopItem

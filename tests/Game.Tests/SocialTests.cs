@@ -144,7 +144,8 @@ public class SocialTests
 	//-------------------------------------------------------------------
 	// Chat and news ticker
 	//-------------------------------------------------------------------
-	// The chat enters channel 1 with home: the board's notice and the ticker (its text alone, in the chat too) arrive, a message comes back from the server.
+	// The chat enters channel 1 with home: the board's notice and the ticker (its text alone, in the chat too) arrive, a message
+	// comes back from the server, and a paid notice is charged and posted on the board.
 	[Fact]
 	public void ChatRelaysAMessageAndShowsTheBoardAndTicker()
 	{
@@ -159,6 +160,12 @@ public class SocialTests
 			Assert.Contains("fontMsg \"The spring cup starts this week!\"", strShow);
 			game.Server.PostBoardMsg("GM", "Maintenance at noon.");
 			Assert.Contains("Maintenance at noon.", game.Run("wait 1\nshow " + C + "ChatBox\n"));
+
+			// The paid notice (the megaphone): a golden ball, and the text on the board.
+			strShow = game.Run("tap " + C + "ChatBox/MsgType/btnNormal\ntap " + C + "ChatBox/btnEdit\ntext Big news\nwait 1\nshow " + C + "ChatBox\n");
+			Assert.Contains("Riverside FC : </c><c:00ff9cff>Big news", strShow);
+			Assert.Equal(24, game.Team.iGP);
+			Assert.Equal(24, SharedData.stTeamInfo.iGPoint);
 		}
 	}
 

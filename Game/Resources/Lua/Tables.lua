@@ -52,6 +52,7 @@ Item = {
 	item{ id = 1001, tab = 5, type = 93, currency = 3, price = 10, count = 5 },
 	item{ id = 3101, tab = 5, type = 31, currency = 3, price = 5, count = 100 },
 	item{ id = 2101, sell = 0, type = 21, currency = 1, price = 1000, param2 = 1 },
+	item{ id = 95001, sell = 0, type = 95, currency = 3, price = 1 },	-- the chat's paid notice (the megaphone)
 	-- Sold on the club page only (no shop tab): an emblem and a uniform; a buff (param1 1 FP, 2 DP; param3 seconds)
 	-- and a team name ticket, not sold.
 	item{ id = 3302, tab = 0, type = 33, currency = 1, price = 3000, param1 = 5 },
