@@ -119,6 +119,7 @@ namespace GameServerStub
 			foreach (int[] g in mp.listGoal)
 				mp.match.listGoal.Add(new Goal { iTeamId = mp.aTeam[g[0]].iTeamId, iMin = g[3], iSec = g[4], ui64Scorer = mp.alistSquad[g[0]][g[1]].ui64Id,
 					ui64Assist = g[2] == 0 ? 0 : mp.alistSquad[g[0]][g[2]].ui64Id });
+			MatchPlayed(mp);
 			// Only the league's own matches count in its table (not ranked or friendly ones).
 			if (mp.match.iGamesType != 0) return;
 			List<TableRow> listTable = _state.league.listTable;

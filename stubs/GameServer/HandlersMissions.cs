@@ -1,4 +1,4 @@
-// Stand-in for the game server's daily quests and tutorial rewards (the shop is in HandlersShop.cs): answers from State and changes the team's currencies, as the game's stubs and LoginNet read the replies.
+// Stand-in for the game server's daily quests, what a played match counts for them and for achievements, and tutorial rewards (the shop is in HandlersShop.cs): answers from State and changes the team's currencies, as the game's stubs and LoginNet read the replies.
 using System;
 using __OCF_PROXY__;
 using __OCF_STUB__;
@@ -66,6 +66,45 @@ namespace GameServerStub
 			Give(team, _state.listQuest.Find(r => r.iId == iMissionId));
 			team.listMissionReward.Add(iIndex);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseRewardQuest__, new COut().Push(iIndex).Push(team.iFP).Push(team.iDP));
+		}
+
+		//-------------------------------------------------------------------
+		// A played match: the tour or challenge stage it won is paid; a league match moves its teams' quests of the day
+		// and achievements of its kind (Reward.iKind). A quest tried (reserved) is done by one, an achievement when its
+		// count reaches its goal; the team is told of the ones done.
+		//-------------------------------------------------------------------
+		private void MatchPlayed(MatchPlay mp)
+		{
+			for (int t = 0; t < 2; ++t)
+			{
+				SettleTourMatches(mp.aTeam[t]);
+				if (mp.match.iGamesType == 0) CountMissions(mp.aTeam[t], mp.aiGoals[t], mp.aiGoals[1 - t]);
+			}
+		}
+
+		private void CountMissions(Team team, int iFor, int iAgainst)
+		{
+			int[] aiCount = { 0, 1, iFor > iAgainst ? 1 : 0, iFor };
+			COut b = new COut();
+			short sDone = 0;
+			for (int i = 0; i < _state.listQuest.Count; ++i)
+			{
+				int iRow = (_state.league.iSeasonDay - 1) * _state.listQuest.Count + i;
+				if (aiCount[_state.listQuest[i].iKind] == 0 || !team.listMissionReserve.Contains(iRow) || team.listMission.Contains(iRow)) continue;
+				team.listMission.Add(iRow);
+				b.Push(iRow);
+				sDone++;
+			}
+			Connection c = _listConnection.Find(k => k.account != null && k.account.team == team);
+			byte[] ab = new COut().Push(sDone).Push(b.ToArray()).ToArray();
+			if (c != null && sDone > 0) Send(c, Defines.E_SERVICE.CACHE, CCache2Cli.__ENUM_FUNCTION_TYPE_NotifyQuestCompletionInfo__, new COut().Push((uint)ab.Length, ab));
+			foreach (Progress p in team.listAchievementProgress)
+			{
+				Reward r = _state.listAchievementSheet.Find(x => x.iId == p.iId);
+				if (r == null || p.iCurrent >= p.iGoal || aiCount[r.iKind] == 0) continue;
+				p.iCurrent = Math.Min(p.iGoal, p.iCurrent + aiCount[r.iKind]);
+				if (p.iCurrent >= p.iGoal) CompleteAchievement(team, _state.listAchievementSheet.IndexOf(r));
+			}
 		}
 
 		//-------------------------------------------------------------------

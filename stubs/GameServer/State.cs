@@ -411,12 +411,14 @@ namespace GameServerStub
 		public int iGoal;
 	}
 
-	// The reward of a daily quest (by mission id), a tutorial quest (by its index, 101001 on) or an achievement (by its id): iType 0 FP, 1 DP, 2 GP.
+	// The reward of a daily quest (by mission id), a tutorial quest (by its index, 101001 on) or an achievement (by its id): iType 0 FP, 1 DP, 2 GP;
+	// iKind what a played league match counts for it: 1 the match, 2 a win, 3 its goals (0 nothing).
 	public class Reward
 	{
 		public int iId;
 		public int iType;
 		public int iValue;
+		public int iKind;
 	}
 
 	// A shop item sold for FP or GP, by its item type (SetResponseBuyItem): 11 player cards, 12 a giant card,

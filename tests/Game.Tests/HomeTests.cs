@@ -1,3 +1,4 @@
+using System;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -84,6 +85,32 @@ public class HomeTests
 			Assert.Contains(7, team.listMissionReserve);
 			Assert.Contains(6, team.listMissionReward);
 			Assert.Equal(49000, team.iFP);
+			Assert.Contains("_dfontFP \"49,000\"", strHome);
+		}
+	}
+
+	// A played league match moves the day's quests and the achievements of its kind: "Play one league match today", tried,
+	// is done, told and rewarded; "Win one match today" by a win; "Goal getter" (9/10) by a goal.
+	[Fact]
+	public void APlayedMatchMovesItsQuestsAndAchievements()
+	{
+		using (GameSession game = new GameSession())
+		{
+			Team team = game.Team;
+			team.listMission.Remove(6);
+			team.listMissionReserve.Add(7);
+			team.listAchievementProgress[1].iCurrent = 9;
+			game.SignIn();
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iScheduleId == 4);
+			game.Server.Clock = () => m.iTime + 3600;
+			for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.RESULT; ++i) game.Run("wait 0.5\n");
+			game.Run("wait 1\n");
+			Assert.Equal(new[] { true, m.iAwayGoals > m.iHomeGoals }, new[] { SharedData.abitMission[6], SharedData.abitMission[7] });
+			Assert.Equal(m.iAwayGoals > 0, SharedData.abitAchievement[1]);
+			Assert.Equal(Math.Min(10, 9 + m.iAwayGoals), team.listAchievementProgress[1].iCurrent);
+
+			string strHome = game.Run("tap SGlobalHome/etcManager/btnMissions\nwait 2\ntap homemission0/btnAction\nwait 2\nshow SRoot/SGlobalHome\n");
+			Assert.Contains(6, team.listMissionReward);
 			Assert.Contains("_dfontFP \"49,000\"", strHome);
 		}
 	}
