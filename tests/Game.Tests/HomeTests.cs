@@ -1,3 +1,4 @@
+using System;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,7 @@ public class HomeTests
 			Assert.Contains("_dfontTeamName \"Harbor Athletic\"", strHome);
 			Assert.Contains("_sprEventTag [tag_new]", strHome);
 			Assert.Contains("NewLETTER", strHome);
+			Assert.DoesNotContain("NewSHOP", strHome);
 			Assert.Contains("_dfontSP \"40\"", game.Run("show SRoot/SMainMenu/_scrStatusBar\n"));
 
 			game.Run("tap SMainMenu/Bottom/btnCard\nwait 3\n");
@@ -64,6 +66,7 @@ public class HomeTests
 			Assert.Contains(0, team.listTutorialReward);
 			Assert.Equal(iMails + 1, team.listMail.Count);
 			Assert.True(SharedData.abitTutorial[0]);
+			Assert.Contains("dfont1 \"Tutorial reward\"", game.Run("tap SGlobalHome/etcManager/btnLetter\nwait 3\nshow SRoot/SGlobalHome/HomeMessages/_listView\n"));
 		}
 	}
 
@@ -86,6 +89,32 @@ public class HomeTests
 		}
 	}
 
+	// A played league match moves the day's quests and the achievements of its kind: "Play one league match today", tried,
+	// is done, told and rewarded; "Win one match today" by a win; "Goal getter" (9/10) by a goal.
+	[Fact]
+	public void APlayedMatchMovesItsQuestsAndAchievements()
+	{
+		using (GameSession game = new GameSession())
+		{
+			Team team = game.Team;
+			team.listMission.Remove(6);
+			team.listMissionReserve.Add(7);
+			team.listAchievementProgress[1].iCurrent = 9;
+			game.SignIn();
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iScheduleId == 4);
+			game.Server.Clock = () => m.iTime + 3600;
+			for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.RESULT; ++i) game.Run("wait 0.5\n");
+			game.Run("wait 1\n");
+			Assert.Equal(new[] { true, m.iAwayGoals > m.iHomeGoals }, new[] { SharedData.abitMission[6], SharedData.abitMission[7] });
+			Assert.Equal(m.iAwayGoals > 0, SharedData.abitAchievement[1]);
+			Assert.Equal(Math.Min(10, 9 + m.iAwayGoals), team.listAchievementProgress[1].iCurrent);
+
+			string strHome = game.Run("tap SGlobalHome/etcManager/btnMissions\nwait 2\ntap homemission0/btnAction\nwait 2\nshow SRoot/SGlobalHome\n");
+			Assert.Contains(6, team.listMissionReward);
+			Assert.Contains("_dfontFP \"49,000\"", strHome);
+		}
+	}
+
 	// A reward already taken (here on another device) is refused by the server: the game shows the error and the funds stay.
 	[Fact]
 	public void ARewardAlreadyTakenIsRefused()
@@ -102,8 +131,9 @@ public class HomeTests
 		}
 	}
 
-	// Events: the server's notices open their popups (promotion, the day's attendance, an event reward), the attendance
-	// button opens the stamps again, and a golden-ball bonus updates the asset bar.
+	// Events: the server's notices open their popups (promotion, the day's attendance, an event reward), the promotion's
+	// "don't show again today" holds, the attendance OK closes its stamps and the button opens them again, and a golden-ball
+	// bonus updates the asset bar.
 	[Fact]
 	public void ServerNoticesOpenTheEventPopups()
 	{
@@ -118,13 +148,17 @@ public class HomeTests
 			Assert.Contains(StringData.dicPopupMsg[300006].GetDesc(), strRoot);
 			Assert.Equal(3, PlayerPrefs.GetInt("EventAttendDay"));
 
-			strRoot = game.Run("tap EventFriend2/bg/btnOK\nwait 1\ntap EventImage/btnClose\nwait 1\nkey back\nwait 2\nshow SRoot\n");
+			strRoot = game.Run("tap EventFriend2/bg/btnOK\nwait 1\ntap EventImage/_btnToday\ntap EventImage/btnClose\nwait 1\ntap EventAttend/btnOK\nwait 2\nshow SRoot\n");
 			Assert.DoesNotContain("EventAttend", strRoot);
 			Assert.Contains("stamp3", game.Run("tap SGlobalHome/etcManager/btnAttend\nwait 2\nshow SRoot/EventAttend\n"));
 
 			game.Server.GiveGoldenBallBonus("local1", 5);
 			Assert.Contains("_dfontGP \"30\"", game.Run("wait 1\nshow SRoot/SMainMenu/_scrStatusBar\n"));
 			Assert.Equal(30, SharedData.stTeamInfo.iGPoint);
+
+			// "Don't show again today", ticked, holds after signing in again.
+			game.Restart();
+			Assert.DoesNotContain("EventImage", game.SignIn() + game.Run("show SRoot\n"));
 		}
 	}
 }

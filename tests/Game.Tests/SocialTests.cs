@@ -76,15 +76,18 @@ public class SocialTests
 	//-------------------------------------------------------------------
 	// Letter box
 	//-------------------------------------------------------------------
-	// The DP gift first, then the rest: the welcome letter's FP and its item, five tickets.
+	// The DP gift first, then the rest: the welcome letter's FP and its item, five tickets; the pack letter (left by "get all")
+	// on its own, its player card.
 	[Fact]
 	public void TakingLettersMovesTheirRewardsIntoTheTeam()
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Team.listMail.Add(new Mail { iIndex = 3, iType = 1, strMessage = "PACK_10_A player pack", iItemId = 1004, iItemType = 11, iExpireDate = 2592000 });
+			int iPlayers = game.Team.listPlayer.Count;
 			game.SignIn();
 			string strShow = game.Run(LETTERS + "show " + M + "_listView\ntap " + M + "_listView/Scroll/homemessage1/btnAction\nwait 2\nshow SRoot/SGlobalHome/titleBarManager\ntap "
-				+ M + "btnGetAll\nwait 2\nshow " + M + "_dfontNotification\nshow SRoot/SGlobalHome\n");
+				+ M + "btnGetAll\nwait 2\ntap " + M + "_listView/Scroll/homemessage0/btnAction\nwait 2\nshow " + M + "_dfontNotification\nshow SRoot/SGlobalHome\n");
 			Assert.Contains("dfont1 \"A gift from Harbor Athletic\"", strShow);
 			Assert.Contains("_dfontDP \"370\"", strShow);
 			Assert.Contains("\"No messages.\"", strShow);
@@ -95,6 +98,9 @@ public class SocialTests
 			Assert.Empty(team.listMail);
 			Assert.Equal(49500, team.iFP);
 			Assert.Equal(370, team.iDP);
+			Assert.Equal(iPlayers + 1, team.listPlayer.Count);
+			Assert.Equal(iPlayers + 1, SharedData.stTeamInfo.listPlayer.Count);
+			Assert.Contains("_dfontBuyCountCardSlot \"22/30\"", strShow);
 		}
 	}
 
@@ -139,7 +145,8 @@ public class SocialTests
 	//-------------------------------------------------------------------
 	// Chat and news ticker
 	//-------------------------------------------------------------------
-	// The chat enters channel 1 with home: the board's notice and the ticker arrive, a message comes back from the server.
+	// The chat enters channel 1 with home: the board's notice and the ticker (its text alone, in the chat too) arrive, a message
+	// comes back from the server, and a paid notice is charged and posted on the board.
 	[Fact]
 	public void ChatRelaysAMessageAndShowsTheBoardAndTicker()
 	{
@@ -151,8 +158,15 @@ public class SocialTests
 			Assert.Contains("\"1 channel\"", strShow);
 			Assert.Contains("GM : </c><c:00ff9cff>Welcome to the club chat.", strShow);
 			Assert.Contains("Riverside FC : </c><c:bbbcbeff>Hello everyone", strShow);
+			Assert.Contains("fontMsg \"The spring cup starts this week!\"", strShow);
 			game.Server.PostBoardMsg("GM", "Maintenance at noon.");
 			Assert.Contains("Maintenance at noon.", game.Run("wait 1\nshow " + C + "ChatBox\n"));
+
+			// The paid notice (the megaphone): a golden ball, and the text on the board.
+			strShow = game.Run("tap " + C + "ChatBox/MsgType/btnNormal\ntap " + C + "ChatBox/btnEdit\ntext Big news\nwait 1\nshow " + C + "ChatBox\n");
+			Assert.Contains("Riverside FC : </c><c:00ff9cff>Big news", strShow);
+			Assert.Equal(24, game.Team.iGP);
+			Assert.Equal(24, SharedData.stTeamInfo.iGPoint);
 		}
 	}
 

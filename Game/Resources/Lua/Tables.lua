@@ -57,6 +57,7 @@ Item = {
 	item{ id = 2201, sell = 0, type = 22, currency = 1, price = 1000, param1 = 1, param2 = 2 },
 	item{ id = 2301, sell = 0, type = 23, currency = 1, price = 1000, param1 = 1, param2 = 3 },
 	item{ id = 2601, sell = 0, type = 26, currency = 1, price = 1000, param1 = 2, param2 = 4 },
+	item{ id = 95001, sell = 0, type = 95, currency = 3, price = 1 },	-- the chat's paid notice (the megaphone)
 	-- Sold on the club page only (no shop tab): an emblem and a uniform; a buff (param1 1 FP, 2 DP; param3 seconds)
 	-- and a team name ticket, not sold.
 	item{ id = 3302, tab = 0, type = 33, currency = 1, price = 3000, param1 = 5 },
