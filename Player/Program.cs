@@ -13,6 +13,7 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
+		Loop.RealTime = true;
 		Boot();
 		Run(Console.In, Console.Out);
 	}

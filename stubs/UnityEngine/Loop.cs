@@ -26,6 +26,9 @@ namespace UnityEngine
 		// Real milliseconds Run sleeps after each frame, so sockets and other threads can keep up.
 		public static int SleepPerFrameMs { get; set; } = 1;
 
+		// Whether Run paces its frames to the wall clock, as on a phone (the Player); otherwise the clock is simulated.
+		public static bool RealTime { get; set; }
+
 		public static bool IsQuit { get { return Scene._bQuit; } }
 
 		public static string LoadedLevel { get { return Scene._strLoadedLevel; } }
@@ -58,10 +61,12 @@ namespace UnityEngine
 		public static void Run(float seconds)
 		{
 			int n = Math.Max(1, (int)Math.Round(seconds / Time.STEP));
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 			for (int i = 0; i < n && !Scene._bQuit; i++)
 			{
 				Frame();
-				if (SleepPerFrameMs > 0) Thread.Sleep(SleepPerFrameMs);
+				int iSleepMs = RealTime ? (int)((i + 1) * Time.STEP * 1000 - watch.ElapsedMilliseconds) : SleepPerFrameMs;
+				if (iSleepMs > 0) Thread.Sleep(iSleepMs);
 			}
 		}
 
@@ -127,6 +132,7 @@ namespace UnityEngine
 			Resources.Clear();
 			PlayerPrefs.Clear();
 			Time.Reset();
+			RealTime = false;
 			_queueTouch.Clear();
 			_queueKey.Clear();
 			_bTouchHeld = false;

@@ -66,6 +66,20 @@ public class SignInTests
 		}
 	}
 
+	// The Player runs in real time, as on a phone: the game's clock keeps with the server's.
+	[Fact]
+	public void ThePlayersClockKeepsWithTheServers()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			int iAhead = SharedData.iServerTimeSec - game.Server.Clock();
+			Loop.RealTime = true;
+			game.Run("wait 3\n");
+			Assert.InRange(SharedData.iServerTimeSec - game.Server.Clock() - iAhead, -1, 1);
+		}
+	}
+
 	// A wrong token (22) and an unknown id (24) take the same way in the game: this is the first.
 	[Fact]
 	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen()
