@@ -108,13 +108,20 @@ public class ClubTests
 	const string SETTINGS = "tap SRoot/SMainMenu/Bottom/btnSetting\nwait 3\n";
 
 	// The four switches turn off and stay off when the screen opens again; logout goes back to the intro with no saved sign-in.
+	// Push registers at sign-in and when switched on again: the server keeps the registration id.
 	[Fact]
 	public void SettingsSwitchesAreKeptAndLogoutClearsTheSignIn()
 	{
 		using (GameSession game = new GameSession())
 		{
+			Account account = game.Server.State.FindAccount("local1");
 			game.SignIn();
-			string strShow = game.Run(SETTINGS + "tap " + S + "Options/btnBGM\ntap " + S + "Options/btnPush\ntap " + S + "Options/btnFX\ntap " + S + "Options/btnChat\n"
+			Assert.StartsWith("push", account.strPushToken);
+			game.Run(SETTINGS + "tap " + S + "Options/btnPush\nwait 1\n");
+			account.strPushToken = string.Empty;
+			game.Run("tap " + S + "Options/btnPush\nwait 1\n");
+			Assert.Equal(T3PushMessage.GetID(), account.strPushToken);
+			string strShow = game.Run("tap " + S + "Options/btnBGM\ntap " + S + "Options/btnPush\ntap " + S + "Options/btnFX\ntap " + S + "Options/btnChat\n"
 				+ "tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\n" + SETTINGS + "show " + S + "Options\ntap " + S + "Options/btnLogout\nwait 5\nshow SIntroDefault\n");
 			Assert.DoesNotContain("font \"ON\"", strShow);
 			Assert.Contains("btnChat\n    font \"OFF\"", strShow.Replace("\r", ""));
