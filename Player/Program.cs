@@ -26,6 +26,10 @@ public static class Program
 			GameObject goRoot = new GameObject("SRoot");
 			goRoot.AddComponent<SRoot>();
 			goRoot.AddComponent<T3ButtonManager>();
+			// SRoot holds the loading indicator; the intro's first AMisc.Progress(false) hides it.
+			GameObject goLoading = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Progress/T3Loading"));
+			goLoading.name = "T3Loading";
+			T3BaseObject.SetParent(goLoading, goRoot, new Vector3(0, 0, -990));
 			new GameObject("IntroLoader").AddComponent<IntroLoader>();
 			// The scene's atlas manager is switched on in the editor: only then does atlas loading end.
 			new GameObject("AtlasTextureManager").AddComponent<AtlasTextureManager>().b_Activate = true;

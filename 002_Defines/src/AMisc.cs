@@ -66,16 +66,6 @@ public static class AMisc
 		{ _dicProgress.Remove(iKey); }
 
 		bool bShow = 0 < _dicProgress.Count;
-		if (null == T3Loading._this)
-		{
-			if (!bShow)
-			{ return; }
-
-			GameObject goLoading = (GameObject)Object.Instantiate(Resources.Load("Prefab/Progress/T3Loading"));
-			goLoading.name = "T3Loading";
-			T3BaseObject.SetParent(goLoading, GameObject.Find("SRoot"), new Vector3(0, 0, -990));
-		}
-
 		T3Loading.SetVisible(bShow, bShow && _dicProgress.ContainsValue(true));
 	}
 

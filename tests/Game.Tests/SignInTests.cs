@@ -111,6 +111,21 @@ public class SignInTests
 		}
 	}
 
+	// The loading indicator is there from the start: a connection lost on team creation's first page after web sign-in
+	// brings the reconnect popup.
+	[Fact]
+	public void ConnectionLostOnTeamCreationBringsTheReconnectPopup()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Server.State.FindAccount("local1").team = null;
+			game.Run("wait 3\ntap SIntroDefault/btnLogin\nwait 5\n");
+			Assert.Equal(1, STeamCreate._this._iPage);
+			game.Server.DropClients();
+			Assert.Contains("fontHead \"Reconnect\"", game.Run("wait 2\nshow SRoot/PopupReconnect/bg\n"));
+		}
+	}
+
 	[Fact]
 	public void NewGuestCreatesATeamAndGoesHome()
 	{
