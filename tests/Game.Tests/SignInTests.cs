@@ -136,7 +136,12 @@ public class SignInTests
 				+ "tap SRoot/STeamCreate/Pages/P2/List/Scroll/Line0\nwait 1\ntap SRoot/STeamCreate/Pages/P2/List/Scroll/Line5\nwait 2\n"
 				+ "tap SRoot/STeamCreate/_btnNext\nwait 1\ntap SRoot/PopupGirl/dark\nwait 2\n"
 				+ "tap SRoot/STeamCreate/Pages/P3/List/Scroll/Line1\nwait 1\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
-				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
+				+ "tap SRoot/PopupGirl/dark\nwait 2\n");
+			// Page 4's new player button asks the server for the pack again and shows what it deals.
+			TeamCreate tc = game.Server.State.teamCreate;
+			tc.listPack[1].listPlayer[0] = tc.listPack[0].listPlayer[0];
+			Assert.Contains("dfontName \"Ames\"", game.Run("tap SRoot/STeamCreate/Pages/P4/btnNewPlayer\nwait 2\nshow SRoot/STeamCreate/Pages/P4/Field/P4Player0\n"));
+			game.Run("tap SRoot/STeamCreate/_btnNext\nwait 2\n"
 				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnCreate\nwait 2\n"
 				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/Pages/P5/Popup/bg/btnOK\nwait 5\n");
 			string strHome = game.Run("show SRoot/SGlobalHome/clubManager\nshow SRoot/SGlobalHome/playerManager\n");
