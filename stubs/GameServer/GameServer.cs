@@ -132,7 +132,13 @@ namespace GameServerStub
 				if (!(e is IOException || e is ObjectDisposedException || e is SocketException))
 					Log("error: " + e);
 			}
-			lock (_lock) _listConnection.Remove(c);
+			lock (_lock)
+			{
+				_listConnection.Remove(c);
+				// A team that leaves a match it is playing has dropped out of it.
+				if (c.account != null && _listMatchPlay.Exists(mp => !mp.bEnded && Array.IndexOf(mp.aTeam, c.account.team) >= 0))
+					c.account.iAbnormalState = (int)Defines.E_ABNORMAL_STATE.E_ABNORMAL_STATE_DROPOUT;
+			}
 			c.client.Close();
 			Log("client disconnected");
 		}

@@ -105,7 +105,17 @@ namespace GameServerStub
 			int iResult = RESULT_OK;
 			if (account == null) iResult = RESULT_NO_USER;
 			else if (account.strToken != strToken) iResult = RESULT_WRONG_TOKEN;
-			if (iResult == RESULT_OK) c.account = account;
+			if (iResult == RESULT_OK)
+			{
+				// Another connection holding the account loses it and is told; this one's game login answers OTHER_LOGIN.
+				foreach (Connection other in _listConnection.FindAll(o => o != c && o.account == account))
+				{
+					other.account = null;
+					Send(other, Defines.E_SERVICE.LOGIN, CLogin2Cli.__ENUM_FUNCTION_TYPE_DropNotiByLoginServer__, new COut());
+					account.iAbnormalState = (int)Defines.E_ABNORMAL_STATE.E_ABNORMAL_STATE_OTHER_LOGIN;
+				}
+				c.account = account;
+			}
 			Log("   login " + strId + " -> " + iResult);
 			COut o = new COut().Push(iResult);
 			PushBytes(o, iResult == RESULT_OK ? account.strToken : string.Empty);
@@ -174,10 +184,32 @@ namespace GameServerStub
 			int iResult = RESULT_OK;
 			if (c.account == null) iResult = RESULT_NO_USER;
 			else if (c.account.team == null) iResult = RESULT_NO_TEAM;
-			COut o = new COut().Push(iResult).Push(Clock()).Push((byte)0).Push((byte)0).Push(0, (byte[])null);
+			// The abnormal state is told once; the season's results once, at a login without one.
+			byte byState = (byte)(c.account == null ? 0 : c.account.iAbnormalState);
+			if (c.account != null) c.account.iAbnormalState = 0;
+			SeasonEnd end = byState == 0 && iResult == RESULT_OK ? c.account.team.seasonEnd : null;
+			byte[] abSeason = end == null ? new byte[0] : EncodeSeasonEnd(c.account.team, end);
+			if (end != null) c.account.team.seasonEnd = null;
+			COut o = new COut().Push(iResult).Push(Clock()).Push(byState).Push((byte)(end == null ? 0 : 1)).Push(abSeason.Length, abSeason);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseGameLogin__, o);
 			NotifyLoginInfo(c, byService);
 			NotifyConnectedServer(c);
+		}
+
+		// The results as LoginNet.ResponseGameLogin reads them (Defines.STSeasonResults each), then the league played next
+		// (games type, level), up or stayed, and each result's golden balls.
+		private byte[] EncodeSeasonEnd(Team team, SeasonEnd end)
+		{
+			COut b = new COut().Push(end.listResult.Count);
+			foreach (SeasonResult r in end.listResult)
+			{
+				b.Push((short)r.iSeasonYear).Push((short)r.iSeasonWeek).Push(r.iGamesType).Push(team.iNation).Push((byte)team.iCity);
+				b.Push(r.iGameLevel).Push(0).Push(r.iRank).Push((short)r.iWin).Push((short)r.iDraw).Push((short)r.iLose);
+				b.Push((float)r.iPoint).Push((short)r.iGoals).Push((short)r.iConceded).Push(r.iFP).Push(r.iDP);
+			}
+			b.Push(_state.league.iGamesType).Push(_state.league.iGameLevel).Push((byte)end.iUpDown);
+			foreach (SeasonResult r in end.listResult) b.Push(r.iGoldenBall);
+			return b.ToArray();
 		}
 
 		//-------------------------------------------------------------------

@@ -128,6 +128,9 @@ namespace GameServerStub
 		public int iScenePriority;
 		// The team name reserved before the team is created.
 		public string strReservedName;
+		// What the next game login answers as its abnormal state (Defines.E_ABNORMAL_STATE: 1 the team left a match it
+		// was playing, 3 signed in again while another connection held the account); told once.
+		public int iAbnormalState;
 	}
 
 	public class Team
@@ -197,6 +200,23 @@ namespace GameServerStub
 		public List<int> listGachaPrize = new List<int>();
 		// Past seasons, one competition a record (SResultInfo's history, SRecordInfo's totals).
 		public List<SeasonRecord> listHistory = new List<SeasonRecord>();
+		// The finished season's results not yet shown to the team (null: none).
+		public SeasonEnd seasonEnd;
+	}
+
+	// A finished season's results, sent once at the team's game login (SeasonResults): each competition's record with its
+	// rewards, and whether the team went up (1) or stayed (0); the league it plays next is the league's own.
+	public class SeasonEnd
+	{
+		public List<SeasonResult> listResult = new List<SeasonResult>();
+		public int iUpDown;
+	}
+
+	public class SeasonResult : SeasonRecord
+	{
+		public int iFP;
+		public int iDP;
+		public int iGoldenBall;
 	}
 
 	// One competition of a past season: the team's final rank and record in it (Defines.STTeamHistory).

@@ -80,6 +80,22 @@ public class SignInTests
 		}
 	}
 
+	// The finished season's results the server holds for the team show at its first game login, once.
+	[Fact]
+	public void SeasonResultsShowOnceAtTheFirstLogin()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strPopup = game.Run("wait 2\nshow SRoot/SeasonResults\n");
+			Assert.Contains("_dfontSeasonResult \"Season 2023, week 4\"", strPopup);
+			Assert.Contains("_dfontLeaguePrevResult \"10W 2D 2L, rank 1\"\n  _dfontLeagueNext \"Rookie League\"", strPopup);
+			Assert.Contains("_dfontCupRank \"Runner-up, rank 2\"", strPopup);
+			Assert.Null(game.Team.seasonEnd);
+			Assert.Contains("no object", game.Run("tap SRoot/SeasonResults/_btnBack\nwait 1\nshow SRoot/SeasonResults\n"));
+		}
+	}
+
 	// A wrong token (22) and an unknown id (24) take the same way in the game: this is the first.
 	[Fact]
 	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen()
