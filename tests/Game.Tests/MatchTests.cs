@@ -161,6 +161,19 @@ public class MatchTests
 		}
 	}
 
+	// A team that leaves the match it is playing has dropped out: its next game login (here the reconnect) is told so.
+	[Fact]
+	public void LeavingAMatchInPlayIsToldAtTheNextLogin()
+	{
+		using (GameSession game = new GameSession())
+		{
+			IntoTheMatch(game);
+			game.Server.DropClients();
+			string strPopup = game.Run("wait 2\ntap SRoot/PopupReconnect/bg/btnOK\nwait 3\nshow SRoot/DormantReward\n");
+			Assert.StartsWith("DormantReward", strPopup);
+		}
+	}
+
 	// A right prediction earns a ticket, paid with the match's reward (fund by the result) when the played match's result
 	// is opened from the schedule.
 	[Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.Net.Sockets;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -93,6 +95,46 @@ public class SignInTests
 			Assert.Contains("_dfontCupRank \"Runner-up, rank 2\"", strPopup);
 			Assert.Null(game.Team.seasonEnd);
 			Assert.Contains("no object", game.Run("tap SRoot/SeasonResults/_btnBack\nwait 1\nshow SRoot/SeasonResults\n"));
+		}
+	}
+
+	// Another client signs in with the same account (raw frames, as the game sends them) and reads replies up to the one of the id.
+	static void OtherLogin(NetworkStream stream)
+	{
+		byte[] abId = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_ID), abToken = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_TOKEN);
+		byte[] abBody = new COut().Push(__OCF_PROXY__.CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginEx__).Push(abId.Length, abId).Push(abToken.Length, abToken).ToArray();
+		byte[] abFrame = new COut().Push((Defines.E_SERVICE.LOGIN << 24) | abBody.Length).Push(abBody).ToArray();
+		stream.Write(abFrame, 0, abFrame.Length);
+	}
+
+	static void ReadUntil(NetworkStream stream, ushort usId)
+	{
+		byte[] ab = new byte[1 << 16];
+		for (ushort usRead = 0; usRead != usId; usRead = BitConverter.ToUInt16(ab, 0))
+		{
+			stream.ReadExactly(ab, 0, 4);
+			stream.ReadExactly(ab, 0, BitConverter.ToInt32(ab, 0) & 0xFFFFFF);
+		}
+	}
+
+	// Signing in while another client holds the account: the new client is told so, the old one gets the drop notice.
+	[Fact]
+	public void SigningInTwiceAtOnceDropsTheOldClient()
+	{
+		using (GameSession game = new GameSession())
+		using (TcpClient other = new TcpClient("127.0.0.1", game.Server.Port))
+		{
+			NetworkStream stream = other.GetStream();
+			stream.ReadTimeout = 5000;
+			OtherLogin(stream);
+			ReadUntil(stream, __OCF_STUB__.CLogin2Cli.__ENUM_FUNCTION_TYPE_ResponseLogin__);
+			game.SignIn();
+			Assert.StartsWith("DormantReward", game.Run("wait 2\nshow SRoot/DormantReward\n"));
+			ReadUntil(stream, __OCF_STUB__.CLogin2Cli.__ENUM_FUNCTION_TYPE_DropNotiByLoginServer__);
+			Assert.Contains("no object", game.Run("tap SRoot/DormantReward/btnExit\nwait 1\nshow SRoot/DormantReward\n"));
+
+			OtherLogin(stream);
+			Assert.Contains("fontBody \"" + StringData.dicNetworkMsg[34].GetDesc() + "\"", game.Run("wait 1\nshow SRoot/PopupDropNoti/bg\n"));
 		}
 	}
 
