@@ -90,15 +90,14 @@ public class SignInTests
 		{
 			game.SignIn();
 			string strPopup = game.Run("wait 2\nshow SRoot/SeasonResults\n");
-			Assert.Contains("_dfontSeasonResult \"Season 2023, week 4\"", strPopup);
-			Assert.Contains("_dfontLeaguePrevResult \"10W 2D 2L, rank 1\"\n  _dfontLeagueNext \"Rookie League\"", strPopup);
-			Assert.Contains("_dfontCupRank \"Runner-up, rank 2\"", strPopup);
+			Assert.Contains("_dfontLeagueFP \"5,000\"\n  _dfontLeagueDP \"50\"", strPopup);
+			Assert.Contains("_dfontCupFPoint \"2,000\"\n  _dfontCupDPoint \"20\"", strPopup);
 			Assert.Null(game.Team.seasonEnd);
 			Assert.Contains("no object", game.Run("tap SRoot/SeasonResults/_btnBack\nwait 1\nshow SRoot/SeasonResults\n"));
 		}
 	}
 
-	// Another client signs in with the same account (raw frames, as the game sends them) and reads replies up to the one of the id.
+	// Another client signs in with the web portal's account, in frames as the game sends them.
 	static void OtherLogin(NetworkStream stream)
 	{
 		byte[] abId = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_ID), abToken = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_TOKEN);
@@ -107,6 +106,7 @@ public class SignInTests
 		stream.Write(abFrame, 0, abFrame.Length);
 	}
 
+	// Reads that client's replies up to the one of the id.
 	static void ReadUntil(NetworkStream stream, ushort usId)
 	{
 		byte[] ab = new byte[1 << 16];
