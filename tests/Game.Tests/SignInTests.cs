@@ -1,3 +1,5 @@
+using System;
+using System.Net.Sockets;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -66,6 +68,76 @@ public class SignInTests
 		}
 	}
 
+	// The Player runs in real time, as on a phone: the game's clock keeps with the server's.
+	[Fact]
+	public void ThePlayersClockKeepsWithTheServers()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			int iAhead = SharedData.iServerTimeSec - game.Server.Clock();
+			Loop.RealTime = true;
+			game.Run("wait 3\n");
+			Assert.InRange(SharedData.iServerTimeSec - game.Server.Clock() - iAhead, -1, 1);
+		}
+	}
+
+	// The finished season's results the server holds for the team show at its first game login, once.
+	[Fact]
+	public void SeasonResultsShowOnceAtTheFirstLogin()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			string strPopup = game.Run("wait 2\nshow SRoot/SeasonResults\n");
+			Assert.Contains("_dfontLeagueFP \"5,000\"\n  _dfontLeagueDP \"50\"", strPopup);
+			Assert.Contains("_dfontCupFPoint \"2,000\"\n  _dfontCupDPoint \"20\"", strPopup);
+			Assert.Null(game.Team.seasonEnd);
+			Assert.Contains("no object", game.Run("tap SRoot/SeasonResults/_btnBack\nwait 1\nshow SRoot/SeasonResults\n"));
+		}
+	}
+
+	// Another client signs in with the web portal's account, in frames as the game sends them.
+	static void OtherLogin(NetworkStream stream)
+	{
+		byte[] abId = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_ID), abToken = System.Text.Encoding.UTF8.GetBytes(SpotGamer.WebView.LOCAL_TOKEN);
+		byte[] abBody = new COut().Push(__OCF_PROXY__.CCli2Login.__ENUM_FUNCTION_TYPE_RequestLoginEx__).Push(abId.Length, abId).Push(abToken.Length, abToken).ToArray();
+		byte[] abFrame = new COut().Push((Defines.E_SERVICE.LOGIN << 24) | abBody.Length).Push(abBody).ToArray();
+		stream.Write(abFrame, 0, abFrame.Length);
+	}
+
+	// Reads that client's replies up to the one of the id.
+	static void ReadUntil(NetworkStream stream, ushort usId)
+	{
+		byte[] ab = new byte[1 << 16];
+		for (ushort usRead = 0; usRead != usId; usRead = BitConverter.ToUInt16(ab, 0))
+		{
+			stream.ReadExactly(ab, 0, 4);
+			stream.ReadExactly(ab, 0, BitConverter.ToInt32(ab, 0) & 0xFFFFFF);
+		}
+	}
+
+	// Signing in while another client holds the account: the new client is told so, the old one gets the drop notice.
+	[Fact]
+	public void SigningInTwiceAtOnceDropsTheOldClient()
+	{
+		using (GameSession game = new GameSession())
+		using (TcpClient other = new TcpClient("127.0.0.1", game.Server.Port))
+		{
+			NetworkStream stream = other.GetStream();
+			stream.ReadTimeout = 5000;
+			OtherLogin(stream);
+			ReadUntil(stream, __OCF_STUB__.CLogin2Cli.__ENUM_FUNCTION_TYPE_ResponseLogin__);
+			game.SignIn();
+			Assert.StartsWith("DormantReward", game.Run("wait 2\nshow SRoot/DormantReward\n"));
+			ReadUntil(stream, __OCF_STUB__.CLogin2Cli.__ENUM_FUNCTION_TYPE_DropNotiByLoginServer__);
+			Assert.Contains("no object", game.Run("tap SRoot/DormantReward/btnExit\nwait 1\nshow SRoot/DormantReward\n"));
+
+			OtherLogin(stream);
+			Assert.Contains("fontBody \"" + StringData.dicNetworkMsg[34].GetDesc() + "\"", game.Run("wait 1\nshow SRoot/PopupDropNoti/bg\n"));
+		}
+	}
+
 	// A wrong token (22) and an unknown id (24) take the same way in the game: this is the first.
 	[Fact]
 	public void RefusedLoginShowsItsMessageAndReturnsToTheLoginScreen()
@@ -97,6 +169,21 @@ public class SignInTests
 		}
 	}
 
+	// The loading indicator is there from the start: a connection lost on team creation's first page after web sign-in
+	// brings the reconnect popup.
+	[Fact]
+	public void ConnectionLostOnTeamCreationBringsTheReconnectPopup()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Server.State.FindAccount("local1").team = null;
+			game.Run("wait 3\ntap SIntroDefault/btnLogin\nwait 5\n");
+			Assert.Equal(1, STeamCreate._this._iPage);
+			game.Server.DropClients();
+			Assert.Contains("fontHead \"Reconnect\"", game.Run("wait 2\nshow SRoot/PopupReconnect/bg\n"));
+		}
+	}
+
 	[Fact]
 	public void NewGuestCreatesATeamAndGoesHome()
 	{
@@ -107,7 +194,12 @@ public class SignInTests
 				+ "tap SRoot/STeamCreate/Pages/P2/List/Scroll/Line0\nwait 1\ntap SRoot/STeamCreate/Pages/P2/List/Scroll/Line5\nwait 2\n"
 				+ "tap SRoot/STeamCreate/_btnNext\nwait 1\ntap SRoot/PopupGirl/dark\nwait 2\n"
 				+ "tap SRoot/STeamCreate/Pages/P3/List/Scroll/Line1\nwait 1\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
-				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnNext\nwait 2\n"
+				+ "tap SRoot/PopupGirl/dark\nwait 2\n");
+			// Page 4's new player button asks the server for the pack again and shows what it deals.
+			TeamCreate tc = game.Server.State.teamCreate;
+			tc.listPack[1].listPlayer[0] = tc.listPack[0].listPlayer[0];
+			Assert.Contains("dfontName \"Ames\"", game.Run("tap SRoot/STeamCreate/Pages/P4/btnNewPlayer\nwait 2\nshow SRoot/STeamCreate/Pages/P4/Field/P4Player0\n"));
+			game.Run("tap SRoot/STeamCreate/_btnNext\nwait 2\n"
 				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/_btnCreate\nwait 2\n"
 				+ "tap SRoot/PopupGirl/dark\nwait 2\ntap SRoot/STeamCreate/Pages/P5/Popup/bg/btnOK\nwait 5\n");
 			string strHome = game.Run("show SRoot/SGlobalHome/clubManager\nshow SRoot/SGlobalHome/playerManager\n");
