@@ -459,7 +459,6 @@ public class SFACup : GameScene
 			else
 			{			
 				BaseScene	scene = SMainMenu._this.AddSubScene(gameObject, "Prefab/Cup/SRound", new object[] { _stCupLast, iGamesId, iGamesType, iDisqualifiedRound, iRound, listCupRound, _eCupType });
-				scene.TweenIn( gameObject );
 			}
 		}
 	}

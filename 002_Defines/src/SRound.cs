@@ -92,7 +92,7 @@ public class SRound : GameScene
 
 		AMisc.SetVisible ( "disqual", true );
 
-		TweenIn ( SCup._this.gameObject );
+		TweenIn ( transform.parent.gameObject );
 	}
 
 

@@ -161,6 +161,21 @@ public class LeagueTests
 	}
 
 	[Fact]
+	public void AnFACupInPlayShowsItsBracket()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);
+			fa.iState = 2;
+			fa.listTeam.Add(game.Team.iTeamId);
+			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 4, iScheduleId = 9, iTime = 3600, iHome = game.Team.iTeamId, iAway = 1004 });
+			string strRound = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound/R\n");
+			Assert.Contains("font \"Old Mill Town\"", strRound);
+		}
+	}
+
+	[Fact]
 	public void HallOfFameBest11AndPlayerRankingShowTheSeason()
 	{
 		using (GameSession game = new GameSession())
