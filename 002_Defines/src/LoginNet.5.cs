@@ -946,6 +946,10 @@ public partial class LoginNet : BaseNet
             {
                 (GetScene() as SRank).ResponseOtherTeamInfo(kTeamInfo);
             }
+            else if (GetScene().name.CompareTo("SDailyRank") == 0)
+            {
+                (GetScene() as SDailyRank).ResponseOtherTeamInfo(kTeamInfo);
+            }
             else if (GetScene().name.CompareTo("SRegular") == 0)
             {
                 (GetScene() as SRegular).ResponseOtherTeamInfo(kTeamInfo);

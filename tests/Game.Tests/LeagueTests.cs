@@ -132,6 +132,9 @@ public class LeagueTests
 			Assert.Equal(iFP + 500, team.iFP);
 			Assert.Empty(game.Server.State.ranking.listDailyResult);
 
+			string strTeam = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_listView/Scroll/RankList0\nwait 3\nshow SRoot/SGlobalLeague/SDailyRank/MP2L\n");
+			Assert.Contains("fontEnemyName \"Harbor Athletic\"", strTeam);
+
 			string strPopup = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank/RankPopup\n");
 			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
 			Assert.Equal(iTickets - 1, team.tickets.iCount);
