@@ -10,6 +10,8 @@ namespace GameServerStub
 	{
 		// The server's type number of a daily ranking in its results (DailyRankPopChild.setResultData).
 		const int DAILY_RANKING_TYPE = 407;
+		// Matching found nobody to meet: the stand-in's own code, as the code names none (PopupError shows "Error Code [n]").
+		public const int ERROR_NO_OPPONENT = 325;
 
 		private void InitLeagueHandlers()
 		{
@@ -196,7 +198,7 @@ namespace GameServerStub
 		}
 
 		// Matchmaking: a ticket for a match against the nearest team in points that has a squad, kicking off after the delay.
-		// Without a ticket: NOTENOUGHTICKET; with a ranked match still to come, that one is answered again.
+		// Without a ticket: NOTENOUGHTICKET; with nobody to meet: ERROR_NO_OPPONENT; with a ranked match still to come, that one is answered again.
 		private void RankMatching(Connection c, byte byService, List<RankRow> listRow, int iGamesType, int iGamesLevel, byte byLineUp)
 		{
 			Team team = TeamOf(c);
@@ -216,7 +218,11 @@ namespace GameServerStub
 				foreach (RankRow r in listRow)
 					if (r.iTeamId != team.iTeamId && FindTeam(r.iTeamId) != null && (other == null || Math.Abs(r.iPoint - iPoint) < Math.Abs(other.iPoint - iPoint)))
 						other = r;
-				if (other == null) return;
+				if (other == null)
+				{
+					NotifyError(c, ERROR_NO_OPPONENT);
+					return;
+				}
 				team.tickets.iCount--;
 				team.aiMatchLineUp[2] = byLineUp;
 				int iScheduleId = 1;

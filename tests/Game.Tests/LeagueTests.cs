@@ -143,6 +143,19 @@ public class LeagueTests
 	}
 
 	[Fact]
+	public void DailyMatchingWithNobodyToMeetEndsWithAnError()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Server.State.ranking.listDaily.ForEach(d => d.listRow.RemoveAll(r => r.iTeamId != game.Team.iTeamId));
+			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nkey back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_btnInfoSub2Action\nwait 4\nshow SRoot/NotifyError\n");
+			Assert.Contains("[" + GameServer.ERROR_NO_OPPONENT + "]", strError);
+			Assert.False(T3Loading.IsRun());
+		}
+	}
+
+	[Fact]
 	public void CupsShowTheBracketAndAnFACupIsEnteredForItsFee()
 	{
 		using (GameSession game = new GameSession())
