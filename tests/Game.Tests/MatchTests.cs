@@ -124,7 +124,8 @@ public class MatchTests
 			game.Server.Clock = () => iKickOff;
 			WaitFor(game, () => SharedData.listSchedule.Find(x => x.iScheduleID == m.iScheduleId).eResult == Defines.E_RESULT.PLAY, 10);
 			game.Run(NEXT_MATCH);
-			WaitFor(game, () => MPGame._this != null, 30);
+			// The tour club has no uniform (0): the match still runs its clock.
+			WaitFor(game, () => MPGame._this != null && FcmCallback.GetMin() >= 1, 30);
 
 			string strResult = game.Run("tap " + MPGAME + "/_btnSkip\nwait 3\nshow SRoot/SMatch/ScheduleResult/Result/Center/MatchBar\n");
 			Assert.Contains("font \"World Tour\"", strResult);
