@@ -264,7 +264,7 @@ namespace GameServerStub
 				for (s = 0; s < iOptions; ++s)
 					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_DetailTacticOption);
 				for (s = 0; s < 23; ++s)
-					BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_KeyPlayerIndex);
+					BitStreamTextEncoding.BitStream_AddToStream(bst, DefaultKeyPlayer(s), BitStreamTextEncoding.FMT_ENC_KeyPlayerIndex);
 				// Automatic substitutions: off, six sets of an enabled flag and six options.
 				BitStreamTextEncoding.BitStream_AddToStream(bst, 0, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
 				for (s = 0; s < 6; ++s)

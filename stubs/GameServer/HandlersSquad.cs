@@ -48,7 +48,7 @@ namespace GameServerStub
 			return p.aiLineUpSlot == null ? p.iSlot : p.aiLineUpSlot[iLineUp];
 		}
 
-		// The saved formation of a line-up, or the seed's one (its field places, the rest zero, both rates 50).
+		// The saved formation of a line-up, or the seed's one (its field places, default key players, the rest zero, both rates 50).
 		private static Formation FormationOf(Team team, int iLineUp)
 		{
 			if (team.aFormation[iLineUp] != null)
@@ -62,7 +62,16 @@ namespace GameServerStub
 			}
 			f.aiField[n * 5 + 3] = 50;
 			f.aiField[n * 5 + 4] = 50;
+			for (int k = 0; k < KEY_PLAYER_COUNT; ++k)
+				f.aiField[f.aiField.Length - KEY_PLAYER_COUNT + k] = DefaultKeyPlayer(k);
 			return team.aFormation[iLineUp] = f;
+		}
+
+		// A key player kind's starter before any save, as the squad screen's rule allows (SquadDesignation): no goalkeeper
+		// (slot 0) from targeter to throw-ins, nine different penalty takers (kinds 3 and 10-17), none for the reserved kinds.
+		public static int DefaultKeyPlayer(int k)
+		{
+			return k == 3 ? 10 : k < 10 ? Math.Max(k, 1) : k < 18 ? k - 9 : (int)vsmDetailTactics.KeyPlayerIndex.eKeyPlayerIndex_None;
 		}
 
 		// Called by EncodeFormations: a saved line-up's formation goes out as it was saved.

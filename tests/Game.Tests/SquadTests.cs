@@ -54,7 +54,7 @@ public class SquadTests
 		}
 	}
 
-	// On line-up 2 the strategy menu sets the attack and defence plans, Castro as captain and the
+	// On line-up 2 (never saved: default key players) the strategy menu sets the attack and defence plans, Castro as captain and the
 	// first substitution (from minute 55); switching to line-up 1 asks to save first, and the save
 	// sends formation, key players and substitutions. The next visit shows them again.
 	[Fact]
@@ -69,12 +69,16 @@ public class SquadTests
 			string strSave = game.Run(SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n" + MENU
 				+ "tap " + PAGE + "btnTeam\nwait 2\ntap SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\n"
 				+ "tap SRoot/SSquad/_scrSquadMenuStrategy/_goDefence/btnDefence4\nwait 1\n"
-				+ "tap " + PAGE + "btnDesignation\nwait 2\ntap " + Field(9) + "/_button\ntap SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0/_button\n"
+				+ "tap " + PAGE + "btnDesignation\nwait 2\nshow SRoot/SSquad/_scrSquadDesignation/_goPlayer\n"
+				+ "tap " + Field(9) + "/_button\ntap SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0/_button\n"
 				+ "tap " + PAGE + "btnSub\nwait 2\ntap " + SUB + "/_btnUse\ntap " + SUB + "/_goSquadMenuSubItem/Time3\nwait 1\n"
 				+ "key back\nwait 2\nkey back\nwait 2\ntap SRoot/SSquad/_scrSelectLineUp/btnLineUp1\nwait 1\n"
 				+ "show SRoot/SSquad/_scrSquadPopupSave\ntap SRoot/SSquad/_btnSaveOK\nwait 2\n");
 			Assert.Contains("_dfontStrategyAttack \"Long balls\"", strSave);
 			Assert.Contains("_dfontSub1 \"On\"", strSave);
+			// Before any save the key players are ones the screen's rule allows: never the goalkeeper.
+			Assert.Contains("Designation9", strSave);
+			Assert.DoesNotContain("\"Moreau\"", strSave);
 
 			Formation f = game.Server.State.FindAccount("local1").team.aFormation[1];
 			int n = vsmMatchFormation.FmtFormation.MAX_NUM_OF_FIELD_PLAYERS;
