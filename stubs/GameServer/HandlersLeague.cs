@@ -33,11 +33,31 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPlayersRank2__] = RequestPlayersRank2;
 		}
 
-		// A team by id: an account's, or a league club no account plays.
+		// A team by id: an account's, or a league club no account plays (a table team without a seeded squad gets one).
 		private Team FindTeam(int iTeamId)
 		{
 			Account account = _state.FindAccountByTeam(iTeamId);
-			return account != null ? account.team : _state.league.listClub.Find(t => t.iTeamId == iTeamId);
+			if (account != null) return account.team;
+			Team club = _state.league.listClub.Find(t => t.iTeamId == iTeamId);
+			TableRow row = _state.league.listTable.Find(r => r.iTeamId == iTeamId);
+			return club != null || row == null ? club : NewClub(row);
+		}
+
+		// A table team's squad, made once: copies of the card pool's players in the eighteen slots, their positions and ids
+		// (team id * 1000 + 900 + slot, as the seed's results name them).
+		private Team NewClub(TableRow row)
+		{
+			Team club = new Team { iTeamId = row.iTeamId, strName = row.strName, iEmblem = row.iEmblem, aaiFormation = _state.teamCreate.aaiFormation };
+			foreach (Player slot in MatchSquad(club, 0))
+			{
+				Player p = CopyPlayer(_state.listCardPool[(slot.iSlot + row.iTeamId) % _state.listCardPool.Count]);
+				p.ui64Id = slot.ui64Id;
+				p.iSlot = slot.iSlot;
+				p.strPos = slot.strPos;
+				club.listPlayer.Add(p);
+			}
+			_state.league.listClub.Add(club);
+			return club;
 		}
 
 		//-------------------------------------------------------------------

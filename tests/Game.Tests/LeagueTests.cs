@@ -36,6 +36,15 @@ public class LeagueTests
 			Assert.Contains("dfontName \"Harbor Athletic\"", strTeam);
 			Assert.Contains("pf10", strTeam);
 			Assert.Equal(1002, SharedData.stVersusRecordInfo.OtherTeamID);
+
+			// A table team the seed gives no squad gets one, and its fixture starts at its time.
+			string strClub = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_listView/Scroll/RegularList3\nwait 2\nshow SRoot/SGlobalLeague/SRegular/MP2L\n");
+									Assert.Contains("dfontName \"Old Mill Town\"", strClub);
+			Assert.Contains("pf10", strClub);
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iAway == 1004);
+			game.Server.Clock = () => m.iTime;
+			for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.PLAY; ++i) game.Run("wait 0.5\n");
+			Assert.Equal((int)Defines.E_RESULT.PLAY, m.iResult);
 		}
 	}
 
@@ -58,6 +67,10 @@ public class LeagueTests
 			game.Run("key back\nwait 2\nkey back\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\n");
 			Assert.Equal(iFP + 1000, team.iFP);
 			Assert.Equal(new[] { team.iTeamId }, game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 3).listRewarded);
+
+			// The round before, against a club the seed gives no squad.
+			string strDraw = game.Run("key back\nwait 2\ntap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
+						Assert.Contains("fontTime \"20:08'\"", strDraw);
 		}
 	}
 
@@ -85,7 +98,7 @@ public class LeagueTests
 			string strRank = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\nshow SRoot/SGlobalLeague/SRank/_listView\n");
 			Assert.Contains("_dfontRank \"3\"\n      _sprEmblem\n      _dfontTeamName \"Riverside FC\"\n      _dfontPoint \"120\"", strRank);
 			string strPopup = game.Run("tap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SRank/RankPopup\n");
-			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
+			Assert.Contains("_dfontRightTeamName \"Northgate Rovers\"", strPopup);
 			Assert.Equal(iTickets - 1, team.tickets.iCount);
 			Match ranked = game.Server.State.league.listSchedule.Last();
 			Assert.Equal((int)Defines.E_GAMESTYPE.FRIENDLYRANKING, ranked.iGamesType);
