@@ -506,20 +506,41 @@ namespace GameServerStub
 			b.Push(new byte[24]).Push(new byte[24]).Push(0).Push(new byte[24]);
 		}
 
+		// The best eleven of a games type (at a level, 0 any): in each formation slot the starter with the best average
+		// rating over its played matches.
 		private void RequestBest11(Connection c, byte byService, CIn kIn)
 		{
 			int iGamesType, iParam;
 			kIn.Pop(out iGamesType).Pop(out iParam);
-			COut b = new COut();
-			List<Best11> list = _state.listBest11.FindAll(x => x.iGamesType == iGamesType);
-			b.Push((byte)list.Count);
-			foreach (Best11 x in list)
+			// Per player: slot, team, rating sum, rounds.
+			Dictionary<Player, float[]> dic = new Dictionary<Player, float[]>();
+			foreach (Match m in _state.league.listSchedule)
 			{
-				Team team = FindTeam(x.iTeamId);
-				Player p = team == null ? null : team.listPlayer.Find(q => q.ui64Id == x.ui64PlayerId);
-				if (p == null) p = new Player { ui64Id = x.ui64PlayerId, strPos = "CM" };
-				b.Push(x.fAverage).Push(x.iRounds);
-				PushStatPlayer(b, x.iTeamId, p);
+				MatchPlay mp = m.iResult != (int)Defines.E_RESULT.RESULT ? null : PlayedMatch(_state.league.iGameId, m.iScheduleId);
+				if (mp == null || mp.iGamesType != iGamesType || (iParam != 0 && mp.iGamesLevel != iParam)) continue;
+				float[][] aafRating = Ratings(mp);
+				for (int t = 0; t < 2; ++t)
+					for (int s = 0; s < 11; ++s)
+					{
+						Player p = mp.alistSquad[t][s];
+						if (!dic.ContainsKey(p)) dic[p] = new float[] { s, mp.aTeam[t].iTeamId, 0, 0 };
+						dic[p][2] += aafRating[t][s];
+						dic[p][3]++;
+					}
+			}
+			List<KeyValuePair<Player, float[]>> list = new List<KeyValuePair<Player, float[]>>();
+			for (int s = 0; s < 11; ++s)
+			{
+				KeyValuePair<Player, float[]> best = default(KeyValuePair<Player, float[]>);
+				foreach (KeyValuePair<Player, float[]> e in dic)
+					if (e.Value[0] == s && (best.Key == null || e.Value[2] / e.Value[3] > best.Value[2] / best.Value[3])) best = e;
+				if (best.Key != null) list.Add(best);
+			}
+			COut b = new COut().Push((byte)list.Count);
+			foreach (KeyValuePair<Player, float[]> e in list)
+			{
+				b.Push(e.Value[2] / e.Value[3]).Push((int)e.Value[3]);
+				PushStatPlayer(b, (int)e.Value[1], e.Key);
 			}
 			byte[] ab = list.Count == 0 ? new byte[0] : b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBest11_2__, new COut().Push(iGamesType).Push(iParam).Push(ab.Length, ab));

@@ -451,7 +451,7 @@ namespace GameServerStub
 		private byte[] EncodeMatchResult(MatchPlay mp)
 		{
 			COut b = new COut();
-			Random rnd = new Random(mp.iGameId * 31 + mp.iScheduleId);
+			float[][] aafRating = Ratings(mp);
 			for (int t = 0; t < 2; ++t)
 			{
 				Team team = mp.aTeam[t];
@@ -496,8 +496,7 @@ namespace GameServerStub
 					b.Push(Abilities(p));
 					for (int i = 0; i < 16; ++i) b.Push((byte)p.aiPosValue[i]);
 					b.Push(new byte[24]).Push(new byte[20]).Push(new byte[20]).Push(new byte[24]).Push(0).Push(new byte[24]);
-					bool bPlayed = s < 11;
-					float fPoint = bPlayed ? 5.5f + aiStat[0] + aiStat[1] * 0.5f + aiStat[3] * 0.2f + rnd.Next(10) / 10f : 0f;
+					float fPoint = aafRating[t][s];
 					b.Push((short)aiStat[0]).Push((short)(s == 0 ? mp.aiGoals[1 - t] : 0)).Push((short)aiStat[1]).Push((short)0).Push((short)0);
 					b.Push((short)0).Push((short)0).Push((short)aiStat[2]).Push((short)aiStat[3]).Push(fPoint);
 					b.Push((short)0).Push((short)0).Push((short)p.iHealth);
@@ -509,6 +508,24 @@ namespace GameServerStub
 			b.Push((short)mp.aTeam[0].iEmblem).Push((short)mp.aTeam[1].iEmblem);
 			b.Push(_state.league.iSeasonYear).Push(_state.league.iSeasonWeek);
 			return b.ToArray();
+		}
+
+		// The starters' ratings of a match by side and slot (0 for the bench), as its result shows them.
+		private static float[][] Ratings(MatchPlay mp)
+		{
+			Random rnd = new Random(mp.iGameId * 31 + mp.iScheduleId);
+			float[][] aafRating = new float[2][];
+			for (int t = 0; t < 2; ++t)
+			{
+				aafRating[t] = new float[mp.alistSquad[t].Count];
+				for (int s = 0; s < 11 && s < aafRating[t].Length; ++s)
+				{
+					int[] aiStat;
+					if (!mp.dicStat.TryGetValue(mp.alistSquad[t][s].ui64Id, out aiStat)) aiStat = new int[4];
+					aafRating[t][s] = 5.5f + aiStat[0] + aiStat[1] * 0.5f + aiStat[3] * 0.2f + rnd.Next(10) / 10f;
+				}
+			}
+			return aafRating;
 		}
 
 		private int UserNumberOf(Team team)

@@ -31,9 +31,8 @@ namespace GameServerStub
 		public string strFrontBoard = string.Empty;
 		public Ranking ranking = new Ranking();
 		public List<Cup> listCup = new List<Cup>();
-		// Season records: finals of past cups and dailies (hall of fame), the season's best eleven by games type.
+		// Season records: finals of past cups and dailies (hall of fame).
 		public List<SeasonTop> listSeasonTop = new List<SeasonTop>();
-		public List<Best11> listBest11 = new List<Best11>();
 		public TradeInfo trade = new TradeInfo();
 		public List<Reward> listQuest = new List<Reward>();
 		public List<Reward> listTutorialQuest = new List<Reward>();
@@ -539,15 +538,6 @@ namespace GameServerStub
 		public int iTime;
 		public int iGoal1;
 		public int iGoal2;
-	}
-
-	public class Best11
-	{
-		public int iGamesType;
-		public int iTeamId;
-		public ulong ui64PlayerId;
-		public float fAverage;
-		public int iRounds;
 	}
 
 	// Ranked matches: the weekly league ranking and the daily rankings (one a level: 1 all, 2 amateur, 3 pro), by points.

@@ -221,8 +221,14 @@ public class LeagueTests
 			Assert.Contains("dfontName \"Castro\"", strRank);
 
 			string strBest = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnBest11\nwait 4\nshow SRoot/SGlobalLeague/SRegular/SBest11/_goField\n");
-			Assert.Contains("dfontName \"Moreau\"", strBest);
-			Assert.Contains("_fontTeamName \"Harbor Athletic\"", strBest);
+			Assert.Contains("_fontTeamName \"Riverside FC\"", strBest);
+			Assert.DoesNotContain("Harbor Athletic", strBest);
+
+			// Computed from the played matches: one more played match changes it.
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iScheduleId == 4);
+			m.iResult = (int)Defines.E_RESULT.RESULT;
+			string strAfter = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnBest11\nwait 4\nshow SRoot/SGlobalLeague/SRegular/SBest11/_goField\n");
+			Assert.Contains("_fontTeamName \"Harbor Athletic\"", strAfter);
 		}
 	}
 }
