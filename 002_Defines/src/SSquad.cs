@@ -30,6 +30,8 @@ public class SSquad : GameScene
 	public const int	TAG_SUB_POS			= 7250;		// 7250..7254
 	public const int	TAG_SUB_POSAB		= 7260;		// 7260..7264
 	public const int	TAG_SUB_USE			= 7270;
+	public const int	TAG_TEAMCOLOR		= 7280;
+	public const int	TEAM_COLOR_COUNT	= 4;		// Text.lua TEAMCOLOR
 	public const int	TAG_AUTO_SELECT		= 10000;
 	public const int	TAG_AUTO_APPLY		= 30000;
 	public const int	TAG_AUTO_CLEAR		= 30001;
@@ -78,6 +80,7 @@ public class SSquad : GameScene
 	vsmMatchFormation.FmtFormation	_fmtSave;
 	List<Defines.STPlayer>			_listPlayerSave;
 	int								_iResponseWait;
+	int								_iTeamColor;
 
 	public static void DeDestroy()
 	{
@@ -134,6 +137,7 @@ public class SSquad : GameScene
 		_bSubInit = false;
 		_bSquadDesignationInit = false;
 		_bDataSet = false;
+		_iTeamColor = (int)_eLineUp < SharedData.stTeamInfo.listTeamColor.Count ? SharedData.stTeamInfo.GetTeamColor(_eLineUp) : 0;
 		ClearSelect();
 
 		vsmMatchFormation.FmtFormation fmtFormation = AMiscGame.FmtFormationCopy(SharedData.stTeamInfo.GetFmtFormation(_eLineUp));
@@ -265,6 +269,11 @@ public class SSquad : GameScene
 		case TAG_AUTO_CLEAR:
 			SquadStrategyAuto._this.ClearData();
 			return;
+		case TAG_TEAMCOLOR:
+			_iTeamColor = (_iTeamColor + 1) % TEAM_COLOR_COUNT;
+			SquadStrategy._this._scrSquadTeamColor.SetTeamColor(_iTeamColor);
+			SquadChange(true);
+			return;
 		}
 
 		if (SquadStrategy._this._bSquadDesignation)
@@ -391,7 +400,8 @@ public class SSquad : GameScene
 			_scrSquadMenuStrategy._listButtonDefence[i].iTag = TAG_DEFENCE + i;
 		_scrSquadMenuStrategy.InitOverlapping();
 
-		scrStrategy._scrSquadTeamColor.SetTeamColor(_eLineUp);
+		scrStrategy._scrSquadTeamColor._btnTeamColor.iTag = TAG_TEAMCOLOR;
+		scrStrategy._scrSquadTeamColor.SetTeamColor(GetTeamColor());
 		scrStrategy.MenuMoveIn();
 		SMainMenu._this.SetBackAction(BackActionMenuStrategy);
 	}
@@ -532,9 +542,10 @@ public class SSquad : GameScene
 		return null != stSet && 1 == stSet.iChangeSetEnabled;
 	}
 
+	// The line-up's team colour on this screen, saved with the line-up.
 	int GetTeamColor()
 	{
-		return (int)_eLineUp < SharedData.stTeamInfo.listTeamColor.Count ? SharedData.stTeamInfo.GetTeamColor(_eLineUp) : 0;
+		return _iTeamColor;
 	}
 
 	// The stored formation with the pitch positions, overlaps and simple strategies of this screen.
@@ -652,6 +663,7 @@ public class SSquad : GameScene
 		if (null != _fmtSave)
 		{
 			SharedData.stTeamInfo.listFmtFormation[(int)_eLineUp] = AMiscGame.FmtFormationCopy(_fmtSave);
+			SharedData.stTeamInfo.SetTeamColor(_eLineUp, _iTeamColor);
 			for (int i = 0; i < SharedData.stTeamInfo.listPlayer.Count; ++i)
 			{
 				Defines.STPlayer stPlayer = SharedData.stTeamInfo.listPlayer[i];

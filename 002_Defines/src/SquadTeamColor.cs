@@ -2,16 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// Team colour of the line-up shown on the squad strategy panel: its name and the total bonus it
-/// gives (AMiscGame.GetTeamColorEffect).
+/// gives (AMiscGame.GetTeamColorEffect); its button (SSquad.TAG_TEAMCOLOR) changes it.
 /// </summary>
 public class SquadTeamColor : MonoBehaviour
 {
 	public T3DynamicFont	_dfontTeamColor;
 	public T3DynamicFont	_dfontEffect;
+	public T3BaseButton		_btnTeamColor;
 
-	public void SetTeamColor(Defines.E_LINEUP eLineUp)
+	public void SetTeamColor(int iTeamColor)
 	{
-		int iTeamColor = (int)eLineUp < SharedData.stTeamInfo.listTeamColor.Count ? SharedData.stTeamInfo.GetTeamColor(eLineUp) : 0;
 		AMisc.SetTextDynamic(_dfontTeamColor, GetTeamColorName(iTeamColor));
 		AMisc.SetTextDynamic(_dfontEffect, string.Format("+{0}", AMiscGame.GetStrengthPlus(AMiscGame.GetTeamColorEffect(iTeamColor))));
 	}

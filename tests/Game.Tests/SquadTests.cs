@@ -54,7 +54,7 @@ public class SquadTests
 		}
 	}
 
-	// On line-up 2 (never saved: default key players) the strategy menu sets the attack and defence plans, Castro as captain and the
+	// On line-up 2 (never saved: default key players) the strategy menu sets the attack and defence plans, the next team colour, Castro as captain and the
 	// first substitution (from minute 55); switching to line-up 1 asks to save first, and the save
 	// sends formation, key players and substitutions. The next visit shows them again.
 	[Fact]
@@ -68,7 +68,7 @@ public class SquadTests
 			const string SUB = "SRoot/SSquad/_scrSquadMenuSub/_scrSquadMenuSub1";
 			string strSave = game.Run(SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n" + MENU
 				+ "tap " + PAGE + "btnTeam\nwait 2\ntap SRoot/SSquad/_scrSquadMenuStrategy/_goAttack/btnAttack3\n"
-				+ "tap SRoot/SSquad/_scrSquadMenuStrategy/_goDefence/btnDefence4\nwait 1\n"
+				+ "tap SRoot/SSquad/_scrSquadMenuStrategy/_goDefence/btnDefence4\nwait 1\ntap SRoot/SSquad/SquadStrategy/_scrSquadTeamColor/_btnTeamColor\n"
 				+ "tap " + PAGE + "btnDesignation\nwait 2\nshow SRoot/SSquad/_scrSquadDesignation/_goPlayer\n"
 				+ "tap " + Field(9) + "/_button\ntap SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0/_button\n"
 				+ "tap " + PAGE + "btnSub\nwait 2\ntap " + SUB + "/_btnUse\ntap " + SUB + "/_goSquadMenuSubItem/Time3\nwait 1\n"
@@ -85,13 +85,15 @@ public class SquadTests
 			Assert.Equal(new[] { 3, 4 }, f.aiField.Skip(n * 5 + 5).Take(2));
 			Assert.Equal(9, f.aiField[f.aiField.Length - 23]);
 			Assert.Equal(new[] { 1, 3 }, f.aiAutoChange.Skip(1).Take(2));
+			Assert.Equal(0, game.Server.State.FindAccount("local1").team.aiTeamColor[1]);
 			Assert.Equal(Defines.E_LINEUP.FIRST, SSquad._this._eLineUp);
 
 			string strShow = game.Run("tap SRoot/SMainMenu/Bottom/btnHome\nwait 3\n" + SQUAD + "tap SRoot/SSquad/_scrSelectLineUp/btnLineUp2\nwait 2\n"
-				+ MENU + "tap " + PAGE + "btnDesignation\nwait 2\nshow SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0\n"
+				+ MENU + "show SRoot/SSquad/SquadStrategy/_scrSquadTeamColor\ntap " + PAGE + "btnDesignation\nwait 2\nshow SRoot/SSquad/_scrSquadDesignation/_goPlayer/Designation0\n"
 				+ "tap " + PAGE + "btnSub\nwait 2\nshow " + SUB + "\n");
 			Assert.Contains("_dfontPlayerName \"Castro\"", strShow);
 			Assert.Contains("_dfontMent \"55,", strShow);
+			Assert.Contains("_dfontTeamColor \"" + SquadTeamColor.GetTeamColorName(0) + "\"", strShow);
 			Assert.Equal(3, SharedData.stTeamInfo.GetFmtFormation(Defines.E_LINEUP.SECOND).iAtkSimpleStrategyOption);
 		}
 	}
