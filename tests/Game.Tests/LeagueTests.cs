@@ -71,6 +71,14 @@ public class LeagueTests
 			// The round before, against a club the seed gives no squad.
 			string strDraw = game.Run("key back\nwait 2\ntap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
 						Assert.Contains("fontTime \"20:08'\"", strDraw);
+
+			// Its line-up lists the eleven, a scorer with his goal, and a player opens his card.
+			const string MP2R = "SRoot/SSchedule/ScheduleResult/MP2R/";
+			string strLineUp = game.Run("tap SRoot/SSchedule/ScheduleResult/Result/RightTeam/btnLineUp\nwait 3\nshow " + MP2R + "Lineup/Player\n"
+				+ "tap " + MP2R + "Lineup/Filed/pf5/btn\nwait 2\nshow " + MP2R + "_scrCardPlayerRotation\n");
+						Assert.Contains("pl10", strLineUp);
+			Assert.Contains("Goal\n      _fontGoal \"x1\"", strLineUp);
+			Assert.Contains("_dfontPlayerName \"Novak\"", strLineUp);
 		}
 	}
 
@@ -80,7 +88,9 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			game.Run(SCHEDULE + "tap " + CELL + "/_scrLineup/btnLineUp1\nwait 2\n");
+			string strCell = game.Run(SCHEDULE + "show " + CELL + "/_scrLineup\ntap " + CELL + "/_scrLineup/btnLineUp1\nwait 2\ntap " + CELL + "/_scrLineup/btnLineUp2\nwait 2\n");
+			Assert.Contains("btnLineUp1\n    font \"Second lineup\"", strCell);
+			// Line-up 3 is locked: its button takes no touch.
 			Match next = game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 4);
 			Assert.Equal(1, next.iAwayLineUp);
 			Assert.Equal(1, SharedData.listSchedule.Find(s => s.iScheduleID == 4).byLineUp2);
@@ -109,6 +119,10 @@ public class LeagueTests
 			game.Server.Clock = () => iNow + game.Server.State.ranking.iMatchDelay + 1;
 			game.Run("wait 60\n");
 			Assert.Equal(Defines.E_RESULT.PLAY, SharedData.listSchedule.Find(s => s.iScheduleID == ranked.iScheduleId).eResult);
+
+			// The popup's ranking-schedule button opens the schedule on the ranked matches.
+			string strSchedule = game.Run("tap SRoot/SGlobalLeague/SRank/RankPopup/_btnSchedule\nwait 4\nshow SRoot/SGlobalLeague/SRank/SSchedule\n");
+						Assert.Contains("btnSort3\n        font \"Ranking\"", strSchedule);
 		}
 	}
 
