@@ -69,7 +69,7 @@ namespace GameServerStub
 
 		// A key player kind's starter before any save, as the squad screen's rule allows (SquadDesignation): no goalkeeper
 		// (slot 0) from targeter to throw-ins, nine different penalty takers (kinds 3 and 10-17), none for the reserved kinds.
-		public static int DefaultKeyPlayer(int k)
+		private static int DefaultKeyPlayer(int k)
 		{
 			return k == 3 ? 10 : k < 10 ? Math.Max(k, 1) : k < 18 ? k - 9 : (int)vsmDetailTactics.KeyPlayerIndex.eKeyPlayerIndex_None;
 		}
