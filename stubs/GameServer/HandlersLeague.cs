@@ -10,6 +10,8 @@ namespace GameServerStub
 	{
 		// The server's type number of a daily ranking in its results (DailyRankPopChild.setResultData).
 		const int DAILY_RANKING_TYPE = 407;
+		// Matching found nobody to meet: the stand-in's own code, as the code names none (PopupError shows "Error Code [n]").
+		public const int ERROR_NO_OPPONENT = 325;
 
 		private void InitLeagueHandlers()
 		{
@@ -31,11 +33,31 @@ namespace GameServerStub
 			_dicHandler[CCli2Cache.__ENUM_FUNCTION_TYPE_RequestPlayersRank2__] = RequestPlayersRank2;
 		}
 
-		// A team by id: an account's, or a league club no account plays.
+		// A team by id: an account's, or a league club no account plays (a table team without a seeded squad gets one).
 		private Team FindTeam(int iTeamId)
 		{
 			Account account = _state.FindAccountByTeam(iTeamId);
-			return account != null ? account.team : _state.league.listClub.Find(t => t.iTeamId == iTeamId);
+			if (account != null) return account.team;
+			Team club = _state.league.listClub.Find(t => t.iTeamId == iTeamId);
+			TableRow row = _state.league.listTable.Find(r => r.iTeamId == iTeamId);
+			return club != null || row == null ? club : NewClub(row);
+		}
+
+		// A table team's squad, made once: copies of the card pool's players in the eighteen slots, their positions and ids
+		// (team id * 1000 + 900 + slot, as the seed's results name them).
+		private Team NewClub(TableRow row)
+		{
+			Team club = new Team { iTeamId = row.iTeamId, strName = row.strName, iEmblem = row.iEmblem, aaiFormation = _state.teamCreate.aaiFormation };
+			foreach (Player slot in MatchSquad(club, 0))
+			{
+				Player p = CopyPlayer(_state.listCardPool[(slot.iSlot + row.iTeamId) % _state.listCardPool.Count]);
+				p.ui64Id = slot.ui64Id;
+				p.iSlot = slot.iSlot;
+				p.strPos = slot.strPos;
+				club.listPlayer.Add(p);
+			}
+			_state.league.listClub.Add(club);
+			return club;
 		}
 
 		//-------------------------------------------------------------------
@@ -196,7 +218,7 @@ namespace GameServerStub
 		}
 
 		// Matchmaking: a ticket for a match against the nearest team in points that has a squad, kicking off after the delay.
-		// Without a ticket: NOTENOUGHTICKET; with a ranked match still to come, that one is answered again.
+		// Without a ticket: NOTENOUGHTICKET; with nobody to meet: ERROR_NO_OPPONENT; with a ranked match still to come, that one is answered again.
 		private void RankMatching(Connection c, byte byService, List<RankRow> listRow, int iGamesType, int iGamesLevel, byte byLineUp)
 		{
 			Team team = TeamOf(c);
@@ -216,7 +238,11 @@ namespace GameServerStub
 				foreach (RankRow r in listRow)
 					if (r.iTeamId != team.iTeamId && FindTeam(r.iTeamId) != null && (other == null || Math.Abs(r.iPoint - iPoint) < Math.Abs(other.iPoint - iPoint)))
 						other = r;
-				if (other == null) return;
+				if (other == null)
+				{
+					NotifyError(c, ERROR_NO_OPPONENT);
+					return;
+				}
 				team.tickets.iCount--;
 				team.aiMatchLineUp[2] = byLineUp;
 				int iScheduleId = 1;
@@ -480,20 +506,41 @@ namespace GameServerStub
 			b.Push(new byte[24]).Push(new byte[24]).Push(0).Push(new byte[24]);
 		}
 
+		// The best eleven of a games type (at a level, 0 any): in each formation slot the starter with the best average
+		// rating over its played matches.
 		private void RequestBest11(Connection c, byte byService, CIn kIn)
 		{
 			int iGamesType, iParam;
 			kIn.Pop(out iGamesType).Pop(out iParam);
-			COut b = new COut();
-			List<Best11> list = _state.listBest11.FindAll(x => x.iGamesType == iGamesType);
-			b.Push((byte)list.Count);
-			foreach (Best11 x in list)
+			// Per player: slot, team, rating sum, rounds.
+			Dictionary<Player, float[]> dic = new Dictionary<Player, float[]>();
+			foreach (Match m in _state.league.listSchedule)
 			{
-				Team team = FindTeam(x.iTeamId);
-				Player p = team == null ? null : team.listPlayer.Find(q => q.ui64Id == x.ui64PlayerId);
-				if (p == null) p = new Player { ui64Id = x.ui64PlayerId, strPos = "CM" };
-				b.Push(x.fAverage).Push(x.iRounds);
-				PushStatPlayer(b, x.iTeamId, p);
+				MatchPlay mp = m.iResult != (int)Defines.E_RESULT.RESULT ? null : PlayedMatch(_state.league.iGameId, m.iScheduleId);
+				if (mp == null || mp.iGamesType != iGamesType || (iParam != 0 && mp.iGamesLevel != iParam)) continue;
+				float[][] aafRating = Ratings(mp);
+				for (int t = 0; t < 2; ++t)
+					for (int s = 0; s < 11; ++s)
+					{
+						Player p = mp.alistSquad[t][s];
+						if (!dic.ContainsKey(p)) dic[p] = new float[] { s, mp.aTeam[t].iTeamId, 0, 0 };
+						dic[p][2] += aafRating[t][s];
+						dic[p][3]++;
+					}
+			}
+			List<KeyValuePair<Player, float[]>> list = new List<KeyValuePair<Player, float[]>>();
+			for (int s = 0; s < 11; ++s)
+			{
+				KeyValuePair<Player, float[]> best = default(KeyValuePair<Player, float[]>);
+				foreach (KeyValuePair<Player, float[]> e in dic)
+					if (e.Value[0] == s && (best.Key == null || e.Value[2] / e.Value[3] > best.Value[2] / best.Value[3])) best = e;
+				if (best.Key != null) list.Add(best);
+			}
+			COut b = new COut().Push((byte)list.Count);
+			foreach (KeyValuePair<Player, float[]> e in list)
+			{
+				b.Push(e.Value[2] / e.Value[3]).Push((int)e.Value[3]);
+				PushStatPlayer(b, (int)e.Value[1], e.Key);
 			}
 			byte[] ab = list.Count == 0 ? new byte[0] : b.ToArray();
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBest11_2__, new COut().Push(iGamesType).Push(iParam).Push(ab.Length, ab));

@@ -36,6 +36,15 @@ public class LeagueTests
 			Assert.Contains("dfontName \"Harbor Athletic\"", strTeam);
 			Assert.Contains("pf10", strTeam);
 			Assert.Equal(1002, SharedData.stVersusRecordInfo.OtherTeamID);
+
+			// A table team the seed gives no squad gets one, and its fixture starts at its time.
+			string strClub = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_listView/Scroll/RegularList3\nwait 2\nshow SRoot/SGlobalLeague/SRegular/MP2L\n");
+									Assert.Contains("dfontName \"Old Mill Town\"", strClub);
+			Assert.Contains("pf10", strClub);
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iAway == 1004);
+			game.Server.Clock = () => m.iTime;
+			for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.PLAY; ++i) game.Run("wait 0.5\n");
+			Assert.Equal((int)Defines.E_RESULT.PLAY, m.iResult);
 		}
 	}
 
@@ -59,6 +68,18 @@ public class LeagueTests
 			game.Run("key back\nwait 2\nkey back\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\n");
 			Assert.Equal(iFP + 1000, team.iFP);
 			Assert.Equal(new[] { team.iTeamId }, game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 3).listRewarded);
+
+			// The round before, against a club the seed gives no squad.
+			string strDraw = game.Run("key back\nwait 2\ntap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
+						Assert.Contains("fontTime \"20:08'\"", strDraw);
+
+			// Its line-up lists the eleven, a scorer with his goal, and a player opens his card.
+			const string MP2R = "SRoot/SSchedule/ScheduleResult/MP2R/";
+			string strLineUp = game.Run("tap SRoot/SSchedule/ScheduleResult/Result/RightTeam/btnLineUp\nwait 3\nshow " + MP2R + "Lineup/Player\n"
+				+ "tap " + MP2R + "Lineup/Filed/pf5/btn\nwait 2\nshow " + MP2R + "_scrCardPlayerRotation\n");
+						Assert.Contains("pl10", strLineUp);
+			Assert.Contains("Goal\n      _fontGoal \"x1\"", strLineUp);
+			Assert.Contains("_dfontPlayerName \"Novak\"", strLineUp);
 		}
 	}
 
@@ -68,7 +89,9 @@ public class LeagueTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			game.Run(SCHEDULE + "tap " + CELL + "/_scrLineup/btnLineUp1\nwait 2\n");
+			string strCell = game.Run(SCHEDULE + "show " + CELL + "/_scrLineup\ntap " + CELL + "/_scrLineup/btnLineUp1\nwait 2\ntap " + CELL + "/_scrLineup/btnLineUp2\nwait 2\n");
+			Assert.Contains("btnLineUp1\n    font \"Second lineup\"", strCell);
+			// Line-up 3 is locked: its button takes no touch.
 			Match next = game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 4);
 			Assert.Equal(1, next.iAwayLineUp);
 			Assert.Equal(1, SharedData.listSchedule.Find(s => s.iScheduleID == 4).byLineUp2);
@@ -86,7 +109,7 @@ public class LeagueTests
 			string strRank = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\nshow SRoot/SGlobalLeague/SRank/_listView\n");
 			Assert.Contains("_dfontRank \"3\"\n      _sprEmblem\n      _dfontTeamName \"Riverside FC\"\n      _dfontPoint \"120\"", strRank);
 			string strPopup = game.Run("tap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SRank/RankPopup\n");
-			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
+			Assert.Contains("_dfontRightTeamName \"Northgate Rovers\"", strPopup);
 			Assert.Equal(iTickets - 1, team.tickets.iCount);
 			Match ranked = game.Server.State.league.listSchedule.Last();
 			Assert.Equal((int)Defines.E_GAMESTYPE.FRIENDLYRANKING, ranked.iGamesType);
@@ -97,6 +120,10 @@ public class LeagueTests
 			game.Server.Clock = () => iNow + game.Server.State.ranking.iMatchDelay + 1;
 			game.Run("wait 60\n");
 			Assert.Equal(Defines.E_RESULT.PLAY, SharedData.listSchedule.Find(s => s.iScheduleID == ranked.iScheduleId).eResult);
+
+			// The popup's ranking-schedule button opens the schedule on the ranked matches.
+			string strSchedule = game.Run("tap SRoot/SGlobalLeague/SRank/RankPopup/_btnSchedule\nwait 4\nshow SRoot/SGlobalLeague/SRank/SSchedule\n");
+						Assert.Contains("btnSort3\n        font \"Ranking\"", strSchedule);
 		}
 	}
 
@@ -140,10 +167,26 @@ public class LeagueTests
 			Assert.Equal(iFP + 500, team.iFP);
 			Assert.Empty(game.Server.State.ranking.listDailyResult);
 
+			string strTeam = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_listView/Scroll/RankList0\nwait 3\nshow SRoot/SGlobalLeague/SDailyRank/MP2L\n");
+			Assert.Contains("fontEnemyName \"Harbor Athletic\"", strTeam);
+
 			string strPopup = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_btnInfoSub2Action\nwait 8\nshow SRoot/SGlobalLeague/SDailyRank/RankPopup\n");
 			Assert.Contains("_dfontRightTeamName \"Lakeside Wanderers\"", strPopup);
 			Assert.Equal(iTickets - 1, team.tickets.iCount);
 			Assert.Equal((int)Defines.E_GAMESTYPE.DAILYRANKING, game.Server.State.league.listSchedule.Last().iGamesType);
+		}
+	}
+
+	[Fact]
+	public void DailyMatchingWithNobodyToMeetEndsWithAnError()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			game.Server.State.ranking.listDaily.ForEach(d => d.listRow.RemoveAll(r => r.iTeamId != game.Team.iTeamId));
+			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nkey back\nwait 2\ntap SRoot/SGlobalLeague/SDailyRank/_btnInfoSub2Action\nwait 4\nshow SRoot/NotifyError\n");
+			Assert.Contains("[" + GameServer.ERROR_NO_OPPONENT + "]", strError);
+			Assert.False(T3Loading.IsRun());
 		}
 	}
 
@@ -169,6 +212,21 @@ public class LeagueTests
 	}
 
 	[Fact]
+	public void AnFACupInPlayShowsItsBracket()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);
+			fa.iState = 2;
+			fa.listTeam.Add(game.Team.iTeamId);
+			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 4, iScheduleId = 9, iTime = 3600, iHome = game.Team.iTeamId, iAway = 1004 });
+			string strRound = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound/R\n");
+			Assert.Contains("font \"Old Mill Town\"", strRound);
+		}
+	}
+
+	[Fact]
 	public void HallOfFameBest11AndPlayerRankingShowTheSeason()
 	{
 		using (GameSession game = new GameSession())
@@ -185,8 +243,14 @@ public class LeagueTests
 			Assert.Contains("dfontName \"Castro\"", strRank);
 
 			string strBest = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnBest11\nwait 4\nshow SRoot/SGlobalLeague/SRegular/SBest11/_goField\n");
-			Assert.Contains("dfontName \"Moreau\"", strBest);
-			Assert.Contains("_fontTeamName \"Harbor Athletic\"", strBest);
+			Assert.Contains("_fontTeamName \"Riverside FC\"", strBest);
+			Assert.DoesNotContain("Harbor Athletic", strBest);
+
+			// Computed from the played matches: one more played match changes it.
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iScheduleId == 4);
+			m.iResult = (int)Defines.E_RESULT.RESULT;
+			string strAfter = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SRegular/_btnBest11\nwait 4\nshow SRoot/SGlobalLeague/SRegular/SBest11/_goField\n");
+			Assert.Contains("_fontTeamName \"Harbor Athletic\"", strAfter);
 		}
 	}
 }
