@@ -11,7 +11,7 @@ namespace GameServerStub
 		// The server's type number of a daily ranking in its results (DailyRankPopChild.setResultData).
 		const int DAILY_RANKING_TYPE = 407;
 		// Matching found nobody to meet: the stand-in's own code, as the code names none (PopupError shows "Error Code [n]").
-		public const int ERROR_NO_OPPONENT = 325;
+		public const int ERROR_NO_OPPONENT = 330;
 
 		private void InitLeagueHandlers()
 		{
