@@ -219,7 +219,7 @@ namespace GameServerStub
 
 		// Matchmaking: a ticket for a match against the nearest team in points that has a squad, kicking off after the delay.
 		// Without a ticket: NOTENOUGHTICKET; with nobody to meet: ERROR_NO_OPPONENT; with a ranked match still to come, that one is answered again.
-		private void RankMatching(Connection c, byte byService, List<RankRow> listRow, int iGamesType, int iGamesLevel, byte byLineUp)
+		private void RankMatching(Connection c, byte byService, List<RankRow> listRow, int iGamesType, int iGamesLevel, byte byLineUp, int iGamesId = 0)
 		{
 			Team team = TeamOf(c);
 			if (team == null) return;
@@ -248,7 +248,7 @@ namespace GameServerStub
 				int iScheduleId = 1;
 				foreach (Match s in _state.league.listSchedule) iScheduleId = Math.Max(iScheduleId, s.iScheduleId + 1);
 				m = new Match { iScheduleId = iScheduleId, iTime = Clock() + _state.ranking.iMatchDelay, iHome = team.iTeamId, iAway = other.iTeamId,
-					iResult = (int)Defines.E_RESULT.READY, iGamesType = iGamesType, iHomeLineUp = byLineUp };
+					iResult = (int)Defines.E_RESULT.READY, iGamesType = iGamesType, iHomeLineUp = byLineUp, iGamesId = iGamesId };
 				_state.league.listSchedule.Add(m);
 			}
 			bool bHome = m.iHome == team.iTeamId;
@@ -321,7 +321,7 @@ namespace GameServerStub
 			kIn.Pop(out iGamesId).Pop(out byLineUp);
 			DailyRank d = _state.ranking.listDaily.Find(x => x.iGamesId == iGamesId);
 			if (d == null) return;
-			RankMatching(c, byService, d.listRow, (int)Defines.E_GAMESTYPE.DAILYRANKING, d.iGamesLevel, byLineUp);
+			RankMatching(c, byService, d.listRow, (int)Defines.E_GAMESTYPE.DAILYRANKING, d.iGamesLevel, byLineUp, iGamesId);
 		}
 
 		//-------------------------------------------------------------------
@@ -506,7 +506,17 @@ namespace GameServerStub
 			b.Push(new byte[24]).Push(new byte[24]).Push(0).Push(new byte[24]);
 		}
 
-		// The best eleven of a games type (at a level, 0 any): in each formation slot the starter with the best average
+		// Whether a played match counts in a best eleven or player ranking, asked as their screens ask: (0, 0) the ranked
+		// matches, (407, games id) a daily ranking's, (cup games type, games id or 0) a cup's, (games type, level or 0) the league's.
+		private static bool StatMatch(MatchPlay mp, int iGamesType, int iParam)
+		{
+			if (iGamesType == 0) return mp.iGamesType == (int)Defines.E_GAMESTYPE.FRIENDLYRANKING;
+			if (iGamesType == DAILY_RANKING_TYPE) return mp.iGamesType == (int)Defines.E_GAMESTYPE.DAILYRANKING && mp.match.iGamesId == iParam;
+			bool bCup = iGamesType >= (int)Defines.E_GAMESTYPE.FREECUP && iGamesType <= (int)Defines.E_GAMESTYPE.FACUP;
+			return mp.iGamesType == iGamesType && (iParam == 0 || (bCup ? mp.iGameId : mp.iGamesLevel) == iParam);
+		}
+
+		// The best eleven of the played matches asked for (StatMatch): in each formation slot the starter with the best average
 		// rating over its played matches.
 		private void RequestBest11(Connection c, byte byService, CIn kIn)
 		{
@@ -517,7 +527,7 @@ namespace GameServerStub
 			foreach (Match m in _state.league.listSchedule)
 			{
 				MatchPlay mp = m.iResult != (int)Defines.E_RESULT.RESULT ? null : PlayedMatch(_state.league.iGameId, m.iScheduleId);
-				if (mp == null || mp.iGamesType != iGamesType || (iParam != 0 && mp.iGamesLevel != iParam)) continue;
+				if (mp == null || !StatMatch(mp, iGamesType, iParam)) continue;
 				float[][] aafRating = Ratings(mp);
 				for (int t = 0; t < 2; ++t)
 					for (int s = 0; s < 11; ++s)
@@ -546,7 +556,7 @@ namespace GameServerStub
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseBest11_2__, new COut().Push(iGamesType).Push(iParam).Push(ab.Length, ab));
 		}
 
-		// Top scorers and assists of a games type, counted from its played matches.
+		// Top scorers and assists of the played matches asked for (StatMatch).
 		private void RequestPlayersRank2(Connection c, byte byService, CIn kIn)
 		{
 			int iGamesType, iGamesLevel;
@@ -555,10 +565,9 @@ namespace GameServerStub
 			Dictionary<int, int> dicRounds = new Dictionary<int, int>();
 			foreach (Match m in _state.league.listSchedule)
 			{
-				if (m.iResult != (int)Defines.E_RESULT.RESULT || (m.iGamesType != 0 ? m.iGamesType : _state.league.iGamesType) != iGamesType) continue;
-				MatchPlay mp = PlayedMatch(_state.league.iGameId, m.iScheduleId);
+				MatchPlay mp = m.iResult != (int)Defines.E_RESULT.RESULT ? null : PlayedMatch(_state.league.iGameId, m.iScheduleId);
+				if (mp == null || !StatMatch(mp, iGamesType, iGamesLevel)) continue;
 				foreach (int iTeamId in new[] { m.iHome, m.iAway }) dicRounds[iTeamId] = (dicRounds.ContainsKey(iTeamId) ? dicRounds[iTeamId] : 0) + 1;
-				if (mp == null) continue;
 				foreach (int[] g in mp.listGoal)
 				{
 					for (int k = 0; k < 2; ++k)

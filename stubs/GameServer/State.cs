@@ -366,6 +366,8 @@ namespace GameServerStub
 		public int iAwayGoals;
 		// Defines.E_GAMESTYPE; 0 the league's (a friendly match is USERFRIENDLY).
 		public int iGamesType;
+		// A daily ranking's match: that ranking's games id.
+		public int iGamesId;
 		// The line-up (Defines.E_LINEUP) each side plays it with.
 		public int iHomeLineUp;
 		public int iAwayLineUp;

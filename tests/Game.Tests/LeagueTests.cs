@@ -177,6 +177,47 @@ public class LeagueTests
 		}
 	}
 
+	// The last match made plays out on the server: its kick-off, then its end.
+	static void PlayOut(GameSession game)
+	{
+		Match m = game.Server.State.league.listSchedule.Last();
+		int iKickOff = m.iTime;
+		game.Server.Clock = () => iKickOff;
+		for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.PLAY; ++i) game.Run("wait 0.5\n");
+		game.Server.Clock = () => iKickOff + 3600;
+		for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.RESULT; ++i) game.Run("wait 0.5\n");
+	}
+
+	// The best 11 and player ranking of a ranking screen (SRank, SDailyRank): its own played matches.
+	static string Best11AndRanking(GameSession game, string strScreen)
+	{
+		return game.Run("tap " + strScreen + "_btnBest11\nwait 4\nshow " + strScreen + "SBest11/_goField\nkey back\nwait 2\n"
+			+ "tap " + strScreen + "_btnPlayerRank\nwait 4\nshow " + strScreen + "SPlayerRank/_goBodyL\nkey back\nwait 2\n");
+	}
+
+	// After a ranked and a daily match are played, the ranking's and the daily ranking's best 11 and player ranking list
+	// the players of each.
+	[Fact]
+	public void RankedAndDailyBest11AndPlayerRankingListTheirMatchesPlayers()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			const string RANK = "SRoot/SGlobalLeague/SRank/", DAILY = "SRoot/SGlobalLeague/SDailyRank/";
+			game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\ntap " + RANK + "_btnInfoSub2Action\nwait 8\nkey back\nwait 2\n");
+			PlayOut(game);
+			string strRank = Best11AndRanking(game, RANK);
+			game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List3\nwait 8\nkey back\nwait 2\ntap " + DAILY + "_btnInfoSub2Action\nwait 8\nkey back\nwait 2\n");
+			PlayOut(game);
+			string strDaily = Best11AndRanking(game, DAILY);
+			Assert.Contains("_fontTeamName \"Northgate Rovers\"", strRank);
+			Assert.Contains("_goBodyL\n  pg0\n    _fontTeamName \"Northgate Rovers\"\n    _fontGoal \"1\"", strRank);
+			Assert.Contains("_fontTeamName \"Lakeside Wanderers\"", strDaily);
+			Assert.Contains("_goBodyL\n  pg0\n    _fontTeamName \"Riverside FC\"\n    _fontGoal \"1\"", strDaily);
+			Assert.DoesNotContain("Northgate Rovers", strDaily);
+		}
+	}
+
 	[Fact]
 	public void DailyMatchingWithNobodyToMeetEndsWithAnError()
 	{
