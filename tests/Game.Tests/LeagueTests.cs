@@ -264,6 +264,10 @@ public class LeagueTests
 			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 4, iScheduleId = 9, iTime = 3600, iHome = game.Team.iTeamId, iAway = 1004 });
 			string strRound = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound/R\n");
 			Assert.Contains("font \"Old Mill Town\"", strRound);
+			// The final, not yet drawn: its slot, no teams yet (the game shows its final panel).
+			string strFinal = game.Run("tap SRoot/SGlobalLeague/SFACup/SRound/L/Round/btnRound1\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound\n");
+			Assert.Contains("fontR1 \"Round 1\"", strFinal);
+			Assert.Contains("CupFinal", strFinal);
 		}
 	}
 
