@@ -436,13 +436,13 @@ namespace GameServerStub
 				if (other != c) Send(other, byService, CMatch2Cli.__ENUM_FUNCTION_TYPE_NotifyChangeTactics__, reply());
 		}
 
-		// A tour or challenge match may be skipped to its result.
+		// A tour or challenge match may be skipped to its result while it is being played.
 		private void RequestSkipWtMatch(Connection c, byte byService, CIn kIn)
 		{
 			int iServerId, iGameId, iScheduleId;
 			kIn.Pop(out iServerId).Pop(out iGameId).Pop(out iScheduleId);
 			MatchPlay mp = FindMatchPlay(iGameId, iScheduleId);
-			if (mp == null || (mp.iGamesType != (int)Defines.E_GAMESTYPE.WORLDTOUR && mp.iGamesType != (int)Defines.E_GAMESTYPE.WORLDCHALLENGE)) return;
+			if (mp == null || mp.bEnded || (mp.iGamesType != (int)Defines.E_GAMESTYPE.WORLDTOUR && mp.iGamesType != (int)Defines.E_GAMESTYPE.WORLDCHALLENGE)) return;
 			Send(c, byService, CMatch2Cli.__ENUM_FUNCTION_TYPE_ResponseSkipWtMatch__, new COut().Push(iServerId).Push(iGameId).Push(iScheduleId));
 		}
 

@@ -109,28 +109,52 @@ public class MatchTests
 		}
 	}
 
+	// Signed in, in a world tour match entered from the schedule once it has begun.
+	static Match IntoATourMatch(GameSession game)
+	{
+		game.Server.State.FindAccount("local1").team.listTutorialReward.Add((int)GlobalTutorial.TUTORIAL_INDEX.WORLD);
+		game.SignIn();
+		game.Run("tap SRoot/SGlobalHome/tourLand/btnTour\nwait 3\ntap SRoot/SGlobalTour/btnWorldTour\nwait 3\n"
+			+ "tap SRoot/SGlobalTour/STour/Tour/btn/btnTour4\nwait 2\ntap SRoot/SGlobalTour/STour/TourPopup/_btnStart\nwait 6\n");
+		Match m = game.Server.State.league.listSchedule.Find(x => x.iGamesType == (int)Defines.E_GAMESTYPE.WORLDTOUR);
+		int iKickOff = m.iTime;
+		game.Server.Clock = () => iKickOff;
+		WaitFor(game, () => SharedData.listSchedule.Find(x => x.iScheduleID == m.iScheduleId).eResult == Defines.E_RESULT.PLAY, 10);
+		game.Run(NEXT_MATCH);
+		// The tour club has no uniform (0): the match still runs its clock.
+		WaitFor(game, () => MPGame._this != null && FcmCallback.GetMin() >= 1, 30);
+		return m;
+	}
+
 	// A world tour match, entered from the schedule once it has begun, is skipped: the server answers and the result shows.
 	[Fact]
 	public void AWorldTourMatchIsSkippedToItsResult()
 	{
 		using (GameSession game = new GameSession())
 		{
-			game.Server.State.FindAccount("local1").team.listTutorialReward.Add((int)GlobalTutorial.TUTORIAL_INDEX.WORLD);
-			game.SignIn();
-			game.Run("tap SRoot/SGlobalHome/tourLand/btnTour\nwait 3\ntap SRoot/SGlobalTour/btnWorldTour\nwait 3\n"
-				+ "tap SRoot/SGlobalTour/STour/Tour/btn/btnTour4\nwait 2\ntap SRoot/SGlobalTour/STour/TourPopup/_btnStart\nwait 6\n");
-			Match m = game.Server.State.league.listSchedule.Find(x => x.iGamesType == (int)Defines.E_GAMESTYPE.WORLDTOUR);
-			int iKickOff = m.iTime;
-			game.Server.Clock = () => iKickOff;
-			WaitFor(game, () => SharedData.listSchedule.Find(x => x.iScheduleID == m.iScheduleId).eResult == Defines.E_RESULT.PLAY, 10);
-			game.Run(NEXT_MATCH);
-			// The tour club has no uniform (0): the match still runs its clock.
-			WaitFor(game, () => MPGame._this != null && FcmCallback.GetMin() >= 1, 30);
-
+			IntoATourMatch(game);
 			string strResult = game.Run("tap " + MPGAME + "/_btnSkip\nwait 3\nshow SRoot/SMatch/ScheduleResult/Result/Center/MatchBar\n");
 			Assert.Contains("font \"World Tour\"", strResult);
 			Assert.True(MPGame._this._eState >= MPGame.eSTATE.WALK_OUT);
 			Assert.True(FcmCallback.GetMin() < 90);
+		}
+	}
+
+	// Skip tapped after the final whistle: the match is over on the server and is not skipped, so no loading screen comes
+	// over the result and back leaves it.
+	[Fact]
+	public void SkipAfterTheFinalWhistleLeavesTheResultClosable()
+	{
+		using (GameSession game = new GameSession())
+		{
+			Match m = IntoATourMatch(game);
+			WaitFor(game, () => ScheduleResult._this != null, 120);
+			int iKickOff = m.iTime;
+			game.Server.Clock = () => iKickOff + 3600;
+			WaitFor(game, () => m.iResult == (int)Defines.E_RESULT.RESULT, 10);
+			string strBack = game.Run("tap " + MPGAME + "/_btnSkip\nwait 3\nshow PlayLoading\nkey back\nwait 3\nshow SRoot/SSchedule/_listView/Scroll/SL0\n");
+			Assert.Contains("no object at PlayLoading", strBack);
+			Assert.Contains("_dfontLeague \"World Tour\"", strBack);
 		}
 	}
 
