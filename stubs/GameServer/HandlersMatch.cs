@@ -558,8 +558,8 @@ namespace GameServerStub
 		}
 
 		//-------------------------------------------------------------------
-		// The reward of a played match (ScheduleResult.ResponseMatchReward): fund and DP by the result, a ticket for a right
-		// prediction; once a team, and only when the match is over on the server.
+		// The reward of a played match (ScheduleResult.ResponseMatchReward): fund and DP by the result, a won tour or challenge
+		// stage's pay, a ticket for a right prediction; once a team, and only when the match is over on the server.
 		//-------------------------------------------------------------------
 		private void RequestMatchReward(Connection c, byte byService, CIn kIn)
 		{
@@ -568,10 +568,11 @@ namespace GameServerStub
 			MatchPlay mp = FindMatchPlay(iGameId, iScheduleId);
 			Team team = TeamOf(c);
 			if (team == null) return;
+			SettleTourMatches(team);
 			int t = mp == null ? -1 : mp.aTeam[0] == team ? 0 : mp.aTeam[1] == team ? 1 : -1;
 			int iFund = 0, iDP = 0;
 			byte byRet = 1;
-			byte[] abToto = new byte[0];
+			byte[] abToto = new byte[0], abItems = new byte[0];
 			if (t >= 0 && mp.bEnded && !mp.listRewarded.Contains(team.iTeamId))
 			{
 				mp.listRewarded.Add(team.iTeamId);
@@ -580,6 +581,13 @@ namespace GameServerStub
 				iDP = aiReward[1];
 				team.iFP += iFund;
 				team.iDP += iDP;
+				int[] aiStage = mp.match == null ? null : mp.match.aiStagePay;
+				if (aiStage != null)
+				{
+					iFund += aiStage[0];
+					iDP += aiStage[1];
+					abItems = new COut().Push((byte)1).Push(aiStage[2]).ToArray();
+				}
 				byRet = 0;
 				byte byPredict;
 				int iFor = mp.aiGoals[t], iAgainst = mp.aiGoals[1 - t];
@@ -591,7 +599,7 @@ namespace GameServerStub
 				}
 			}
 			COut o = new COut().Push(iGameId).Push(iScheduleId).Push(iGamesType).Push(byRet).Push(iFund).Push(iDP).Push(team.iFP).Push(team.iDP);
-			o.Push(0u, new byte[0]).Push((uint)abToto.Length, abToto).Push(0).Push(0);
+			o.Push((uint)abItems.Length, abItems).Push((uint)abToto.Length, abToto).Push(0).Push(0);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseMatchReward__, o);
 		}
 

@@ -41,23 +41,24 @@ namespace GameServerStub
 				if (tm.iGamesType == (int)Defines.E_GAMESTYPE.WORLDTOUR)
 				{
 					TourTeam tt = _state.listWorldTour.Find(t => t.iLevel == tm.iIndex);
-					if (tt != null) PayStage(team, tt.iFund, tt.iDP, tt.iItemId);
+					if (tt != null) PayStage(team, m, tt.iFund, tt.iDP, tt.iItemId);
 					if (!team.listWorldTourCleared.Contains(tm.iIndex)) team.listWorldTourCleared.Add(tm.iIndex);
 					team.listWorldTourDaily.Add(tm.iIndex);
 					continue;
 				}
 				if (!team.listChallengeCleared.Contains(tm.iIndex)) team.listChallengeCleared.Add(tm.iIndex);
 				WcTeam wc = _state.listChallengeTeam.Find(t => t.iChallengeIndex == tm.iIndex);
-				if (wc != null) PayStage(team, wc.iFund, wc.iDP, wc.iItemId);
+				if (wc != null) PayStage(team, m, wc.iFund, wc.iDP, wc.iItemId);
 				if (wc == null || team.listContinentCleared.Contains(wc.iContinent)) continue;
 				if (_state.listChallengeTeam.TrueForAll(t => t.iContinent != wc.iContinent || team.listChallengeCleared.Contains(t.iChallengeIndex)))
 					team.listContinentCleared.Add(wc.iContinent);
 			}
 		}
 
-		// A won stage pays what its popup shows: fund, DP and its item.
-		private void PayStage(Team team, int iFund, int iDP, int iItemId)
+		// A won stage pays what its popup shows: fund, DP and its item (the match's reward shows them).
+		private void PayStage(Team team, Match m, int iFund, int iDP, int iItemId)
 		{
+			m.aiStagePay = new[] { iFund, iDP, iItemId };
 			team.iFP += iFund;
 			team.iDP += iDP;
 			GiveItem(team, iItemId);

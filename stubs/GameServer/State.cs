@@ -374,6 +374,8 @@ namespace GameServerStub
 		// A match played before the server started: its goals, and the teams that took its reward.
 		public List<Goal> listGoal = new List<Goal>();
 		public List<int> listRewarded = new List<int>();
+		// A won tour or challenge stage: the fund, DP and item it paid.
+		public int[] aiStagePay;
 	}
 
 	public class Goal

@@ -110,4 +110,29 @@ public class TourTests
 			Assert.Empty(team.listTourMatch);
 		}
 	}
+
+	// A won stage's pay comes with the match's reward (asked from the schedule once the server's match is over): the reward
+	// lists the stage's item and its totals count the stage's fund and DP.
+	[Fact]
+	public void AWonStagesPayComesWithTheMatchReward()
+	{
+		using (GameSession game = new GameSession())
+		{
+			Team team = MyTeam(game);
+			game.SignIn();
+			game.Run(TOUR + "tap " + STAGE + "4\nwait 2\ntap SRoot/SGlobalTour/STour/TourPopup/_btnStart\nwait 6\n");
+			Match m = game.Server.State.league.listSchedule.Find(x => x.iGamesType == (int)Defines.E_GAMESTYPE.WORLDTOUR);
+			int iKickOff = m.iTime, iFP = team.iFP, iDP = team.iDP;
+			game.Server.Clock = () => iKickOff;
+			for (int i = 0; i < 20 && m.iResult != (int)Defines.E_RESULT.PLAY; ++i) game.Run("wait 0.5\n");
+			GameServer.MatchPlay mp = game.Server.MatchPlays.Find(x => x.match == m);
+			mp.aiGoals[1] = mp.aiGoals[0] + 1;
+			game.Server.Clock = () => iKickOff + 3600;
+			for (int i = 0; i < 20 && !mp.bEnded; ++i) game.Run("wait 0.5\n");
+			string strReward = game.Run("wait 2\ntap SRoot/SSchedule/_listView/Scroll/SL0/_btnResult\nwait 6\n"
+				+ "show SRoot/SSchedule/ScheduleResult/ScheduleResultBonus/Item\nshow SRoot/SMainMenu/_scrStatusBar\n");
+			Assert.Contains("Item0\n    ItemIcon\n      Emblem\n      Uniform1\n      Uniform2\n      dfontItemName \"Ticket pack\"", strReward);
+			Assert.Contains("_dfontFP \"" + (iFP + 1000 + 100).ToString("n0") + "\"\n  _dfontDP \"" + (iDP + 30 + 100) + "\"", strReward);
+		}
+	}
 }
