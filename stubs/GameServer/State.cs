@@ -366,12 +366,16 @@ namespace GameServerStub
 		public int iAwayGoals;
 		// Defines.E_GAMESTYPE; 0 the league's (a friendly match is USERFRIENDLY).
 		public int iGamesType;
+		// A daily ranking's match: that ranking's games id.
+		public int iGamesId;
 		// The line-up (Defines.E_LINEUP) each side plays it with.
 		public int iHomeLineUp;
 		public int iAwayLineUp;
 		// A match played before the server started: its goals, and the teams that took its reward.
 		public List<Goal> listGoal = new List<Goal>();
 		public List<int> listRewarded = new List<int>();
+		// A won tour or challenge stage: the fund, DP and item it paid.
+		public int[] aiStagePay;
 	}
 
 	public class Goal
