@@ -134,6 +134,26 @@ public class MatchTests
 		}
 	}
 
+	// The played match's result, replayed twice in one session: each result after the match switches off its own clip panels.
+	[Fact]
+	public void EachResultAfterAMatchSwitchesOffItsClipPanels()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Match m = KickOff(game, 4);
+			int iEnd = m.iTime + 3600;
+			game.Server.Clock = () => iEnd;
+			WaitFor(game, () => m.iResult == (int)Defines.E_RESULT.RESULT, 10);
+			for (int i = 0; i < 2; ++i)
+			{
+				string strResult = game.Run(SCHEDULE + NEXT_MATCH + "tap SRoot/SSchedule/ScheduleResult/Result/Center/btnReplay\nwait 60\nshow SRoot/SMatch/ScheduleResult\n");
+				Assert.Contains("MatchBar", strResult);
+				Assert.DoesNotContain("Clip", strResult);
+			}
+		}
+	}
+
 	// The pre-match line-ups of both teams (MP2), and another team's record against us (PopStatisticsRecord) over its
 	// line-up, from the league table.
 	[Fact]
