@@ -66,6 +66,22 @@ public class TourTests
 		}
 	}
 
+	// The stage popup's squad button closes the popup and opens the squad screen over the map; back returns to the map.
+	[Fact]
+	public void TheStagePopupsSquadButtonOpensTheSquadOverTheMap()
+	{
+		using (GameSession game = new GameSession())
+		{
+			MyTeam(game);
+			game.SignIn();
+			string strSquad = game.Run(TOUR + "tap " + STAGE + "4\nwait 2\ntap SRoot/SGlobalTour/STour/TourPopup/_goTourPopup/btnSquad\nwait 3\nshow SRoot/SGlobalTour/STour/SSquad/_scrSquadField/Player9\n");
+			Assert.Contains("_dfontPlayerName \"Castro\"", strSquad);
+			string strMap = game.Run("key back\nwait 2\nshow SRoot/SGlobalTour/STour\n");
+			Assert.Contains("_dfontTeamName \"Riverside FC\"", strMap);
+			Assert.DoesNotContain("SSquad", strMap);
+		}
+	}
+
 	// Without a ticket the server refuses the match and the game shows its not-enough-tickets message.
 	[Fact]
 	public void WithoutATicketTheMatchIsRefused()
