@@ -80,6 +80,10 @@ public class LeagueTests
 						Assert.Contains("pl10", strLineUp);
 			Assert.Contains("Goal\n      _fontGoal \"x1\"", strLineUp);
 			Assert.Contains("_dfontPlayerName \"Novak\"", strLineUp);
+			// The card closes on its frame's button; the line-up stays.
+			string strClosed = game.Run("tap " + MP2R + "_goCardFrame/btnClose\nwait 1\nshow SRoot/SSchedule/ScheduleResult/MP2R\n");
+			Assert.DoesNotContain("_goCardFrame", strClosed);
+			Assert.Contains("pl10", strClosed);
 		}
 	}
 
