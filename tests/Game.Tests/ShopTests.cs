@@ -24,7 +24,8 @@ public class ShopTests
 		{
 			game.SignIn();
 			string strTabs = game.Run(SHOP + "tap " + S + "ShopMain/btnTab1\nwait 1\nshow " + L + "_listView\ntap " + S + "ShopMain/btnTab3\nwait 1\nshow "
-				+ L + "_listView\ntap " + S + "ShopMain/btnTab4\nwait 1\nshow " + L + "_listView\ntap " + S + "ShopMain/btnTab5\nwait 1\nshow " + L + "_dfontSubTitle\nshow " + L + "_listView\n");
+				+ L + "_listView\ntap " + S + "ShopMain/btnTab4\nwait 1\nshow " + L + "_listView\ntap " + S + "ShopMain/btnTab5\nwait 1\nshow " + L + "_dfontSubTitle\nshow " + L + "_listView\nshow " + S + "ShopMain\n");
+			Assert.Contains("btnTab1\n    font \"Golden balls\"\n  btnTab2\n    font \"Funds\"", strTabs);
 			Assert.Contains("_dfontItemName \"Golden ball pack\"", strTabs);
 			Assert.Contains("_dfontItemName \"Giant player card\"", strTabs);
 			Assert.Contains("_dfontItemName \"Lucky ball\"", strTabs);
