@@ -108,6 +108,8 @@ public class SSquad : GameScene
 		base.OnDestroy();
 		if (this == _this)
 			_this = null;
+		if (null != SMainMenu._this)
+			SMainMenu._this._scrStatusBar.SetVisibleHelp(false);
 	}
 
 	public override void Start()
@@ -119,6 +121,7 @@ public class SSquad : GameScene
 			_scrSelectLineUp._list[i].iTag = TAG_LINEUP + i;
 
 		LoadLineUp(_eLineUp);
+		SMainMenu._this._scrStatusBar.SetVisibleHelp(true);
 		AMisc.Progress(false, true);
 	}
 

@@ -32,6 +32,18 @@ public class SquadTests
 		}
 	}
 
+	// From the bottom bar the squad screen shows the status bar's help button, and leaving it hides the button.
+	[Fact]
+	public void TheSquadScreenShowsTheHelpButtonUntilLeft()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.SignIn();
+			Assert.Contains("_btnHelp", game.Run(SQUAD + "show SRoot/SMainMenu/_scrStatusBar\n"));
+			Assert.DoesNotContain("_btnHelp", game.Run("tap SRoot/SMainMenu/Bottom/btnSchedule\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n"));
+		}
+	}
+
 	// A card that left the team elsewhere is still in the screen's line-up: the server refuses the
 	// save (NotifyError, ResponseLineUpCheck), keeps its line-up, and the screen shows the stored one.
 	[Fact]
