@@ -143,7 +143,7 @@ public class LeagueTests
 			team.tickets.iLastUpdate = game.Server.Clock();
 			int iMatches = game.Server.State.league.listSchedule.Count;
 			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\ntap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 2\nshow SRoot/NotifyError\n");
-			Assert.Contains("[303]", strError);
+			Assert.Contains("\"Not enough tickets [303]\"", strError);
 			Assert.Equal(iMatches, game.Server.State.league.listSchedule.Count);
 			// OK opens the shop's ticket tab; its ticket pack is bought with one squad slot free.
 			string strShop = game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\nshow SRoot/SShop/_scrShopList/_listView\n"

@@ -192,6 +192,7 @@ public class MatchTests
 			game.Server.DropClients();
 			string strPopup = game.Run("wait 2\ntap SRoot/PopupReconnect/bg/btnOK\nwait 3\nshow SRoot/DormantReward\n");
 			Assert.StartsWith("DormantReward", strPopup);
+			Assert.Contains("\"Your last session ended: a match in play was left", strPopup);
 		}
 	}
 

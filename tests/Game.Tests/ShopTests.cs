@@ -66,8 +66,9 @@ public class ShopTests
 		using (GameSession game = new GameSession())
 		{
 			game.SignIn();
-			string strCard = game.Run(SHOP + Buy(3, 1) + "wait 1\nshow " + S + "ShopUseItemPlayerCardGiant/CardGiant\ntap " + S + "ShopUseItemPlayerCardGiant/_goBG\nwait 1\n");
+			string strCard = game.Run(SHOP + Buy(3, 1) + "wait 1\nshow " + S + "ShopUseItemPlayerCardGiant/CardGiant\ntap " + S + "ShopUseItemPlayerCardGiant/_goBG\nwait 1\nshow " + L + "_dfontDescript\n");
 			Assert.Contains("dfontName \"Lindqvist\"", strCard);
+			Assert.Contains("_dfontDescript \"The card joins your squad.\"", strCard);
 			Assert.Equal(22, game.Team.listPlayer.Count);
 			Assert.Equal(5, game.Team.iGP);
 		}
