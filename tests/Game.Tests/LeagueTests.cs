@@ -80,6 +80,10 @@ public class LeagueTests
 						Assert.Contains("pl10", strLineUp);
 			Assert.Contains("Goal\n      _fontGoal \"x1\"", strLineUp);
 			Assert.Contains("_dfontPlayerName \"Novak\"", strLineUp);
+			// The card closes on its frame's button; the line-up stays.
+			string strClosed = game.Run("tap " + MP2R + "_goCardFrame/btnClose\nwait 1\nshow SRoot/SSchedule/ScheduleResult/MP2R\n");
+			Assert.DoesNotContain("_goCardFrame", strClosed);
+			Assert.Contains("pl10", strClosed);
 		}
 	}
 
@@ -139,7 +143,7 @@ public class LeagueTests
 			team.tickets.iLastUpdate = game.Server.Clock();
 			int iMatches = game.Server.State.league.listSchedule.Count;
 			string strError = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List2\nwait 2\ntap SRoot/SGlobalLeague/SRank/_btnInfoSub2Action\nwait 2\nshow SRoot/NotifyError\n");
-			Assert.Contains("[303]", strError);
+			Assert.Contains("\"Not enough tickets [303]\"", strError);
 			Assert.Equal(iMatches, game.Server.State.league.listSchedule.Count);
 			// OK opens the shop's ticket tab; its ticket pack is bought with one squad slot free.
 			string strShop = game.Run("tap SRoot/NotifyError/bg/btnOK\nwait 3\nshow SRoot/SShop/_scrShopList/_listView\n"
