@@ -568,7 +568,6 @@ namespace GameServerStub
 			MatchPlay mp = FindMatchPlay(iGameId, iScheduleId);
 			Team team = TeamOf(c);
 			if (team == null) return;
-			SettleTourMatches(team);
 			int t = mp == null ? -1 : mp.aTeam[0] == team ? 0 : mp.aTeam[1] == team ? 1 : -1;
 			int iFund = 0, iDP = 0;
 			byte byRet = 1;
