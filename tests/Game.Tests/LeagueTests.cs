@@ -32,6 +32,7 @@ public class LeagueTests
 			game.SignIn();
 			string strTable = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/_listView\n");
 			Assert.Contains("_dfontTeamName \"Harbor Athletic\"\n      _dfontGame \"3\"\n      _dfontWin \"3\"", strTable);
+			Assert.True(strTable.IndexOf("Copper Valley") < strTable.IndexOf("Eastbrook United"));
 			string strTeam = game.Run("tap SRoot/SGlobalLeague/SRegular/_listView/Scroll/RegularList0\nwait 2\nshow SRoot/SGlobalLeague/SRegular/MP2L\n");
 			Assert.Contains("dfontName \"Harbor Athletic\"", strTeam);
 			Assert.Contains("pf10", strTeam);
@@ -248,7 +249,8 @@ public class LeagueTests
 			Assert.Contains("fontR1 \"Round 3\"", strBracket);
 
 			string strFA = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\n"
-				+ "tap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
+				+ "show SRoot/SGlobalLeague/SelectLeague/dfontSelectTitle\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
+			Assert.Contains("dfontSelectTitle \"FA Cup\"", strFA);
 			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);
 			Assert.Contains(team.iTeamId, fa.listTeam);
 			Assert.Equal(iFP - fa.iFee, team.iFP);
