@@ -558,8 +558,8 @@ namespace GameServerStub
 		}
 
 		//-------------------------------------------------------------------
-		// The reward of a played match (ScheduleResult.ResponseMatchReward): fund and DP by the result, a won tour or challenge
-		// stage's pay, a ticket for a right prediction; once a team, and only when the match is over on the server.
+		// The reward of a played match (ScheduleResult.ResponseMatchReward): fund and DP by the result and a buff in use, a won tour or
+		// challenge stage's pay, a ticket for a right prediction; once a team, and only when the match is over on the server.
 		//-------------------------------------------------------------------
 		private void RequestMatchReward(Connection c, byte byService, CIn kIn)
 		{
@@ -569,7 +569,7 @@ namespace GameServerStub
 			Team team = TeamOf(c);
 			if (team == null) return;
 			int t = mp == null ? -1 : mp.aTeam[0] == team ? 0 : mp.aTeam[1] == team ? 1 : -1;
-			int iFund = 0, iDP = 0;
+			int iFund = 0, iDP = 0, iFundBuff = 0, iDPBuff = 0;
 			byte byRet = 1;
 			byte[] abToto = new byte[0], abItems = new byte[0];
 			if (t >= 0 && mp.bEnded && !mp.listRewarded.Contains(team.iTeamId))
@@ -578,8 +578,12 @@ namespace GameServerStub
 				int[] aiReward = MatchRewardOf(mp, t);
 				iFund = aiReward[0];
 				iDP = aiReward[1];
-				team.iFP += iFund;
-				team.iDP += iDP;
+				// A buff in use (type 32: iParam1 1 fund, 2 DP) adds its iParam2 percent.
+				foreach (InvenItem buff in team.listInven.FindAll(i => i.iItemType == 32 && Clock() < i.iUseEnd))
+					if (buff.iParam1 == 1) iFundBuff += iFund * buff.iParam2 / 100;
+					else iDPBuff += iDP * buff.iParam2 / 100;
+				team.iFP += iFund + iFundBuff;
+				team.iDP += iDP + iDPBuff;
 				int[] aiStage = mp.match == null ? null : mp.match.aiStagePay;
 				if (aiStage != null)
 				{
@@ -598,7 +602,7 @@ namespace GameServerStub
 				}
 			}
 			COut o = new COut().Push(iGameId).Push(iScheduleId).Push(iGamesType).Push(byRet).Push(iFund).Push(iDP).Push(team.iFP).Push(team.iDP);
-			o.Push((uint)abItems.Length, abItems).Push((uint)abToto.Length, abToto).Push(0).Push(0);
+			o.Push((uint)abItems.Length, abItems).Push((uint)abToto.Length, abToto).Push(iFundBuff).Push(iDPBuff);
 			Send(c, byService, CCache2Cli.__ENUM_FUNCTION_TYPE_ResponseMatchReward__, o);
 		}
 

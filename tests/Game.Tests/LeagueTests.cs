@@ -1,5 +1,6 @@
 using System.Linq;
 using GameServerStub;
+using UnityEngine;
 using Xunit;
 
 // The league: its hub and table, the schedule and results, the rankings, the cups and the season records.
@@ -56,17 +57,24 @@ public class LeagueTests
 			game.SignIn();
 			Team team = game.Team;
 			int iFP = team.iFP;
+			// The attack buff (+10% funds) used first from the club page.
+			const string C = "SRoot/SClubInfo/";
+			game.Run("tap SRoot/SMainMenu/Bottom/btnClubInfo\nwait 3\ntap " + C + "_scrClubInfoInfo2/btnBuffFP\nwait 2\ntap " + C + "ChangeBuffs/_goList/Buff0/btnUse\nwait 1\ntap " + C + "ChangeBuffs/Popup/bg/btnOK\nwait 1\nkey back\nwait 2\n");
 			string strResult = game.Run(SCHEDULE + "tap SRoot/SSchedule/Group/Day/btnPrev\nwait 2\nshow " + CELL + "\ntap " + CELL + "/_btnResult\nwait 4\nshow SRoot/SSchedule/ScheduleResult/Result\n");
 			Assert.Contains("_btnResultFont \"Result\"", strResult);
 			Assert.Contains("fontTime \"12:40'\"\n              fontName \"Castro\"\n            Assist\n              fontName \"Novak\"", strResult);
 			Assert.Contains("fontName \"Lakeside Wanderers\"\n      fontScore \"2\"", strResult);
 			Assert.Contains("MomL(Clone)\n    _sprPhoto\n    _sprPos [squad_player_position_st]\n    _sprPoten\n    _sprFlag\n    _fontName \"Castro\"", strResult);
-			Assert.Equal(iFP + 1000, team.iFP);
+			// The reward popup counts the buff's 100 up (digit textures, units first) and the status bar ends at the reward plus the bonus.
+			ScheduleResultBonus bonus = GameObject.Find("SRoot/SSchedule/ScheduleResult/ScheduleResultBonus").GetComponent<ScheduleResultBonus>();
+			Assert.Equal(new[] { "card_level00", "card_level00", "card_level01" }, bonus._listFPBuffNumber.Take(3).Select(spr => spr.renderer.material.mainTexture.name));
+			Assert.Contains("_dfontFP \"49,600\"", game.Run("show SRoot/SMainMenu/_scrStatusBar\n"));
+			Assert.Equal(iFP + 1100, team.iFP);
 			Assert.Equal(team.iFP, SharedData.stTeamInfo.iFPoint);
 
 			// Seen again, the result asks for no reward, and the server pays none.
 			game.Run("key back\nwait 2\nkey back\nwait 2\ntap " + CELL + "/_btnResult\nwait 4\n");
-			Assert.Equal(iFP + 1000, team.iFP);
+			Assert.Equal(iFP + 1100, team.iFP);
 			Assert.Equal(new[] { team.iTeamId }, game.Server.State.league.listSchedule.Find(m => m.iScheduleId == 3).listRewarded);
 
 			// The round before, against a club the seed gives no squad.
