@@ -436,8 +436,6 @@ namespace GameServerStub
 			CupMatch lost = cup.listMatch.Find(m => m.iResult == (int)Defines.E_RESULT.RESULT
 				&& ((m.iHome == team.iTeamId && m.iHomeGoals < m.iAwayGoals) || (m.iAway == team.iTeamId && m.iAwayGoals < m.iHomeGoals)));
 			List<CupMatch> list = cup.listMatch.FindAll(m => m.iRound == iRound);
-			// A round not yet drawn: its match slots (round 1 the final), teams not yet known.
-			if (list.Count == 0) for (int i = 0; i < 1 << (iRound - 1); ++i) list.Add(new CupMatch { iRound = iRound });
 			COut b = new COut().Push((short)(lost != null ? -lost.iRound : cup.iRounds)).Push(list.Count);
 			foreach (CupMatch m in list)
 			{

@@ -246,6 +246,10 @@ public class LeagueTests
 			string strBracket = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List1\nwait 4\ntap SRoot/SGlobalLeague/SCup/L/ListToday/Scroll/Cell1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SCup/SRound/R\n");
 			Assert.Contains("TeamL\n            font \"Riverside FC\"\n            emb\n            fontScore\n            fontExScore\n            MyBorderL\n          TeamR\n            font \"Granite City\"", strBracket);
 			Assert.Contains("fontR1 \"Round 3\"", strBracket);
+			// Only the rounds drawn so far (3, the first) are tabs to tap: the final and a 4th round ask for nothing.
+			string strTabs = game.Run("tap SRoot/SGlobalLeague/SCup/SRound/L/final/btn\nwait 4\ntap SRoot/SGlobalLeague/SCup/SRound/L/16r/btn\nwait 4\nshow SRoot/SGlobalLeague/SCup/SRound\n");
+			Assert.Contains("fontR1 \"Round 3\"", strTabs);
+			Assert.DoesNotContain("CupFinal", strTabs);
 
 			string strFA = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\n"
 				+ "tap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
@@ -265,13 +269,16 @@ public class LeagueTests
 			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);
 			fa.iState = 2;
 			fa.listTeam.Add(game.Team.iTeamId);
-			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 4, iScheduleId = 9, iTime = 3600, iHome = game.Team.iTeamId, iAway = 1004 });
+			fa.iRound = 3;
+			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 4, iScheduleId = 9, iTime = -3600, iHome = game.Team.iTeamId, iAway = 1004, iResult = 1, iHomeGoals = 2 });
+			fa.listMatch.Add(new GameServerStub.CupMatch { iRound = 3, iScheduleId = 10, iTime = 3600, iHome = game.Team.iTeamId, iAway = 1003 });
 			string strRound = game.Run(HUB + "tap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound/R\n");
-			Assert.Contains("font \"Old Mill Town\"", strRound);
-			// The final, not yet drawn: its slot, no teams yet (the game shows its final panel).
-			string strFinal = game.Run("tap SRoot/SGlobalLeague/SFACup/SRound/L/Round/btnRound1\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound\n");
-			Assert.Contains("fontR1 \"Round 1\"", strFinal);
-			Assert.Contains("CupFinal", strFinal);
+			Assert.Contains("font \"Northgate Rovers\"", strRound);
+			// The first round's tab shows its played match; the final, not yet drawn, is no tab to tap.
+			string strFirst = game.Run("tap SRoot/SGlobalLeague/SFACup/SRound/L/16r/btn\nwait 4\ntap SRoot/SGlobalLeague/SFACup/SRound/L/final/btn\nwait 4\nshow SRoot/SGlobalLeague/SFACup/SRound\n");
+			Assert.Contains("fontR1 \"Round 4\"", strFirst);
+			Assert.Contains("font \"Old Mill Town\"", strFirst);
+			Assert.DoesNotContain("CupFinal", strFirst);
 		}
 	}
 
