@@ -174,6 +174,8 @@ public class SChallengeNation : GameScene
                     {
                         _stSelectTeam = stTeam;
                         TourPopup.InstantiatePrefab(gameObject, stTeam);
+                        // The popup's squad button (1101) is the world tour's; the challenge has none.
+                        AMisc.SetVisibleGo(GameObject.Find("TourPopup/_goTourPopup/btnSquad"), false);
                     }
                     break;
                 }

@@ -58,6 +58,7 @@ public class TourTests
 
 			string strPopup = game.Run(VIETNAM.Substring(ASIA.Length) + "tap " + NATION + "Map/btn/Stage1\nwait 2\nshow " + NATION + "TourPopup\n");
 			Assert.Contains("_dfontHomeTeamName \"Mekong Stars\"", strPopup);
+			Assert.DoesNotContain("btnSquad", strPopup);
 
 			string strSchedule = game.Run("tap " + NATION + "TourPopup/_btnStart\nwait 6\nshow SRoot/SSchedule/_listView/Scroll/SL0\n");
 			Assert.Contains("_dfontLeague \"World Challenge\"\n  _dfontTeamName \"Mekong Stars\"", strSchedule);
