@@ -300,7 +300,7 @@ public class AMiscGame
     private static int GetCountDF(Defines.STPositionCount stPostionCount)
     {
         // DF adds the listed slots. GetCountGK reads only slot 15.
-        return stPostionCount.iPos[10] + stPostionCount.iPos[10]
+        return stPostionCount.iPos[10] + stPostionCount.iPos[11]
              + stPostionCount.iPos[13] + stPostionCount.iPos[12]
              + stPostionCount.iPos[14];
     }
@@ -3800,7 +3800,7 @@ public class AMiscGame
 
         // The tutorial bundle is freed only when all 5 rewards are set. Unload(true) also destroys
         // objects loaded from it, so nothing may still use those images.
-        if (5 <= iCountReward)
+        if (5 <= iCountReward && null != SharedData.wwwTutorialImage)
         {
             SharedData.wwwTutorialImage.assetBundle.Unload(true);
             SharedData.wwwTutorialImage.Dispose();
