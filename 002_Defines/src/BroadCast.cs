@@ -60,8 +60,8 @@ public class BroadCast : MonoBehaviour
 		string broadCastStr = string.Empty;
 		int iWordSelect = (iTeamNum+playerNum+oppPlayerNum+foulKind)%6;
 		string strPlayer1 = MPGame._this.FindPlayer(iTeamNum, playerNum).stPlayer.GetPlayerName();
-		// Looks up the opposing player with playerNum, not oppPlayerNum.
-		string strPlayer2 = MPGame._this.FindPlayer(MPGame.OppTeam(iTeamNum), playerNum).stPlayer.GetPlayerName();
+		// Looks up the opposing player with oppPlayerNum.
+		string strPlayer2 = MPGame._this.FindPlayer(MPGame.OppTeam(iTeamNum), oppPlayerNum).stPlayer.GetPlayerName();
 		switch((Defines.eFOULKIND_TYPE)foulKind)
 		{
 		case Defines.eFOULKIND_TYPE.COLLISION:
