@@ -37,7 +37,7 @@ public class CIn
 		_stream = new MemoryStream(iBuffSize);
 		_writer = new BinaryWriter(_stream);
 		_stream.Write(abyData, 0, iBuffSize);
-		_stream.Position += iBuffSize;
+		_stream.Position = iBuffSize;
 	}
 
 	public int Seek
