@@ -515,7 +515,7 @@ using System;
 			iTween.ScaleTo(_goEvaluationPopupPopup, iTween.Hash(
 				"x", 0.0f, "y", 0.0f, 
 				"easeType", iTween.EaseType.easeInQuart, "time", 0.2f,
-				"oncomplete", "PopupTweenOut"
+				"oncompletetarget", this.gameObject, "oncomplete", "PopupTweenOut"
 				));
 			
 			if( true == bAction )
