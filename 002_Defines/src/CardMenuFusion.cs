@@ -786,7 +786,7 @@ public class CardMenuFusion : CardMenu
         AMisc.SetImage(_sprCardMenuFusionLevel, AMiscGame._texTrans, false);
         AMisc.SetClip(_sprCardMenuFusionLevelStar, new Vector2(274.0f, 30.0f), new Vector2(0.0f, 100.0f), false);
         AMisc.SetClip(_sprCardMenuFusionPotenStar, new Vector2(274.0f, 30.0f), new Vector2(0.0f, 100.0f), false);
-        AMisc.SetImage(_sprCardMenuFusionExp, AMiscGame._texTrans, false);
+        AMisc.SetClip(_sprCardMenuFusionExp, new Vector2(105.0f, 5.0f), new Vector2(0.0f, 100.0f), false);
         AMisc.SetTextDynamic(_dfontCardMenuFusionExp, string.Empty);
 
         _sprCardMenuFusionSelect.color = _ColorC;
