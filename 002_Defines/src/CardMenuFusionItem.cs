@@ -185,8 +185,8 @@ public class CardMenuFusionItem : PopupScene
 				_listItemGroupList[i]._iIndex = i;
 
 				// This line reads _listInven[0] on both groups. A group whose rows were all
-				// dropped has an empty list, and this would throw.
-				if (( false == bChange ) && ( _stItemGroupListSelect._listInven[0].iItemID == _listItemGroupList[i]._listInven[0].iItemID ) )
+				// dropped has an empty list, so it is not compared.
+				if (( false == bChange ) && ( 0 < _stItemGroupListSelect._listInven.Count ) && ( 0 < _listItemGroupList[i]._listInven.Count ) && ( _stItemGroupListSelect._listInven[0].iItemID == _listItemGroupList[i]._listInven[0].iItemID ) )
 				{
 					bChange = true;
 					_listItemGroupList[i]._bSelect = true;
@@ -197,6 +197,9 @@ public class CardMenuFusionItem : PopupScene
 					_listItemGroupList[i]._bSelect = false;
 				}
 			}
+
+			if (false == bChange)
+				ItemGroupListSelect(null);
 		}
 
 		_adapter.SetData(_listItemGroupList);
