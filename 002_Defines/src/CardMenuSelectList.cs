@@ -92,6 +92,7 @@ public class CardMenuSelectList : MonoBehaviour
 				_dfontReserveTitle.gameObject.SetActive(false);
 				// The caution text is not turned off here, so it keeps whatever state the recycled
 				// cell had before. The trade version at line 733 turns it on.
+				_dfontLineupTitle.gameObject.SetActive(true);
 				AMiscGame.SetGameText(_dfontLineupTitle, 394);
 				break;
 			}
@@ -194,6 +195,7 @@ public class CardMenuSelectList : MonoBehaviour
 				_dfontLineupCaution.gameObject.SetActive(true);
 
 				_dfontReserveTitle.gameObject.SetActive(false);
+				_dfontLineupTitle.gameObject.SetActive(true);
 				AMiscGame.SetGameText(_dfontLineupTitle, 394);
 
 				break;
