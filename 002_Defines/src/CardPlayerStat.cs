@@ -116,7 +116,7 @@ public class CardPlayerStat : MonoBehaviour {
 		case E_LINEUP.THIRD :
 			if(stPlayer.GetTeamFormationIdx(eLineup)!=100) {
 				for(int i=0; i<24; ++i) {
-					dicStatPlus[(E_PLAYER_AB_TYPE)i]+=stPlayer.aiAbValuesSecondTeamColor[i];
+					dicStatPlus[(E_PLAYER_AB_TYPE)i]+=stPlayer.GetAbValueTeamColor(eLineup)[i];
 				}
 			}
 			break;
