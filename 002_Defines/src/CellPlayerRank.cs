@@ -50,6 +50,7 @@ public class CellPlayerRank : MonoBehaviour
         // The card sits 80 units right of the row and slightly toward the camera on z.
         _goPlayerCard.transform.localPosition = new Vector3(80.0f, 0.0f, -0.1f);
         transform.localScale = Vector3.one;
+        _goPlayerCard.transform.localScale = Vector3.one;
     }
 
 }
