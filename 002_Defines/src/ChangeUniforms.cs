@@ -189,10 +189,10 @@ public class ChangeUniforms : GameScene
                             COut SvrMsg = new COut(4);
                             SvrMsg.AddInt(stUniform._iInvenSlotID);
                             // The server is sent the slot of the kit now worn as the request key
-                            // and the chosen kit's slot in the body. This needs _stUniformInuse to
-                            // be set; InitUniform only sets it when a worn kit is found in the
-                            // inventory.
-                            Request((int)E_REQUEST_TYPE.USEITEM, (short)_stUniformInuse._iInvenSlotID, SvrMsg.Length, SvrMsg.ToArray());
+                            // and the chosen kit's slot in the body. InitUniform only sets
+                            // _stUniformInuse when a worn kit is found in the inventory; otherwise
+                            // the chosen kit's own slot is the key.
+                            Request((int)E_REQUEST_TYPE.USEITEM, (short)(_stUniformInuse != null ? _stUniformInuse._iInvenSlotID : stUniform._iInvenSlotID), SvrMsg.Length, SvrMsg.ToArray());
                             break;
 
                         case E_UNIFORM_TYPE.E_BUY:
