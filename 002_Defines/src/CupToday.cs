@@ -211,7 +211,7 @@ public class CupToday
 			float fPercentage = 0.0f;
 			if (stCup.iJOINEDTEAMCOUNT != 0)
 			{
-				fPercentage = Mathf.Min(1.0f, 270.0f * ((float) stCup.iJOINEDTEAMCOUNT / iMaxLimit));
+				fPercentage = Mathf.Min(270.0f, 270.0f * ((float) stCup.iJOINEDTEAMCOUNT / iMaxLimit));
 			}
 			AMisc.SetGauge(goCell.name + "/Body/Gauge", Mathf.Max(fPercentage, 2.0f), colorGaugeOK);
 		}
