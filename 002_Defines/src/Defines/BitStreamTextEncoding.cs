@@ -230,9 +230,10 @@ public class BitStreamTextEncoding
 			textBuf[i*2+1]	= (byte)((char[])check.ToCharArray())[1];
 		}
 
-		// This overwrites the last hex digit of the last byte with zero, and textBuf must hold at
-		// least dataLen * 2 bytes. With dataLen 0 the index is -1 and this throws.
-		textBuf[i * 2 - 1] = (byte)'\0';
+		// A terminating zero follows the last hex digit when textBuf has room for it, and textBuf
+		// must hold at least dataLen * 2 bytes.
+		if (i * 2 < textBuf.Length)
+			textBuf[i * 2] = (byte)'\0';
 	}
 	
 	public static void HexDecoding(ref byte[] data, byte[] textBuf, int textLen)
