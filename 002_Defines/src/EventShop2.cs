@@ -34,7 +34,7 @@ public class EventShop2 : EventShop
 			T3Time tCurrTime = new T3Time(SharedData.iServerTimeSec);
 			// Elapsed time since the last showing; the popup is skipped until _DelayHour (3) hours
 			// have passed for this iType key.
-			TimeSpan tsElasped = tCurrTime.GetDate(false) - tPrefTime.GetDate(true);
+			TimeSpan tsElasped = tCurrTime.GetDate(false) - tPrefTime.GetDate(false);
 			if(tsElasped.TotalHours < _DelayHour) {
 				return;
 			}
