@@ -19,8 +19,8 @@ public class EvtMessage : MonoBehaviour
 
 		float fAni1 = 0.0f;
 		float fAni2 = 0.0f;
-		// These defaults hold for OFFSIDE and any unlisted type: padding 50 and no delay on either
-		// tween.
+		// These defaults hold for any unlisted type: padding 50 and no delay on either
+		// tween. OFFSIDE keeps the padding of 50.
 		int iWidth = 50;
 		bool bIcon = false;
 		string szMsg0 = string.Empty;
@@ -55,6 +55,7 @@ public class EvtMessage : MonoBehaviour
 			AMisc.PlayAni( stMPlayer.goPlayer.gameObject );
 			break;
 		case MPGame.E_FOUL_TYPE.OFFSIDE :
+			fAni2 = 1.6f;
 			bIcon = true;
 			szMsg0 = "OFFSIDE";
 			AMisc.SetImage( gameObject.name + "/icon", "Images/Match/msg_whistle" );
