@@ -249,14 +249,19 @@ public class FACupToday : MonoBehaviour
                 // Reused cells are lifted to y = 700 so the loop below can drop them back in one
                 // by one.
                 _listCell[ i ].transform.localPosition  = new Vector3( _listCell[ i ].transform.localPosition.x, 700, _listCell[ i ].transform.localPosition.z );
+                _listCell[ i ].gameObject.SetActive( true );
             }
 
             _listCell[ i ].Setting( SFACup._this._listCup[ iDayOfSeason - 1 ][ i ] );
         }
 
+        for( int i=SFACup._this._listCup[ iDayOfSeason - 1 ].Count; i<_listCell.Count; ++i ) {
+            _listCell[ i ].gameObject.SetActive( false );
+        }
+
         for( int i=0; i<SFACup._this._listCup[ iDayOfSeason - 1 ].Count; ++i ) {
             // Each cell drops to y = -50 after 0.05 s more than the previous one, so five cells
-            // finish in 0.25 s. Cells left over from a day with more cups are not moved or hidden.
+            // finish in 0.25 s. Cells left over from a day with more cups were hidden above.
             yield return new WaitForSeconds( 0.05f );
             _listCell[ i ].transform.localPosition  = new Vector3( _listCell[ i ].transform.localPosition.x, -50.0f, _listCell[ i ].transform.localPosition.z );
         }
