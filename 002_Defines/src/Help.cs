@@ -100,7 +100,7 @@ public class Help : PopupScene
         }
 
         // Called even when the load has failed; ShowWindowHelp skips the texture and text setup if
-        // the WWW is null.
+        // the WWW or its bundle is null.
         _this.ShowWindowHelp();
 
         yield return null;
@@ -148,7 +148,7 @@ public class Help : PopupScene
 
     void ShowWindowHelp()
     {
-        if (null != SharedData.wwwAssetHelp)
+        if (null != SharedData.wwwAssetHelp && null != SharedData.wwwAssetHelp.assetBundle)
         {
             // Index values with no case here, such as DAILY_RANK, leave loadname set to the
             // previous value.
@@ -297,7 +297,7 @@ public class Help : PopupScene
 
             // Boxes 0 to 7 use 300039 to 300046, and from box 8 onward the keys jump to 300051 and
             // count up.
-            if (i >= 8)
+            if (i == 8)
             {
                 _index = 300051;
             }
