@@ -542,6 +542,7 @@ public class HomeAchievements : PopupScene
 
             scrButton._obj = stAchievementData;
             scrButton.SetImage("home_box_nor", "home_box_pre", string.Empty, string.Empty);
+            scrButton.SetCollide(true);
 
             if (false == stAchievementData.bProgress)
             {
