@@ -217,11 +217,11 @@ public class HomeMessages : PopupScene
                         // told about it afterwards by a toast.
                         if (stMessage.iItemID != 0)
                         {
-                            // Find returns null when the item ID is not in SharedData.listItems,
-                            // so the category check below assumes every mailed item ID is listed
-                            // there.
+                            // Find returns null when the item ID is not in SharedData.listItems;
+                            // such a message is left in the mailbox like any item outside
+                            // category 9.
                             Defines.STItems item = SharedData.listItems.Find(element => element._iItemID == stMessage.iItemID);
-                            if (item._iItemCategory != 9)
+                            if (item == null || item._iItemCategory != 9)
                             {
                                 bKeepSomething = true;
 
