@@ -26,6 +26,7 @@ public class Intro20CheckServer : PopupScene {
     //서버점검정보 텍스트 파싱 실패
     public static void OnResponseCheckServerFail(SPGResult message) {
         string buf = message.Result + " " + message.ExtraValue;
+        BaseScene.Toast("CheckServer " + buf, 3.0f);
     }
 
     //답변성공
