@@ -212,6 +212,7 @@ public class ListButtonManager : MonoBehaviour {
                     }
                     else
                     {
+                        anyMove = false;
                     }
                 }
                 else
