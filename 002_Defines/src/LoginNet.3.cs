@@ -293,9 +293,9 @@ public partial class LoginNet : BaseNet
 						{ return element.sInvenSlotID == stInvenNew.sInvenSlotID; });
 					if (stInven != null)
 					{
-						// stItem is not null-checked on this path, so a slot that already exists
-						// for an item missing from listItems throws here.
-						stInven.sItemCount += (short)stItem._iItemCount;
+						// A slot that already exists for an item missing from listItems gets no
+						// item count added.
+						if (stItem != null) stInven.sItemCount += (short)stItem._iItemCount;
 
 						if (stItemBonus != null)
 						{
@@ -724,12 +724,15 @@ public partial class LoginNet : BaseNet
 			stSchedule.lTime = nTime;
 			stSchedule.time = new T3Time(stSchedule.lTime);
 			stSchedule.eHomeAway = Defines.E_HOMEAWAY.HOME;
-			// The opponent details come from the friend currently selected on HomeFriends. This
-			// dereference is not guarded by the null check used further down.
-			stSchedule.iEmblem = HomeFriends._this._stFriendSelect._sFriendEmblemID;
-			stSchedule.strTeamName = HomeFriends._this._stFriendSelect._strFriendTeamName;
-			stSchedule.uiTeamID = (uint)HomeFriends._this._stFriendSelect._iFriendTeamID;
-			stSchedule.iUserNumber = HomeFriends._this._stFriendSelect._iFriendUserNumber;
+			// The opponent details come from the friend currently selected on HomeFriends, when
+			// that screen is open; the friend's team ID comes with the reply.
+			stSchedule.uiTeamID = (uint)nTeamId2;
+			if (null != HomeFriends._this)
+			{
+				stSchedule.iEmblem = HomeFriends._this._stFriendSelect._sFriendEmblemID;
+				stSchedule.strTeamName = HomeFriends._this._stFriendSelect._strFriendTeamName;
+				stSchedule.iUserNumber = HomeFriends._this._stFriendSelect._iFriendUserNumber;
+			}
 			stSchedule.eReward = Defines.E_REWARD_ICON.HIDE;
 
 			// eHomeAway was just set to HOME, so only the first branch runs: our friend lineup
