@@ -191,7 +191,7 @@ public partial class LoginNet : BaseNet
             // Shop-currency items are added straight to the local team totals, matching on both
             // shop index and item type; other items are left to the scene handler below.
             Defines.STItems item = SharedData.listItems.Find(element => element._iItemID == iItemIndex);
-            if (item != null) {
+            if (iError == 0 && item != null) {
                 if (item._iShopIndex == 1 && item._iItemType == (int)Defines.E_ITEMTYPE.SHOP_ONLY_GP)
                     SharedData.stTeamInfo.iGPoint += item._iItemParam1;
                 if (item._iShopIndex == 2 && item._iItemType == (int)Defines.E_ITEMTYPE.SHOP_ONLY_FP)
@@ -254,7 +254,7 @@ public partial class LoginNet : BaseNet
             // The local currency totals are updated here too, so the scene handler must not add
             // the same amounts again.
             Defines.STItems item = SharedData.listItems.Find(element => element._iItemID == iItemIndex);
-            if (item != null) {
+            if (iError == 0 && item != null) {
                 if (item._iShopIndex == 1 && item._iItemType == (int)Defines.E_ITEMTYPE.SHOP_ONLY_GP)
                     SharedData.stTeamInfo.iGPoint += item._iItemParam1;
                 if (item._iShopIndex == 2 && item._iItemType == (int)Defines.E_ITEMTYPE.SHOP_ONLY_FP)
