@@ -810,7 +810,10 @@ public partial class LoginNet : BaseNet
 			int iRisingPoint = this._cIn.ReadInt();
 			list.Add(new Defines.STDilayRankingResult(iGamesId, iGamesLevel, iGamesNode, sUserLevel, sMyPoint, sMyWin, sMyLose, iBonus, iRisingPoint));
 		}
-		SDailyRank._this.ShowRankingResult(list);
+		if (null != SDailyRank._this)
+		{
+			SDailyRank._this.ShowRankingResult(list);
+		}
 		return true;
 	}
 
