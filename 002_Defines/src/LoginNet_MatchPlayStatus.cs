@@ -80,6 +80,10 @@ public partial class LoginNet : BaseNet
 		
 		float currTime = Time.realtimeSinceStartup;
 		
+		if(!SMatch._this)
+		{
+			return true;
+		}
 		SMatch._this._fMatchStartTime = currTime + correctionTime;
 		Debug2.Log (string.Format("[MatchPlayStatus][CurrTime:{0}][Set StartTime:{1}][WaitTime:{2}][ServerCurrFrameCount:{3}]", currTime , SMatch._this._fMatchStartTime, correctionTime, iServerCurrFrameCount));
 		
