@@ -764,17 +764,18 @@ public class MP1 : PopupScene
 
         Dictionary<E_PLAYER_AB_TYPE_CATEGORY, int> dicEffectL = AMiscGame.GetTeamColorEffect(iColorL);
         Dictionary<E_PLAYER_AB_TYPE_CATEGORY, int> dicEffectR = AMiscGame.GetTeamColorEffect(iColorR);
-        // Colour bonuses go into both the bonus bars and the graph, at the slot GetPosAB returns
-        // for that category.
+        // Colour bonuses go into the bonus bars at the slot GetPosAB returns for that category, and
+        // into the graph at that category's graph slot (OFF, TEC, GK, DEF, MEN, PHY).
+        int[] aiGraphPos = { 0, 1, 5, 4, 3, 2 };
         for (int i = 0; i < 6; ++i) {
             E_PLAYER_AB_TYPE_CATEGORY eCategory = (E_PLAYER_AB_TYPE_CATEGORY)i;
             if (dicEffectL.ContainsKey(eCategory)) {
                 _aiBarDataLPlus[GetPosAB(eCategory)] += dicEffectL[eCategory];
-                _aiGraphDataL[GetPosAB(eCategory)] += dicEffectL[eCategory];
+                _aiGraphDataL[aiGraphPos[GetPosAB(eCategory)]] += dicEffectL[eCategory];
             }
             if (dicEffectR.ContainsKey(eCategory)) {
                 _aiBarDataRPlus[GetPosAB(eCategory)] += dicEffectR[eCategory];
-                _aiGraphDataR[GetPosAB(eCategory)] += dicEffectR[eCategory];
+                _aiGraphDataR[aiGraphPos[GetPosAB(eCategory)]] += dicEffectR[eCategory];
             }
         }
 
@@ -956,13 +957,12 @@ public class MP1 : PopupScene
 
         _aiGraphDataL[0] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.OFF] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.OFF];
         _aiGraphDataL[1] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.TEC] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.TEC];
-        // Graph slots take base and bonus from different categories: slot 2 adds the GK base to
-        // the PHY bonus, and slots 3 to 5 are paired the same way, so they differ from the bar
-        // order.
-        _aiGraphDataL[2] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.GK] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.PHY];
-        _aiGraphDataL[3] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.DEF] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.MEN];
-        _aiGraphDataL[4] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.MEN] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.DEF];
-        _aiGraphDataL[5] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.PHY] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.GK];
+        // Graph slots follow the graph label order (GK, DEF, MEN, PHY for slots 2 to 5), so they
+        // differ from the bar order.
+        _aiGraphDataL[2] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.GK] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.GK];
+        _aiGraphDataL[3] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.DEF] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.DEF];
+        _aiGraphDataL[4] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.MEN] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.MEN];
+        _aiGraphDataL[5] = (int)dicGraphL[E_PLAYER_AB_TYPE_CATEGORY.PHY] + (int)dicPlusL[E_PLAYER_AB_TYPE_CATEGORY.PHY];
 
         // Without a right-hand list, the right arrays keep their previous or zero values.
         if (null != listRight) {
@@ -985,10 +985,10 @@ public class MP1 : PopupScene
 
             _aiGraphDataR[0] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.OFF] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.OFF];
             _aiGraphDataR[1] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.TEC] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.TEC];
-            _aiGraphDataR[2] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.GK]  + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.PHY];
-            _aiGraphDataR[3] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.DEF] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.MEN];
-            _aiGraphDataR[4] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.MEN] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.DEF];
-            _aiGraphDataR[5] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.PHY] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.GK];
+            _aiGraphDataR[2] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.GK]  + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.GK];
+            _aiGraphDataR[3] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.DEF] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.DEF];
+            _aiGraphDataR[4] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.MEN] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.MEN];
+            _aiGraphDataR[5] = (int)dicGraphR[E_PLAYER_AB_TYPE_CATEGORY.PHY] + (int)dicPlusR[E_PLAYER_AB_TYPE_CATEGORY.PHY];
         }
     }
 
