@@ -1859,7 +1859,7 @@ public class MPGame : PopupScene
 
 		List<PlayerManager> listPlayer;
 		bool bHome;
-		Defines.E_LINEUP eLine = SMatch._stMatchInfo.eHomeAway == Defines.E_HOMEAWAY.HOME ? SMatch._stMatchInfo.eLineUp1 : SMatch._stMatchInfo.eLineUp2;
+		Defines.E_LINEUP eLine = iTeam == TReferee.HOME ? _eLineUpLeft : _eLineUpRight;
 
 		int nChangeIdx = -1;
 		if (iTeam == TReferee.HOME)
@@ -2196,9 +2196,9 @@ public class MPGame : PopupScene
 				break;
 
 			case Defines.eGSIM_NOTI.CARD:
-				// Card values start at 0 for yellow, so +1 maps them onto E_FOUL_TYPE, where
+				// Card values start at 0 for yellow, so they map directly onto E_FOUL_TYPE, where
 				// YELLOW is 0 after NONE at -1. A value of 0 gives YELLOW and 1 gives RED.
-				etFoulType = (E_FOUL_TYPE)(iVal1 + 1);
+				etFoulType = (E_FOUL_TYPE)iVal1;
 				break;
 
 			case Defines.eGSIM_NOTI.WHISTLEKIND:

@@ -281,8 +281,8 @@ namespace GameServerStub
 					noti(f, PLAYON, Defines.eGSIM_NOTI.FOUL, t, iPlayer, iFouled, (int)Defines.eFOULKIND_TYPE.TACKLE);
 					if (rnd.Next(4) == 0)
 					{
-						// A yellow card: MPGame.Noti_Kick shows card value + 1 as its E_FOUL_TYPE.
-						noti(f + 1, PLAYON, Defines.eGSIM_NOTI.CARD, t, iPlayer, (int)MPGame.E_FOUL_TYPE.YELLOW - 1, 0);
+						// A yellow card: card values start at 0 for yellow, as MPGame.Noti_Kick reads them.
+						noti(f + 1, PLAYON, Defines.eGSIM_NOTI.CARD, t, iPlayer, (int)MPGame.E_FOUL_TYPE.YELLOW, 0);
 						playMode(f + 1, Defines.EFmtPlayMode.Card_Yellow);
 					}
 					playMode(f + 2, Defines.EFmtPlayMode.FreeKick);
