@@ -22,7 +22,7 @@ public class MainMenuStatusBar : MonoBehaviour
 	{
 		// Moves the counters' shared parent on z (0 shown, 10 hidden); the objects stay active.
 		float z = 0.0f;
-		if (bVisible)
+		if (!bVisible)
 		{
 			z = 10.0f;
 		}
