@@ -22,16 +22,19 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T
 
                 if( m_Instance == null )
                 {
-                	m_Instance = new GameObject( typeof(T).ToString(), typeof(T) ).GetComponent<T>();              
+                	T created = new GameObject( typeof(T).ToString(), typeof(T) ).GetComponent<T>();
+                	bool initializedInAwake = m_Instance != null;
+                	m_Instance = created;
 
                     if( m_Instance == null )
                     {
                         Debug.LogError( "Problem during the creation of " + typeof(T).ToString() );
                     }
 
-					// A new instance is Initialized here; its own Awake sees m_Instance already
-					// set and skips a second call.
-					m_Instance.Initialize();
+					// A new instance is Initialized by its own Awake; it is Initialized here
+					// only if Awake did not already do so.
+					if (!initializedInAwake)
+						m_Instance.Initialize();
                 }
             }
 
