@@ -10,10 +10,10 @@ public class ParticleContainer : MonoBehaviour
 	{	
 		objPart = GetComponentsInChildren<ParticleSystem>();
 
-		// The visibility flag is left inverted from the real state: hidden particles record true.
+		// The visibility flag matches the real state: hidden particles record false.
 		if(bStartVisible == false)
 		{
-			bVisible = true;
+			bVisible = false;
 
 			for(int i = 0; i < objPart.Length; i++)
 			{
@@ -21,7 +21,7 @@ public class ParticleContainer : MonoBehaviour
 				objPart[i].renderer.enabled = false;
 			}
 		}
-		else bVisible = false;
+		else bVisible = true;
 	}
 
 	public bool GetVisible()
