@@ -115,7 +115,7 @@ public class Patchs : MonoBehaviour
 	//-------------------------------------------------------------------------
 	public void SetPatch(int iCur, int iTotal, int iWidth, float fProgress)
 	{
-		SetGauge("Patch/bar", iWidth, fProgress);
+		SetGauge("Patch/bar", iWidth, fProgress == 100f ? 1.0f : fProgress);
 		if (iCur == iTotal && fProgress == 100f)
 			AMisc.SetTextDynamic("Patch/font", string.Format("{0} [{1}/{2}]", StringData.dicNetworkMsg[3].GetDesc(), iCur, iTotal));
 		else
