@@ -30,10 +30,10 @@ public class PopupReward : T3Popup
 		
 		// Korean text: the object particle depends on whether the last syllable has a final
 		// consonant, so the combined "을/를" marker is narrowed to one form.
-		if (SharedData.GetCurrLanguage() == Defines.LanguageType.KOR)
+		if (SharedData.GetCurrLanguage() == Defines.LanguageType.KOR && strPopupText.Length > 0)
 		{
-			// This reads the last character and would throw on an empty string, for example a
-			// letter-box reward whose item id is missing from dicItemInfo.
+			// This reads the last character, so an empty string skips this step, for example a
+			// reward type the switch above does not handle.
 			bool	bIsHave	= AMisc.IsHaveJongSung(strPopupText.ToCharArray()[strPopupText.ToCharArray().Length - 1]);
 			if (bIsHave)
 			{
