@@ -153,12 +153,24 @@ namespace RalneRia
             if( syncState != null )
             {
                 // A size of 0 means the server closed the connection.
-                int receiveSize = syncState.socket.EndReceive( asyncResult_ );
+                int receiveSize;
+                try
+                {
+                    receiveSize = syncState.socket.EndReceive( asyncResult_ );
+                }
+                catch( Exception exception )
+                {
+                    _SystemLog( string.Format( "RECEIVE_EXCEPTION \n {0}", exception.ToString() ) );
+                    Shutdown();
+                    return;
+                }
                 if( receiveSize > 0 )
                 {
-                    // Passes the whole 4096-byte buffer, not just receiveSize bytes, and the next
-                    // receive refills that same array.
-                    OnReceive( syncState.bufferByteArray );
+                    // Passes a copy of just the receiveSize bytes, since the next receive refills
+                    // the same buffer.
+                    var receivedByteArray = new byte[receiveSize];
+                    Array.Copy( syncState.bufferByteArray, receivedByteArray, receiveSize );
+                    OnReceive( receivedByteArray );
 
                     syncState.socket.BeginReceive(
                         syncState.bufferByteArray, 0, syncState.bufferByteArray.Length,
