@@ -14,6 +14,7 @@ namespace RalneRia
     {
         Socket _socketServer;
         List< ClientInfoData > _clientInfoList = new List< ClientInfoData >();
+        readonly object _clientInfoLock = new object();
 
         public Action<byte[]> delegateOnReceive { get; set; }
         public Action<string> delegateOnSystemLog { get; set; }
@@ -70,6 +71,8 @@ namespace RalneRia
 
         public void Shutdown()
         {
+            lock( _clientInfoLock )
+            {
             foreach( var iter_clientInfo in _clientInfoList ) 
             {
                 if( iter_clientInfo.socket != null ) 
@@ -86,6 +89,7 @@ namespace RalneRia
                 }
             }
             _clientInfoList.Clear();
+            }
 
             if( _socketServer != null )
             {
@@ -128,12 +132,23 @@ namespace RalneRia
             var listenerSocket      = ( Socket )_asyncResult.AsyncState;
             if( listenerSocket != null )
             {
-                var socketAccept    = listenerSocket.EndAccept(_asyncResult);
+                Socket socketAccept;
+                try
+                {
+                    socketAccept    = listenerSocket.EndAccept(_asyncResult);
+                }
+                catch( Exception )
+                {
+                    return;
+                }
                 if( socketAccept != null )
                 {   
                     var clientInfo	                = new ClientInfoData();
                     clientInfo.socket	            = socketAccept;
-                    _clientInfoList.Add( clientInfo );
+                    lock( _clientInfoLock )
+                    {
+                        _clientInfoList.Add( clientInfo );
+                    }
 
                     _ProcessNetworkEvent( NetworkEventType.COMPLETE_ACCEPT_CLIENT );
 
@@ -166,12 +181,27 @@ namespace RalneRia
             if( clientInfo != null )
 			{
 				// A size of 0 means the client closed; it is then removed from the list.
-				int receiveSize	= clientInfo.socket.EndReceive(_asyncResult);
+				int receiveSize;
+				try
+				{
+					receiveSize	= clientInfo.socket.EndReceive(_asyncResult);
+				}
+				catch( ObjectDisposedException )
+				{
+					return;
+				}
+				catch( SocketException exception )
+				{
+					Debug.LogException( exception );
+					receiveSize = 0;
+				}
 				if( receiveSize > 0 )
 				{
-                    // The whole 4096-byte buffer goes out regardless of receiveSize, without
-                    // saying which client sent it.
-                    OnReceive( clientInfo.byteArray );
+                    // A copy of just the receiveSize bytes goes out, without saying which client
+                    // sent it.
+                    var receivedByteArray = new byte[receiveSize];
+                    Array.Copy( clientInfo.byteArray, receivedByteArray, receiveSize );
+                    OnReceive( receivedByteArray );
 
 					clientInfo.socket.BeginReceive(
                             clientInfo.byteArray, 0, clientInfo.byteArray.Length, 
@@ -202,7 +232,12 @@ namespace RalneRia
         {
             try
             {
-                foreach( var iter_clientInfo in _clientInfoList )
+                List< ClientInfoData > clientInfoList;
+                lock( _clientInfoLock )
+                {
+                    clientInfoList = new List< ClientInfoData >( _clientInfoList );
+                }
+                foreach( var iter_clientInfo in clientInfoList )
                 {
                     iter_clientInfo.socket.BeginSend( byteArray_, 0, _size, 
                         SocketFlags.None, 
@@ -221,7 +256,20 @@ namespace RalneRia
             var clientInfo      = _asyncResult.AsyncState as ClientInfoData;
             if( clientInfo != null ) 
             {
-                var sendSize    = clientInfo.socket.EndSend(_asyncResult);
+                int sendSize;
+                try
+                {
+                    sendSize    = clientInfo.socket.EndSend(_asyncResult);
+                }
+                catch( ObjectDisposedException )
+                {
+                    return;
+                }
+                catch( SocketException exception )
+                {
+                    Debug.LogException( exception );
+                    sendSize = 0;
+                }
                 if( sendSize <= 0 )
                 {
                     _RemoveClient( clientInfo );
@@ -237,6 +285,14 @@ namespace RalneRia
         {
             if( _clientInfoData != null ) 
             {
+                lock( _clientInfoLock )
+                {
+                    if( !_clientInfoList.Remove( _clientInfoData ) )
+                    {
+                        return;
+                    }
+                }
+
                 if( delegateOnSystemLog != null )
                 {
                     var endpointInfo = string.Empty;
@@ -258,7 +314,6 @@ namespace RalneRia
                 }
 
                 _clientInfoData.socket.Close();
-                _clientInfoList.Remove( _clientInfoData );
 
                 _ProcessNetworkEvent( NetworkEventType.DISCONNECT_CLIENT );
             }
