@@ -102,7 +102,10 @@ public class RankPopup : T3Popup
 
         // The bottom menu is hidden here and shown again in OnTweenOutComplete only when
         // SRank._this is still set.
-        SRank._this.BottomMenu(false);
+        if (null != SRank._this)
+        {
+            SRank._this.BottomMenu(false);
+        }
 
         return script;
     }
