@@ -894,16 +894,15 @@ public class SCard : GameScene
 		_dicTeamColorEffect[Defines.E_PLAYER_AB_TYPE_CATEGORY.GK] = 0;
 		
 		_scrTeamColorData	= OcfVMInterface.TeamColorScript.Instance.scrTeamColorData;
-		// Walks the three lineups FIRST, SECOND and THIRD; the loop relies on their enum values
-		// being below 3.
-		for( Defines.E_LINEUP eLineup = Defines.E_LINEUP.FIRST; (int)eLineup < 3; eLineup++ )
+		// Only the first lineup's colour: UpdateCard passes these effects only for a player in it.
+		Defines.E_LINEUP eLineup = Defines.E_LINEUP.FIRST;
 		{
 			TeamColorData.STTeamColorDataSheet stTeamColorDataSheet = _scrTeamColorData.GetTeamColorDataSheet(SharedData.stTeamInfo.GetTeamColor(eLineup));
 			if(stTeamColorDataSheet != null)
 			{
 				foreach(KeyValuePair<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> pair in stTeamColorDataSheet._dicEffect)
 				{
-					_dicTeamColorEffect[pair.Key] = 0;
+					_dicTeamColorEffect[pair.Key] += pair.Value;
 				}
 			}
 		}
