@@ -259,6 +259,7 @@ public		class	SChallenge	:	GameScene
 					                                             "oncompletetarget", gameObject,
 					                                             "oncomplete", "MoveEndClearEffect",
 					                                             "oncompleteparams", iChange));
+					_iClearEffect = -1;
 				}
 				
 			}
