@@ -99,7 +99,7 @@ public class SCup : GameScene
         if( true == bChild ) {
             Request( (int)E_REQUEST.CUP_INFO, (byte)_eCupType );
         }
-        _grpCheck.gameObject.SetActive( false );
+        _grpCheck.gameObject.SetActive( true );
         SMainMenu._this._scrStatusBar.Up();
         SMainMenu._this._scrStatusBar.SetVisibleHelp( true );
     }
@@ -123,7 +123,7 @@ public class SCup : GameScene
         _this = this;
 
         // 앞에서 넘어온 파라미터를 확인하고, 이에 따른 화면을 그려준다.
-        if (null != aoParam) {
+        if (null != aoParam && 0 < aoParam.Length) {
            // The first parameter must be a boxed byte; unboxing it as any other type throws.
            _eCupType = (Defines.E_CUP_TYPE)(byte)aoParam[ 0 ];
         }
