@@ -342,8 +342,8 @@ public class SIntroDefault : SIntro
         if (isToken == false)
         {
             // Each frame the scale moves 40% of the way to 1, for example 0 to 0.4 to 0.64, and is
-            // snapped to exactly one once x reaches it.
-            while (loginBtn.localScale.x < 1f)
+            // snapped to exactly one once it is approximately one.
+            while (loginBtn.localScale != Vector3.one)
             {
                 loginBtn.localScale = Vector3.Lerp(loginBtn.localScale, Vector3.one, 0.4f);
                 guestBtn.localScale = Vector3.Lerp(guestBtn.localScale, Vector3.one, 0.4f);
