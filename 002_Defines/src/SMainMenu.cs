@@ -196,7 +196,7 @@ public class SMainMenu : PopupScene
 		// Home discards pending back handling and both stacks before loading.
 		_backAction = null;
 
-		_listSubScene.Clear();
+		ClearAllSubScene();
 
 		_listScene.Clear();
 		ChangeScene("SGlobalHome");
