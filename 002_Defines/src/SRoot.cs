@@ -74,8 +74,9 @@ public class SRoot : GameScene
 			if ( _bLoseApp ) {
 				_bLoseApp = false;
 				if ( 0 != SharedData.iServerTimeSec ) {
-					// On resume, the reference time restarts at now, so time spent paused is not
-					// added to the server clock here.
+					// On resume, the time spent paused is added to the server clock and the
+					// reference time restarts at now.
+					SharedData.iServerTimeSec = _iPauseServerTime + (int)( ( DateTime.Now.Ticks - _lPauseTick ) / TimeSpan.TicksPerSecond );
 					_fTimeLast = Time.realtimeSinceStartup;
 				}
 			}
