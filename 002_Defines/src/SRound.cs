@@ -277,11 +277,11 @@ public class SRound : GameScene
 		_adapter.SetData ( ref _listRound );
 		_adapter.notifyDataSetChanged ( true );
 
-		// Both branches hide "disqual". A negative disqualified round is shown as the label;
-		// otherwise the viewed round is shown.
+		// A team knocked out (the round comes negative) shows "disqual" and that round as the
+		// label; otherwise the label is hidden and the viewed round is shown.
 		if ( 0 > iDisqualifiedRound )
 		{
-			AMisc.SetVisible ( "disqual", false );
+			AMisc.SetVisible ( "disqual", true );
 			AMisc.SetTextDynamic ( "SRound/R/Bottom/fontR1", SCup.GetRoundName ( iDisqualifiedRound ) );
 		}
 		else
@@ -493,12 +493,13 @@ public class SRound : GameScene
 			if ( iR < _listData.Count )
 			{
 				Defines.STCupRoundInfo		stDataR = _listData[iR];
+				spriteParent.transform.Find ( "R" ).gameObject.SetActive ( true );
 				SetCell ( spriteParent.name, "R", stDataR );
 			}
 			else
 			{
-				// An odd last match hides the right cell; nothing shown here reactivates it.
-				GameObject.Find ( spriteParent.name + "/R" ).SetActive ( false );
+				// An odd last match hides the right cell; a full row shows it again.
+				spriteParent.transform.Find ( "R" ).gameObject.SetActive ( false );
 			}
 
 			yield return null;
