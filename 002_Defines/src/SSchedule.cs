@@ -1004,7 +1004,7 @@ public class SSchedule : GameScene
 			T3BaseButton btn = spriteCell.GetComponent<T3BaseButton>();
 			if (null != btn)
 			{
-				btn._obj = list;
+				btn._obj = stData;
 			}
 		}
 		private void SetCellNull(exSpriteBase spriteCell)
