@@ -335,9 +335,9 @@ public class STour : GameScene
 		_goAirplane.transform.localPosition = new Vector3(1000, 1000, -30f);
 		_bTouchLock = false;
 
-        // Without a loaded ad the flight counts as one of the two steps MoveSchdule waits for.
-        // With an ad, that step comes when the ad closes.
-        if (bAdRequestSuccess)
+        // Without a loaded ad pending for this level the flight counts as one of the two steps
+        // MoveSchdule waits for. With an ad, that step comes when the ad closes.
+        if (bAdRequestSuccess && iTourLevel != -1)
         {
             Admob._Instance.ShowInterstitial();           
         }
