@@ -117,14 +117,14 @@ public class STrade : GameScene
 	}
 
 	/// <summary>
-	/// Appends one row per call, with every field written as 0 whatever the arguments.
+	/// Appends one row per call, holding the given material type, attribute and probability.
 	/// </summary>
 	public void SetMProbability(int Materialtype,int Attribut,int Probability)
 	{
 		TradeMProbability tpro = new TradeMProbability();
-		tpro.Materialtype = 0;
-		tpro.Attribute = 0;
-		tpro.Probability = 0;
+		tpro.Materialtype = Materialtype;
+		tpro.Attribute = Attribut;
+		tpro.Probability = Probability;
 		_listMProbability.Add (tpro);
 	}
 }
