@@ -199,6 +199,7 @@ public class ScheduleList : MonoBehaviour
                     break;
             }
 
+            AMisc.SetVisibleGo(_btnResult.gameObject, true);
             _scrLineup.gameObject.SetActive(bLineUp);
 
             // Uses the same home or away side as the score, so the club's own lineup is chosen.
