@@ -138,11 +138,11 @@ public class SeasonResults : PopupScene {
                     AMisc.SetTextDynamic(_dfontLeagueFP, listSeasonResults[iSeason].iFPoint.ToString("n0"));
                     AMisc.SetTextDynamic(_dfontLeagueDP, listSeasonResults[iSeason].iDPoint.ToString("n0"));
                     AMisc.SetImage(_sprLeagueArrow, "Images/SeasonResult/arrow_right", false);
-                    // byUpDown is a byte (0..255), so byUpDown + 2 is always 2 or more and the
-                    // case 1 branch can never match. 0 gives case 2 (stay) and 1 gives case 3
-                    // (promotion); any value of 2 or more matches no case, which leaves the arrow
+                    // byUpDown carries a signed value in a byte, so it is read as sbyte: 255 (-1)
+                    // gives case 1 (relegation), 0 gives case 2 (stay) and 1 gives case 3
+                    // (promotion); any other value matches no case, which leaves the arrow
                     // and girl unchanged.
-                    switch (byUpDown + 2) {
+                    switch ((sbyte)byUpDown + 2) {
                         case 1:
                             AMisc.SetTextDynamic(_dfontLeagueNextResult, string.Format(StringData.GetStringFromGameText(T3Lua.GetString("SEASONRESULT", 4)), new object[0]));
                             AMisc.SetImage(_sprLeagueArrowResult, "Images/SeasonResult/arrow_down", false);
