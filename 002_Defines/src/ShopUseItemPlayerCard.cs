@@ -772,6 +772,12 @@ public class ShopUseItemPlayerCard : PopupScene
 			_stGetCard._goPlayerCard.SetActive(true);
 		}
 
+		if(null != _goCardEffectEx)
+		{
+			Destroy(_goCardEffectEx);
+			_goCardEffectEx = null;
+		}
+
 		if(null != _goCardEffect)
 		{
 			Destroy(_goCardEffect);
@@ -922,7 +928,7 @@ public class ShopUseItemPlayerCard : PopupScene
 					OnCompleteScroll();
 				}
 			}
-			else
+			else if(false == _bTouchLock)
 			{
 				switch(button.iTag)
 				{
