@@ -43,6 +43,7 @@ public class ShopUseItemPlayerCardGiant : PopupScene
                     // Stops the pending UpdateTime timer so its Play1/Play2 callback does not fire
                     // again after the skip.
                     iTween.Stop(gameObject);
+                    _cameraCard.transform.parent.gameObject.SetActive(true);
                     Play2();
                 }
                 else
