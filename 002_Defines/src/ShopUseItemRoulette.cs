@@ -196,13 +196,22 @@ public class ShopUseItemRoulette : PopupScene
     private void MakeItemRoulette()
     {
         _listItemRoulette.Clear();
+        int iGetIndex = -1;
 
         for (int i = 0; i < _listItemsID.Count; i++)
         {
             STItems stItem = SharedData.listItems.Find(element => element._iItemID == _listItemsID[i]);
             if (null != stItem)
+            {
+                if (i == _iGetIndex)
+                    iGetIndex = _listItemRoulette.Count;
                 _listItemRoulette.Add(stItem);
+            }
         }
+
+        _iGetIndex = iGetIndex;
+        if (_iGetIndex < 0)
+            HideRoulette();
     }
 
     private void MakeRoulette()
