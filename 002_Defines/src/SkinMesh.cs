@@ -131,7 +131,10 @@ public class SkinMesh : MonoBehaviour {
             objParts[0].renderer.material.SetColor("_Emission", col);
             objParts[3].renderer.material.SetColor("_Emission", col);
             objParts[4].renderer.material.SetColor("_Emission", col);
-            objParts[5].renderer.material.SetColor("_Emission", col);
+            if (objParts[5] != null)
+            {
+                objParts[5].renderer.material.SetColor("_Emission", col);
+            }
             objParts[1].renderer.material.SetColor("_Emission", col);
             objParts[2].renderer.material.SetColor("_Emission", col); 
         }
@@ -152,7 +155,10 @@ public class SkinMesh : MonoBehaviour {
 			objParts[0].renderer.material.SetColor("_Diffuse", col);
 			objParts[3].renderer.material.SetColor("_Diffuse", col);
 			objParts[4].renderer.material.SetColor("_Diffuse", col);
-			objParts[5].renderer.material.SetColor("_Diffuse", col);
+			if (objParts[5] != null)
+			{
+				objParts[5].renderer.material.SetColor("_Diffuse", col);
+			}
 			objParts[1].renderer.material.SetColor("_Diffuse", col);
 			objParts[2].renderer.material.SetColor("_Diffuse", col); 
 		}
