@@ -123,7 +123,18 @@ public class SquadMenuItem : PopupScene
 
 		if( _stItemGroupListSelect != null )
 		{
-			AMisc.SetTextDynamic( _dfontItemCount, string.Format("x{0}", _stItemGroupListSelect._iItemCount));
+			int iParam2Select = _stItemGroupListSelect._iParam2Value;
+			Defines.STItemGroupList stSelect = _listItemGroupList.Find( element => element._iParam2Value == iParam2Select );
+			if( stSelect != null )
+			{
+				_stItemGroupListSelect = stSelect;
+				AMisc.SetTextDynamic( _dfontItemCount, string.Format("x{0}", _stItemGroupListSelect._iItemCount));
+			}
+			else
+			{
+				_stItemGroupListSelect = null;
+				AMisc.SetTextDynamic( _dfontItemCount, string.Format("x{0}", 0));
+			}
 		}
 	}
 
@@ -206,11 +217,11 @@ public class SquadMenuItem : PopupScene
 	bool BackActionPage1()
 	{
 		SetPage(0);
-		// Returns true after restoring the previous back handler, which closes this popup. Page 2
-		// returns false and stays open.
-		_backactionPrev();
+		// Hands the back key back to the previous screen's handler; false keeps SMainMenu from
+		// clearing it again.
+		SMainMenu._this.SetBackAction( _backactionPrev );
 
-		return true;
+		return false;
 	}
 
 	bool BackActionPage2()
