@@ -399,9 +399,10 @@ public class T3ButtonManager : MonoBehaviour {
         }
 
         _buttonDowned.OnTouchDown();
-        // This delegate is invoked without a null check, so it fails when no scene listener is
-        // registered.
-        _delegateOnTouchDown(button, iTouchIdx, vec2Hit);
+        // This delegate is invoked only when a scene listener is registered.
+        if (_delegateOnTouchDown != null) {
+            _delegateOnTouchDown(button, iTouchIdx, vec2Hit);
+        }
     }
     /// <summary>
     /// 버튼 터치 업.
@@ -416,7 +417,7 @@ public class T3ButtonManager : MonoBehaviour {
             }
             return;
         }
-        if (button == _buttonDowned) {
+        if (button == _buttonDowned && _delegateOnTouchUp != null) {
             _delegateOnTouchUp(button, iTouchIdx, vec2Hit);
         }
         if (null != _buttonDowned) {
@@ -433,7 +434,9 @@ public class T3ButtonManager : MonoBehaviour {
             return;
         }
 
-        _delegateOnTouchMove(button, iTouchIdx, vec2Hit);
+        if (_delegateOnTouchMove != null) {
+            _delegateOnTouchMove(button, iTouchIdx, vec2Hit);
+        }
     }
 
     /// <summary>
