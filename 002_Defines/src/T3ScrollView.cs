@@ -85,8 +85,8 @@ public class T3ScrollView : T3BaseScrollView
 
 				// Allowed offset is half of how far the content exceeds the view, shifted by the
 				// view's world position; e.g. content 1000, width 600, x 0 gives ±200.
-				float fLimitWidth = (_fScrollWidthSum - (width - base.transform.position.x)) * 0.5f;
-				float fLimitHeight = (_fScrollHeightSum - (height - base.transform.position.y)) * 0.5f;
+				float fLimitWidth = Mathf.Max( 0f, (_fScrollWidthSum - (width - base.transform.position.x)) * 0.5f );
+				float fLimitHeight = Mathf.Max( 0f, (_fScrollHeightSum - (height - base.transform.position.y)) * 0.5f );
 
 				float fResultWidth = _goScroll.transform.localPosition.x;
 				float fResultHeight = _goScroll.transform.localPosition.y;
