@@ -105,7 +105,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 
                 // Left limit: content may move left until its right edge meets the view's right
                 // edge; the right limit is the view's own x.
-                float fLimitWidth = (-_fScrollWidthSum + (width - base.transform.localPosition.x) );
+                float fLimitWidth = (-_fScrollWidthSum + (width + base.transform.localPosition.x) );
 
                 if( _goScroll.transform.localPosition.x > base.transform.localPosition.x )
                 {
@@ -153,7 +153,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 			
 			_fScrollBarWidth = width;
 
-			_vec3ScrollBarDefault = goSpr.transform.position;
+			_vec3ScrollBarDefault = goSpr.transform.localPosition;
 		}
 		else
 		{
