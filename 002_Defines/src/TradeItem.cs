@@ -178,15 +178,25 @@ public class TradeItem : PopupScene
 			for(int i = 0 ; i < _listItemGroupList.Count ; ++i)
 			{
 				_listItemGroupList[i]._iIndex = i;
-				// Compares only the first inventory entry of each group, so every group needs at
-				// least one entry; the first match wins.
-				if(false == select && _stItemGroupListSelect._listInven[0].iItemID == _listItemGroupList[i]._listInven[0].iItemID)
+				// Compares only the first inventory entry of each group, so groups with no entry
+				// never match; the first match wins.
+				if(false == select && 0 < _stItemGroupListSelect._listInven.Count && 0 < _listItemGroupList[i]._listInven.Count && _stItemGroupListSelect._listInven[0].iItemID == _listItemGroupList[i]._listInven[0].iItemID)
 				{
 					select = true;
 					_listItemGroupList[i]._bSelect = true;
 					ItemGroupListSelect(_listItemGroupList[i]);
 				}else{
 					_listItemGroupList[i]._bSelect = false;
+				}
+			}
+			if(false == select)
+			{
+				if(0 < _listItemGroupList.Count)
+				{
+					_listItemGroupList[0]._bSelect = true;
+					ItemGroupListSelect(_listItemGroupList[0]);
+				}else{
+					ItemGroupListSelect(null);
 				}
 			}
 		}
