@@ -287,10 +287,9 @@ public class ChangeEmblems : GameScene
 						COut kOut = new COut(4);
 						kOut.AddInt(stEmblem._iInvenSlotID);
 						// The second argument is the slot of the emblem currently in use, and it
-						// is sent as a short. The new slot goes in the payload. This throws if no
-						// emblem matched the team's current emblem, because _stEmblemInuse is then
-						// null.
-						Request((int)E_REQUEST_TYPE.USEITEM, (short)(_stEmblemInuse._iInvenSlotID), kOut.Length, kOut.ToArray());
+						// is sent as a short. The new slot goes in the payload. When no emblem
+						// matched the team's current emblem, the chosen emblem's own slot is sent.
+						Request((int)E_REQUEST_TYPE.USEITEM, (short)(_stEmblemInuse != null ? _stEmblemInuse._iInvenSlotID : stEmblem._iInvenSlotID), kOut.Length, kOut.ToArray());
 					}
 					break;
 				case E_EMBLEM_TYPE.E_BUY:
