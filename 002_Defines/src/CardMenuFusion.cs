@@ -682,7 +682,7 @@ public class CardMenuFusion : CardMenu
     public Defines.STInven GetSelectInven()
     {
         // Only the first inventory entry of the chosen item group is used.
-        if (null != _scrCardMenuFusionItem._stItemGroupListSelect)
+        if (null != _scrCardMenuFusionItem._stItemGroupListSelect && 0 < _scrCardMenuFusionItem._stItemGroupListSelect._listInven.Count)
             return _scrCardMenuFusionItem._stItemGroupListSelect._listInven[0];
         return null;
     }

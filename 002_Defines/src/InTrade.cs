@@ -1004,7 +1004,7 @@ public class InTrade : PopupScene
 	/// </summary>
 	public STInven GetSelectInven()
 	{
-		if (this._scrTradeitem._stItemGroupListSelect != null)
+		if (this._scrTradeitem._stItemGroupListSelect != null && 0 < this._scrTradeitem._stItemGroupListSelect._listInven.Count)
 		{
 			return this._scrTradeitem._stItemGroupListSelect._listInven[0];
 		}
