@@ -111,7 +111,7 @@ public class SFACup : GameScene
 
 		_this = this;
 
-		if ( null != aoParam )
+		if ( null != aoParam && 0 < aoParam.Length )
 		{
 			// Unboxing requires a byte exactly; passing an int or the enum itself throws
 			// InvalidCastException. With null parameters the previous static _eCupType is kept.
