@@ -44,6 +44,10 @@ public class ClubTests
 			Assert.Equal(48500 - 6000, team.iFP);
 			Assert.Equal(5, SharedData.stTeamInfo.iEmblem);
 			Assert.Equal(3402, SharedData.stTeamInfo.iUniform);
+			// A worn kit missing from the inventory: an owned one can still be worn.
+			team.iUniform = SharedData.stTeamInfo.iUniform = 3403;
+			game.Run("tap " + C + "_scrClubInfoInfo2/_btnUniform\nwait 2\ntap " + U + "_listView/Scroll/cice0/Uniform1/btnAction\nwait 2\n");
+			Assert.Equal(3401, team.iUniform);
 		}
 	}
 

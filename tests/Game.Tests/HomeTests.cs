@@ -67,6 +67,9 @@ public class HomeTests
 			Assert.Equal(iMails + 1, team.listMail.Count);
 			Assert.True(SharedData.abitTutorial[0]);
 			Assert.Contains("dfont1 \"Tutorial reward\"", game.Run("tap SGlobalHome/etcManager/btnLetter\nwait 3\nshow SRoot/SGlobalHome/HomeMessages/_listView\n"));
+			// Home, pressed over the mailbox, closes it.
+			game.Run("tap SMainMenu/Bottom/btnHome\nwait 3\n");
+			Assert.Null(Loop.FindExisting("SRoot/SGlobalHome/HomeMessages"));
 		}
 	}
 

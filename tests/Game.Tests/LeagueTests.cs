@@ -259,8 +259,11 @@ public class LeagueTests
 			string strTabs = game.Run("tap SRoot/SGlobalLeague/SCup/SRound/L/final/btn\nwait 4\ntap SRoot/SGlobalLeague/SCup/SRound/L/16r/btn\nwait 4\nshow SRoot/SGlobalLeague/SCup/SRound\n");
 			Assert.Contains("fontR1 \"Round 3\"", strTabs);
 			Assert.DoesNotContain("CupFinal", strTabs);
+			// Back on the cups, the Today/Season tabs are there: Season lists the season's cups.
+			string strSeason = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/SCup/_grpCheck/btnSeason\nwait 4\nshow SRoot/SGlobalLeague/SCup/L/ListSeason\n");
+			Assert.Contains("2font \"4Day\"", strSeason);
 
-			string strFA = game.Run("key back\nwait 2\nkey back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\n"
+			string strFA = game.Run("key back\nwait 2\ntap SRoot/SGlobalLeague/ListButtonManager/List4\nwait 4\n"
 				+ "show SRoot/SGlobalLeague/SelectLeague/dfontSelectTitle\ntap SRoot/SGlobalLeague/SFACup/_today/Cell_1/Body/btnJoin\nwait 3\nshow SRoot/SMainMenu/_scrStatusBar\n");
 			Assert.Contains("dfontSelectTitle \"FA Cup\"", strFA);
 			Cup fa = game.Server.State.listCup.Find(x => x.iGamesId == 801);

@@ -132,6 +132,10 @@ public class ShopTests
 			Assert.Contains("\"You received Development points.\"", strDP);
 			Assert.Equal(420, game.Team.iDP);
 			Assert.Equal(420, SharedData.stTeamInfo.iDPoint);
+			// A listed prize the shop does not sell (9999) is not drawn; the roulette still stops on the prize won.
+			GameServerStub.ShopItem roulette = game.Server.State.listShop.Find(s => s.iItemId == 8301);
+			roulette.listPrize = new System.Collections.Generic.List<int> { 9999, 3101, 1001, 1003, 1004, 1002 };
+			roulette.iNextPrize = 5;
 			string strRoulette = game.Run("tap " + L + "_listView/Scroll/si5\ntap " + L + "btnBuy\nwait 3\ntap " + S + "ShopUseItemRoulette/_sprTouch\nwait 8\nshow SRoot/ShopPopup\n");
 			Assert.Contains("_dfontTitle \"You got Club funds\"", strRoulette);
 			Assert.Equal(20, game.Team.iGP);

@@ -88,8 +88,10 @@ public class SignInTests
 	{
 		using (GameSession game = new GameSession())
 		{
+			game.Team.seasonEnd.iUpDown = -1;	// relegated
 			game.SignIn();
 			string strPopup = game.Run("wait 2\nshow SRoot/SeasonResults\n");
+			Assert.Contains("_dfontLeagueNextResult \"Relegated next season\"", strPopup);
 			Assert.Contains("_dfontLeagueFP \"5,000\"\n  _dfontLeagueDP \"50\"", strPopup);
 			Assert.Contains("_dfontCupFPoint \"2,000\"\n  _dfontCupDPoint \"20\"", strPopup);
 			Assert.Null(game.Team.seasonEnd);

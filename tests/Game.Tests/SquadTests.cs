@@ -29,6 +29,9 @@ public class SquadTests
 			Assert.Contains("_dfontPlayerName \"Mbeki\"", strSquad);
 			Assert.Contains("[squad_player_position_rwf]", strSquad);
 			Assert.Equal(3, (int)SharedData.stTeamInfo.GetFmtFormation(Defines.E_LINEUP.FIRST).loc_normal[4].line);
+			// Back on the item menu hands the key back to the squad, so the next back asks to save the change.
+			Assert.Contains("_dfontTitle \"Save the changes", game.Run("tap " + Field(9) + "/_button\ntap " + Field(17) + "/_button\ntap SRoot/SSquad/_btnItem\nwait 2\n"
+				+ "key back\nwait 2\nkey back\nwait 2\nshow SRoot/SSquad/_scrSquadPopupSave/_dfontTitle\n"));
 		}
 	}
 
@@ -127,6 +130,14 @@ public class SquadTests
 			string strTwo = game.Run("tap SRoot/SGlobalHome/tradeManager/btnTrade\nwait 4\ntap SRoot/STrade/_stTradeList/btnTradeStart\nwait 3\n"
 				+ "tap " + R + "Player0/_button\ntap " + R + "Player1/_button\nwait 1\ntap " + T + "_btnTrade\nwait 1\nshow " + T + "Popup\n");
 			Assert.Contains("no object at " + T + "Popup", strTwo);
+			// The trade refused (no FP) and its error closed: the slots are emptied and hidden.
+			int iFP = game.Team.iFP;
+			game.Team.iFP = 0;
+			string strError = game.Run("tap " + R + "Player2/_button\nwait 1\ntap " + T + "_btnTrade\nwait 1\ntap " + T + "Popup/bg/btnOK\nwait 4\n"
+				+ "tap SRoot/NotifyError/bg/btnClose\nwait 2\nshow " + T + "_goTrade\n");
+			Assert.DoesNotContain("Slot0", strError);
+			game.Team.iFP = iFP;
+			game.Run("tap " + R + "Player0/_button\ntap " + R + "Player1/_button\n");
 
 			string strTrade = game.Run("tap " + R + "Player2/_button\nwait 1\nshow " + T + "_dfontFP\ntap " + T + "_btnTrade\nwait 1\n"
 				+ "tap " + T + "Popup/bg/btnOK\nwait 4\nshow " + T + "ShopUseItemPlayerCardGiant/CardGiant\n");
