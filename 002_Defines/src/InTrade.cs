@@ -521,6 +521,7 @@ public class InTrade : PopupScene
 				for (int j = 0; j < this._SelectPlayerList.Count; j++)
 				{
 					this._SelectPlayerList[j]._PlayerList.SetPlayer(this._SelectPlayerList[j]._PlayerList.gameObject.name, null);
+					this._SelectPlayerList[j]._PlayerList.gameObject.SetActive(false);
 					this._SelectPlayerList[j]._SelectPlayer = false;
 				}
 				this.SetList(this._scrMemberSorts._iSort);
@@ -1003,7 +1004,7 @@ public class InTrade : PopupScene
 	/// </summary>
 	public STInven GetSelectInven()
 	{
-		if (this._scrTradeitem._stItemGroupListSelect != null)
+		if (this._scrTradeitem._stItemGroupListSelect != null && 0 < this._scrTradeitem._stItemGroupListSelect._listInven.Count)
 		{
 			return this._scrTradeitem._stItemGroupListSelect._listInven[0];
 		}
