@@ -1,6 +1,6 @@
 namespace Defines
 {
-	// Game type int of the server. The matching types are the same games: an AMARK schedule is shown as FRIENDLYRANKING, AMADR as DAILYRANKING, a FRIENDLY_AM home entry as USERFRIENDLY (LoginNet.4, SSchedule, HomeFriends).
+	// Game type int of the server. The matching types are the same games: an AMARK schedule is shown as FRIENDLYRANKING, AMADR as DAILYRANKING, a FRIENDLY_AM home entry as USERFRIENDLY (LoginNet_LetterBoxMatchingBilling, SSchedule, HomeFriends).
 	public enum E_GAMESTYPE
 	{
 		NONE = 0,
