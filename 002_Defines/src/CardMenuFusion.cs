@@ -49,12 +49,12 @@ public class CardMenuFusion : CardMenu
     /// <summary>
     /// Feeds the pairs of material cards to the vertical shuttle list view.
     /// </summary>
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<STCardMenuFusion> _listData = new List<STCardMenuFusion>();
         private List<GameObject> _listGo = new List<GameObject>();
         
-        public EfficedentAdapter() { }
+        public EfficientAdapter() { }
 
         public void OnDestroy()
         {
@@ -169,7 +169,7 @@ public class CardMenuFusion : CardMenu
 	public CardMenuFusionItem _scrCardMenuFusionItem = null;
 
     private List<STCardMenuFusion> _listCardMenuFusion = null;
-    private EfficedentAdapter _adapter = null;
+    private EfficientAdapter _adapter = null;
     public T3ListViewShuttleVertical _listView = null;
     public T3DynamicFont _dfontFusionNone = null;
     public T3DynamicFont _dfontFusionItemNone = null;
@@ -245,7 +245,7 @@ public class CardMenuFusion : CardMenu
         base.Awake();
 
         _this = this;
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
         _listView.SetAdapter( _adapter );
 
         MakeNeedPowerupSheet();

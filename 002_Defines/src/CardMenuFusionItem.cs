@@ -11,7 +11,7 @@ using Defines;
 public class CardMenuFusionItem : PopupScene
 {
 	List<STItemGroupList>	_listItemGroupList;
-	EfficedentAdapter		_adapter;
+	EfficientAdapter		_adapter;
 
 	public T3ListViewShuttleVertical	_listView;
 	public STItemGroupList				_stItemGroupListSelect;
@@ -31,7 +31,7 @@ public class CardMenuFusionItem : PopupScene
 		base.Awake();
 		_this = this;
 
-		_adapter	= new EfficedentAdapter();
+		_adapter	= new EfficientAdapter();
 	}
 
 	/// <summary>
@@ -256,11 +256,11 @@ public class CardMenuFusionItem : PopupScene
 	/// <summary>
 	/// Shuttle adapter that recycles 7 row views, each 200 wide, over the group list.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		List<STItemGroupList>		_listData = new List<STItemGroupList>();
 
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 

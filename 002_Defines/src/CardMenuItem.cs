@@ -24,17 +24,17 @@ public class CardMenuItem : CardMenu
 	/// <summary>
 	/// Handed to the list view in Awake; SetItemGroupList refills it and asks the view to rebuild.
 	/// </summary>
-	EfficedentAdapter _adapter = new CardMenuItem.EfficedentAdapter();
+	EfficientAdapter _adapter = new CardMenuItem.EfficientAdapter();
 
 	/// <summary>
 	/// Feeds the shuttle list view: a pool of 5 cell objects 200 units wide that are reused as the
 	/// list scrolls, each refilled from _listData by position.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		List<Defines.STItemGroupList> _listData = new List<Defines.STItemGroupList>();
 
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 		

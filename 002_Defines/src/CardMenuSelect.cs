@@ -10,7 +10,7 @@ public class CardMenuSelect : CardMenu
 	/// Supplies the list view with one header entry, the rows of up to five bench players, and a
 	/// closing header entry.
 	/// </summary>
-	public class EfficedentAdapter: T3BaseShuttleAdapter
+	public class EfficientAdapter: T3BaseShuttleAdapter
 	{
 		private int _iSort;
 		private List<Defines.STPlayer> _listPlayer;
@@ -18,7 +18,7 @@ public class CardMenuSelect : CardMenu
 		
 		private List<STCardMenuSelect>	_listCardMenuSelect = new List<STCardMenuSelect>();
 		
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 		
@@ -170,7 +170,7 @@ public class CardMenuSelect : CardMenu
 	public  T3DynamicFont				_dfontSelectNull;
 	public  T3DynamicFont				_dfontSelectRelease;
 	
-	private EfficedentAdapter           _adapter = new EfficedentAdapter();
+	private EfficientAdapter           _adapter = new EfficientAdapter();
 	/// <summary>
 	/// Players queued for release, in the order they were marked. Requests take them from the
 	/// front, one per server round trip.

@@ -28,11 +28,11 @@ public class ChangeEmblems : GameScene
 	/// Supplies rows to the shuttle list view. Each row is a list of up to five emblems, and four
 	/// row views are recycled as the list scrolls.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter 
+	public class EfficientAdapter : T3BaseShuttleAdapter 
 	{
 		private List<List<STEmblem>> _listData = null;
 
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 
@@ -192,7 +192,7 @@ public class ChangeEmblems : GameScene
 
 	public T3DynamicFont _dfontTeamName = null;
 	public T3ListViewShuttleVertical _listView = null;
-	public ChangeEmblems.EfficedentAdapter _adapter = null;
+	public ChangeEmblems.EfficientAdapter _adapter = null;
 	public GameObject _goBack = null;
 
 	List<List<STEmblem>> _listEmblems = new List<List<STEmblem>>();
@@ -266,7 +266,7 @@ public class ChangeEmblems : GameScene
 		SMainMenu._this._scrStatusBar.SetVisibleHelp(false);
 
 		// The adapter must exist before InitEmblem, which pushes data into it.
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_listView.SetAdapter(_adapter);
 
 		InitEmblem();

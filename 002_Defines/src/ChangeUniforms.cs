@@ -11,7 +11,7 @@ public class ChangeUniforms : GameScene
     public T3DynamicFont _dfontTeamName;
     public T3ListViewShuttleVertical _listView;
 
-    public EfficedentAdapter _adapter;
+    public EfficientAdapter _adapter;
 
     public GameObject _goBack;
 
@@ -169,7 +169,7 @@ public class ChangeUniforms : GameScene
     {
         base.Start();
         SMainMenu._this._scrStatusBar.SetVisibleHelp(false);
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
         _listView.SetAdapter(_adapter);
 
         InitUniform();
@@ -510,11 +510,11 @@ public class ChangeUniforms : GameScene
         }
     }
 
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<List<STUniform>> _listData;
 
-        public EfficedentAdapter()
+        public EfficientAdapter()
         {
         }
 

@@ -43,7 +43,7 @@ public class ChatBox : PopupScene
     public List<T3DynamicFont>          _listGPoint;
     public T3DynamicFont                _fontChannel;
 
-    private EfficedentAdapter           _adapterMsg     = null;
+    private EfficientAdapter           _adapterMsg     = null;
     private TouchScreenKeyboard         _touchKeyboard  = null;
 
     /// <summary>
@@ -61,7 +61,7 @@ public class ChatBox : PopupScene
     public override void Awake()
     {
         _touchKeyboard = null;
-        _adapterMsg = new EfficedentAdapter();
+        _adapterMsg = new EfficientAdapter();
         _vertMsg.SetAdapter(_adapterMsg);
         _adapterMsg.SetScrollView(_vertMsg);
 
@@ -490,7 +490,7 @@ public class ChatBox : PopupScene
     #endregion
 
     #region shuttle adapter
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<STChatMsg> _listData;
 

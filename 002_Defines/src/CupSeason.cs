@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class CupSeason
 {
-	public EfficedentAdapter _adapterSeason		= new EfficedentAdapter();
+	public EfficientAdapter _adapterSeason		= new EfficientAdapter();
 	
 	public void Init()
 	{
@@ -17,7 +17,7 @@ public class CupSeason
 		_adapterSeason.GetScrollView().gameObject.SetActive(false);
 	}
 	
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		/// <summary>
 		/// 시즌 내에서 가지는 탭별 데이타

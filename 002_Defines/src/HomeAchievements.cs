@@ -74,7 +74,7 @@ public class HomeAchievements : PopupScene
     // Inspector variable
     public T3ListViewShuttleVertical _listView;
 
-    EfficedentAdapter _adapter;
+    EfficientAdapter _adapter;
 
     //Static Member Function
 
@@ -171,7 +171,7 @@ public class HomeAchievements : PopupScene
         _this = this;
 
         //서버에서 들어온 정보로 화면을 초기화 함.
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
 
         _listView.SetAdapter(_adapter);
 
@@ -577,7 +577,7 @@ public class HomeAchievements : PopupScene
     }
 
     // Object Adapter
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<List<STAchievementData>> _listData;
 

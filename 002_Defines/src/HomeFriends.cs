@@ -14,7 +14,7 @@ public class HomeFriends : PopupScene
 
 	public static GameObject _goPrefab;
 	public T3ListViewShuttleVertical _listView;
-	public EfficedentAdapter _adapter;
+	public EfficientAdapter _adapter;
 	public List<T3BaseButton> _listBottomOption;
 	public exSprite _sprCount;
 	public T3DynamicFont _dfontTodayMax;
@@ -75,7 +75,7 @@ public class HomeFriends : PopupScene
 
 		HomeFriends._this = this;
 		this._dicLast24h = new Dictionary<uint, uint>();
-		this._adapter = new EfficedentAdapter();
+		this._adapter = new EfficientAdapter();
 		this._listView.SetAdapter(this._adapter);
 		this._listFriend = new List<Defines.STFriend>();
 
@@ -632,7 +632,7 @@ public class HomeFriends : PopupScene
 	/// Feeds friend rows into the shuttle list view, which reuses 8 cell objects, each 200 units
 	/// wide.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<Defines.STFriend> _listData;
 		private GlobalHome.E_REQUEST _eRequestType;

@@ -19,7 +19,7 @@ public class HomeMessages : PopupScene
     public T3DynamicFont _dfontGetAll = null;
 
     public int _iLoadDoneCount = 0;
-    private EfficedentAdapter _adapter = null;
+    private EfficientAdapter _adapter = null;
     private List<Defines.STMessage> _listMessage = null;
     private bool _bTouchLock = false;
     private T3Popup _popup = null;
@@ -75,7 +75,7 @@ public class HomeMessages : PopupScene
         AMisc.Progress(true, true, -1);
 
         _this = this;
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
         _listView.SetAdapter(_adapter);
         _listMessage = new List<Defines.STMessage>();
         AMiscGame.SetGameText(_dfontGetAll, 558);
@@ -577,7 +577,7 @@ public class HomeMessages : PopupScene
     /// Feeds the message list into the vertical shuttle list view, which reuses 8 cell objects 111
     /// units apart and rebinds them as the list scrolls.
     /// </summary>
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<Defines.STMessage> _listData = null;
 

@@ -17,7 +17,7 @@ public class HomeMissions : PopupScene
 	public T3DynamicFont			_dfontTopPer;
 
 	public T3ListViewShuttleVertical	_listView;
-	EfficedentAdapter					_adapter;
+	EfficientAdapter					_adapter;
 	List<STMission>						_listMission;
 
 	/// <summary>
@@ -66,7 +66,7 @@ public class HomeMissions : PopupScene
 	/// Shuttle adapter that recycles six cell objects over _listData; SetData keeps the caller's
 	/// list rather than a copy, so later changes to _listMission show up here.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter 
+	public class EfficientAdapter : T3BaseShuttleAdapter 
 	{
 		List<HomeMissions.STMission>		_listData;
 
@@ -263,7 +263,7 @@ public class HomeMissions : PopupScene
 		_this		= this;
 
 		_listMission	= new List<STMission>();
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_listView.SetAdapter(_adapter);
 	}
 

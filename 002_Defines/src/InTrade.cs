@@ -48,9 +48,9 @@ public class InTrade : PopupScene
 		public bool _SelectPlayer;
 	}
 
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 
@@ -1057,7 +1057,7 @@ public class InTrade : PopupScene
 
 	public static InTrade _this;
 
-	private InTrade.EfficedentAdapter _adapter = new InTrade.EfficedentAdapter();
+	private InTrade.EfficientAdapter _adapter = new InTrade.EfficientAdapter();
 
 	public TradeItem _scrTradeitem;
 

@@ -23,7 +23,7 @@ public class Intro03Logo : PopupScene {
     public T3Button _buttonOK;
 
     public T3ListViewShuttleVertical _listView;
-    EfficedentAdapter _adapter;
+    EfficientAdapter _adapter;
 
     public Defines.LanguageType _selectType;
     public LanguagePopCell _selectCell;
@@ -78,7 +78,7 @@ public class Intro03Logo : PopupScene {
         // language.
         _selectType = Defines.LanguageType.ENG;
 
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
         _listView.SetAdapter(_adapter);
         _adapter.SetScrollView(_listView);
 
@@ -166,8 +166,8 @@ public class Intro03Logo : PopupScene {
     }
 
 
-    #region EfficedentAdapter
-    public class EfficedentAdapter : T3BaseShuttleAdapter {
+    #region EfficientAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter {
         List<Defines.LanguageType> _listData;
 
         public void SetData(List<Defines.LanguageType> listData) {

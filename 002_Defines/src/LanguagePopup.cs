@@ -52,7 +52,7 @@ public class LanguagePopup : T3Popup
     public T3Button _buttonCancel;
     public T3ListViewShuttleVertical _listView;
 
-    private EfficedentAdapter _adapter;
+    private EfficientAdapter _adapter;
 
     [HideInInspector]
     public Defines.LanguageType _selectType;
@@ -85,7 +85,7 @@ public class LanguagePopup : T3Popup
         base.Awake();
         _this = this;
         SMainMenu._this.AddPopup(_this);
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
     }
 
     protected override void PreStart(object[] aoParam)
@@ -170,7 +170,7 @@ public class LanguagePopup : T3Popup
         }
     }
 
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<Defines.LanguageType> _listData;
         private List<GameObject> _listGo = new List<GameObject>();

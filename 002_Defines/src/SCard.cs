@@ -37,7 +37,7 @@ public class SCard : GameScene
 	public MemberSorts	_scrMemberSorts;
 	public GameObject 	_goScroll;
 	public T3ListViewShuttleVertical	_listView;
-	public EfficedentAdapter			_adapter;
+	public EfficientAdapter			_adapter;
 	public Vector3						_vecScroll;
 	
 	bool				_bCardSelect1;	
@@ -124,7 +124,7 @@ public class SCard : GameScene
 			SharedData.stTeamInfo.listPlayer[i].bSelected = false;
 		}
 		
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_adapter.InitData(SharedData.stTeamInfo.listPlayer);
 		_scrMemberSorts.Init(SetList, GetList);
 		_listView.SetAdapter(_adapter);
@@ -1748,11 +1748,11 @@ public class SCard : GameScene
 	/// and each cell's button carries the STPlayer it shows in _obj, so the cell and the player it
 	/// displays always change together.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{	
 		private List<GameObject>  _listGo = new List<GameObject>();
 		
-	   public EfficedentAdapter()
+	   public EfficientAdapter()
 	   {
 	   }
 	   

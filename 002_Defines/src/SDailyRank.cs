@@ -8,7 +8,7 @@ public class SDailyRank : GameScene
 {
     public static GameObject _goPrefab = null;
     public T3ListViewShuttleVertical _listView = null;
-    private SDailyRank.EfficedentAdapter _adapter = null;
+    private SDailyRank.EfficientAdapter _adapter = null;
     public exSprite _sprInfoMainEmblem = null;
     public T3DynamicFont _dfontInfoMainLeague = null;
     public RegularRank _scrRegularRank = null;
@@ -147,7 +147,7 @@ public class SDailyRank : GameScene
     public override void Start()
     {
         base.Start();
-        this._adapter = new SDailyRank.EfficedentAdapter();
+        this._adapter = new SDailyRank.EfficientAdapter();
         this._listView.SetAdapter(this._adapter);
         this.setTap();
         this.BottomMenu(true);
@@ -755,16 +755,16 @@ public class SDailyRank : GameScene
     /// <summary>
     /// Feeds rank rows to the recycling list view. Ten row objects are reused across all positions.
     /// </summary>
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private RankList _scrRankListFirst = null;
         private List<SRank.STRankTable> _listData = new List<SRank.STRankTable>();
 
-        public EfficedentAdapter()
+        public EfficientAdapter()
         {
         }
 
-        public EfficedentAdapter(List<SRank.STRankTable> listData)
+        public EfficientAdapter(List<SRank.STRankTable> listData)
         {
             this.SetData(listData);
         }

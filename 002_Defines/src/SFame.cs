@@ -35,7 +35,7 @@ public class SFame : GameScene
 	private int _iSelDay;
 
 	// adapter data
-	private EfficedentAdapter _adapter = new EfficedentAdapter();
+	private EfficientAdapter _adapter = new EfficientAdapter();
 
 
 	public int iwinner = -1;
@@ -339,7 +339,7 @@ public class SFame : GameScene
 	/// Supplies four cup buttons to the shuttle list, in the same order as the image and game-type
 	/// arrays.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private string[] _arrImgRes = { "cup_free",  "cup_silver", "cup_gold", "cup_champion" };
 

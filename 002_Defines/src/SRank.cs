@@ -53,7 +53,7 @@ public class SRank : GameScene
     public GameObject       _goGroup = null;
     GameObject              _goScroll = null;
 	public T3ListViewShuttleVertical _listView = null;
-    EfficedentAdapter _adapter = null;
+    EfficientAdapter _adapter = null;
 
     public T3SpriteButton   _btnPlayerRank = null;
     public T3DynamicFont    _dfontPlayerRankFont = null;
@@ -132,13 +132,13 @@ public class SRank : GameScene
         public int _iSelectType;
     }
 
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
-        public EfficedentAdapter()
+        public EfficientAdapter()
         {
         }
 
-        public EfficedentAdapter(List<STRankTable> listData)
+        public EfficientAdapter(List<STRankTable> listData)
         {
             SetData(listData);
         }
@@ -299,7 +299,7 @@ public class SRank : GameScene
 	public override void Start()
 	{
 		base.Start();
-        _adapter = new SRank.EfficedentAdapter();
+        _adapter = new SRank.EfficientAdapter();
         _listView.SetAdapter(_adapter);
 
 		_scrLineUp.SetCheck( SharedData.stTeamInfo.byRankLineUp );

@@ -108,7 +108,7 @@ public class SRegular : GameScene
 		base.Start();
 				
 		// adapter
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_listView.SetAdapter(_adapter);
 		
 		Request(1);
@@ -495,20 +495,20 @@ public class SRegular : GameScene
     // Components
 	GameObject					_goScroll = null;
 	public	T3ListViewShuttleVertical	_listView;
-	EfficedentAdapter 			_adapter;
+	EfficientAdapter 			_adapter;
 	List<Defines.STLeagueTable>	_listLeagueTable;
 	
 	// Sprite	
-	public	class EfficedentAdapter : T3BaseShuttleAdapter
+	public	class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		List<Defines.STLeagueTable>						_listData = new List<Defines.STLeagueTable>();
 		public Defines.STPositionCount						_stPostionCount = new Defines.STPositionCount();
 		
 		
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{}
 		
-		public EfficedentAdapter(List<Defines.STLeagueTable> listData)
+		public EfficientAdapter(List<Defines.STLeagueTable> listData)
 		{
 			SetData(listData);
 		}

@@ -57,7 +57,7 @@ public class SResultInfo : GameScene
 
     #region List
     public T3ListViewShuttleVertical _listView;
-    private EfficedentAdapter _adapter;
+    private EfficientAdapter _adapter;
     #endregion
     #region Data
     private List<STTeamHistory> _listOtherTeamHistory;
@@ -112,7 +112,7 @@ public class SResultInfo : GameScene
 
         SRoot._this.SetBG("bg_green");
 
-        _adapter = new EfficedentAdapter();
+        _adapter = new EfficientAdapter();
         _listView.SetAdapter(_adapter);
 
         _listOtherTeamHistory = new List<STTeamHistory>();
@@ -329,12 +329,12 @@ public class SResultInfo : GameScene
     {        
     }
     
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
         private List<STTeamHistory> _listData = new List<STTeamHistory>();
         private List<T3BaseButton> _listButton = new List<T3BaseButton>();
 
-        public EfficedentAdapter()
+        public EfficientAdapter()
         {
         }
 

@@ -48,7 +48,7 @@ public class SRound : GameScene
 	private	Defines.STCupInfo			_stCup = null;
 	private List<Defines.STCupRoundInfo>		_listRound = null;
 
-	private EfficedentAdapter			_adapter = null;
+	private EfficientAdapter			_adapter = null;
 
 	private bool						_bInRound = false;
 
@@ -241,7 +241,7 @@ public class SRound : GameScene
 		_listRound = listRound;
 		if ( null == _adapter )
 		{
-			_adapter = new EfficedentAdapter ();
+			_adapter = new EfficientAdapter ();
 		
 			T3ListViewShuttleVertical			view = GameObject.Find ( name + "/R/List" ).GetComponent <T3ListViewShuttleVertical>();
 			view.SetAdapter ( _adapter);
@@ -384,7 +384,7 @@ public class SRound : GameScene
 	/// Shuttle list adapter: each row holds two matches, L = index 2p and R = index 2p+1, and the
 	/// border of the viewer's team blinks.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<Defines.STCupRoundInfo>		_listData;
 
@@ -392,7 +392,7 @@ public class SRound : GameScene
 		exSprite		_exMyBorderL = null;
 		exSprite		_exMyBorderR = null;
 
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 			_texTrans = (Texture2D)Resources.Load ( "Images/Common/transparence" );
 			_exMyBorderL = UnityEngine.GameObject.Find ( "MyBorderL" ).GetComponent <exSprite>();

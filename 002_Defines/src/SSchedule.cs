@@ -54,7 +54,7 @@ public class SSchedule : GameScene
 	#endregion PUBLIC_VALUE
 
 	#region PRIVATE_VALUE
-	private EfficedentAdapter _adapter;
+	private EfficientAdapter _adapter;
 	private List<Defines.STSchedule>
 									_listSchedule;
 
@@ -147,7 +147,7 @@ public class SSchedule : GameScene
 		}
 
 		_listSchedule = new List<Defines.STSchedule>();
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_listView.SetAdapter(_adapter);
 
 		// Falls back to the team's current season day only when no day was stored through
@@ -870,20 +870,20 @@ public class SSchedule : GameScene
 	}
 	#endregion FUNCTION_SERVER_COMM
 
-	#region EfficedentAdapter
+	#region EfficientAdapter
 
 	/// <summary>
 	/// Shuttle-list adapter that keeps 15 recycled cell views over the schedule list. It holds the
 	/// caller's list reference rather than a copy.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		public delegate void AdapterComplete();
 
 		private List<Defines.STSchedule> _listData;
 		private List<GameObject> _listGo;
 
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 		
@@ -1011,5 +1011,5 @@ public class SSchedule : GameScene
 		{
 		}
 	}
-	#endregion EfficedentAdapter
+	#endregion EfficientAdapter
 }

@@ -546,7 +546,7 @@ public class ScheduleResult : PopupScene
         if (0 <= listLeftGoal.Count)
         {
             T3ListViewShuttleVertical t3ListView = GameObject.Find("LeftTeam/GoalPlayer/List").GetComponent<T3ListViewShuttleVertical>();
-            EfficedentAdapter pAdapter = new EfficedentAdapter();
+            EfficientAdapter pAdapter = new EfficientAdapter();
             t3ListView.SetAdapter(pAdapter);
             pAdapter.SetName("Left");
             pAdapter.SetData(listLeftGoal);
@@ -565,7 +565,7 @@ public class ScheduleResult : PopupScene
         if (0 <= listRightGoal.Count)
         {
             T3ListViewShuttleVertical t3ListView = GameObject.Find("RightTeam/GoalPlayer/List").GetComponent<T3ListViewShuttleVertical>();
-            EfficedentAdapter pAdapter = new EfficedentAdapter();
+            EfficientAdapter pAdapter = new EfficientAdapter();
             t3ListView.SetAdapter(pAdapter);
             pAdapter.SetName("Right");
             pAdapter.SetData(listRightGoal);
@@ -914,12 +914,12 @@ public class ScheduleResult : PopupScene
         }
     }
 
-    public class EfficedentAdapter : T3BaseShuttleAdapter
+    public class EfficientAdapter : T3BaseShuttleAdapter
     {
         private List<STGoalPlayer> _listData;
         private string _strName;
 
-        public EfficedentAdapter() { }
+        public EfficientAdapter() { }
 
         public void SetName(string strName)
         {

@@ -17,7 +17,7 @@ public class ShopList : PopupScene {
     public ShopListPopup	_scrShopListPopup;
 
     public T3ListViewShuttleHorizon _listView;
-    EfficedentAdapter		_adapter;
+    EfficientAdapter		_adapter;
     public List<Defines.STItems>	_listShopItems;
     /// <summary>
     /// One badge level per tab, filled by SetSaleType; only the first five slots are ever written.
@@ -51,7 +51,7 @@ public class ShopList : PopupScene {
         _this				= this;
         // Six slots so index 0 to 4 match shop indexes 1 to 5.
         _aiEvent = new int[6];
-        _adapter			= new EfficedentAdapter();
+        _adapter			= new EfficientAdapter();
         _listShopItems      = new List<Defines.STItems>();
     }
 
@@ -509,7 +509,7 @@ public class ShopList : PopupScene {
     /// <summary>
     /// Horizontal shuttle adapter: seven reused cells, each 150 wide, moved one at a time.
     /// </summary>
-    public class EfficedentAdapter	:	T3BaseShuttleAdapter {
+    public class EfficientAdapter	:	T3BaseShuttleAdapter {
         List<Defines.STItems>					_listData;
         float _fPosX;
         int _iShopIDX;

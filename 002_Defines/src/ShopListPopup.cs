@@ -11,7 +11,7 @@ public class ShopListPopup : PopupScene {
     static public ShopListPopup _this = null;
 
     public T3ListViewShuttleVertical _listView;
-    EfficedentAdapter			_adapter;
+    EfficientAdapter			_adapter;
     public T3DynamicFont		_dfontItemName;
     public T3DynamicFont		_dfontBuy;
     public exSprite				_sprIcon;
@@ -30,7 +30,7 @@ public class ShopListPopup : PopupScene {
         base.Awake();
 
         _this				= this;
-        _adapter			= new EfficedentAdapter();
+        _adapter			= new EfficientAdapter();
     }
 
     public override void Start()
@@ -151,7 +151,7 @@ public class ShopListPopup : PopupScene {
         }
     }
 
-    public class EfficedentAdapter	:	T3BaseShuttleAdapter {
+    public class EfficientAdapter	:	T3BaseShuttleAdapter {
         List<Defines.STItems> _listData;
         List<GameObject>		_listGo = new List<GameObject>();
 

@@ -40,7 +40,7 @@ public class SquadMenuItem : PopupScene
 	private List<Defines.STItemGroupList> _listItemGroupList = new List<Defines.STItemGroupList>();
 	public Defines.STItemGroupList _stItemGroupListSelect = null;
 
-	EfficedentAdapter _adapter = new EfficedentAdapter();
+	EfficientAdapter _adapter = new EfficientAdapter();
 
 	private SMainMenu.BackAction _backactionPrev = null;
 
@@ -350,7 +350,7 @@ public class SquadMenuItem : PopupScene
 	// ScrollView Adapter 
 	//---------------------------------------------------------------------------------------------
 	#region Adapter
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<Defines.STItemGroupList> _listData = new List<Defines.STItemGroupList>();
 		

@@ -13,7 +13,7 @@ public class SquadStrategyAuto : PopupScene
 	/// <summary>
 	/// Adapter for one shuttle list view; side 1 is attack and side 2 is defence.
 	/// </summary>
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<Defines.STAutoStrategy> _listData;
 
@@ -157,9 +157,9 @@ public class SquadStrategyAuto : PopupScene
 
 	public bool _bDataIn;
 
-	private EfficedentAdapter _adapterAttack = new EfficedentAdapter();
+	private EfficientAdapter _adapterAttack = new EfficientAdapter();
 
-	private EfficedentAdapter _adapterDefence = new EfficedentAdapter();
+	private EfficientAdapter _adapterDefence = new EfficientAdapter();
 
 	private Defines.STAutoStrategy _stSelectData;
 

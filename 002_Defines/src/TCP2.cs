@@ -8,7 +8,7 @@ public class TCP2 : PopupScene
     List<Defines.STPlayer> _listPlayer6Select = null;
     public T3CoverFlowHorizon 	_listView = null;
     List<Defines.STPlayer> _listPlayer6;
-    EfficedentAdapter _adapter;
+    EfficientAdapter _adapter;
     GameObject _goP2;
     GameObject _goBar;
     GameObject _goFont;
@@ -314,7 +314,7 @@ public class TCP2 : PopupScene
         if (null == _listView)
         {
             _listPlayer6 = new List<Defines.STPlayer>();
-            _adapter = new EfficedentAdapter();
+            _adapter = new EfficientAdapter();
 
             _listPlayer6.Clear();
             // The players are copied into a new list, so the sort below leaves the caller's order
@@ -370,13 +370,13 @@ public class TCP2 : PopupScene
         }
     }
 	
-    public class EfficedentAdapter : T3BaseShuttleAdapter 
+    public class EfficientAdapter : T3BaseShuttleAdapter 
     {
 
         List<GameObject> _listLine;
         List<Defines.STPlayer> _listData;
 
-        public EfficedentAdapter() 
+        public EfficientAdapter() 
         {
             _listLine = new List<GameObject>();
             _listData = new List<Defines.STPlayer>();

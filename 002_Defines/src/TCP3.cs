@@ -7,7 +7,7 @@ public class TCP3 : PopupScene
 {
 	private GameObject _goP3;
 	public T3CoverFlowHorizon _listView;
-	private EfficedentAdapter _adapter = null;
+	private EfficientAdapter _adapter = null;
 
 	private List<Defines.STPlayerPack> _listPlayerPack = null;
 
@@ -23,7 +23,7 @@ public class TCP3 : PopupScene
 	{
 		_listPlayerPack = new List<Defines.STPlayerPack>();
 		_goP3 = GameObject.Find("P3");
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 		_listView = GameObject.Find("P3/List").GetComponent<T3CoverFlowHorizon>();
 		_listView.SetAdapter(_adapter);
 	}
@@ -182,14 +182,14 @@ public class TCP3 : PopupScene
 
 	#endregion Event Callback
 
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<Defines.STPlayerPack> _listData = null;
 
 		#region Local Callback
 
 		// T3BaseShuttleAdapter
-		public EfficedentAdapter()
+		public EfficientAdapter()
 		{
 		}
 
@@ -309,5 +309,5 @@ public class TCP3 : PopupScene
 			GetScrollView().SetPosition(iPosition);
 		}
 
-	} // class EfficedentAdapter
+	} // class EfficientAdapter
 }

@@ -11,7 +11,7 @@ using Defines;
 public class TradeItem : PopupScene
 {
 	private List<STItemGroupList> _listItemGroupList;
-	private EfficedentAdapter _adapter;
+	private EfficientAdapter _adapter;
 	public T3ListViewShuttleVertical _listView;
 	public STItemGroupList _stItemGroupListSelect = null;
 	public T3BaseButton _btnCardMenuFusionItemUse;
@@ -28,7 +28,7 @@ public class TradeItem : PopupScene
 	{
 		base.Awake();
 		_this = this;
-		_adapter = new EfficedentAdapter();
+		_adapter = new EfficientAdapter();
 	}
 	public override void OnTouchUp(  T3BaseButton button, int iTouchIdx, Vector2 vec2Hit )
 	{
@@ -248,7 +248,7 @@ public class TradeItem : PopupScene
 		}
 	}
 
-	public class EfficedentAdapter : T3BaseShuttleAdapter
+	public class EfficientAdapter : T3BaseShuttleAdapter
 	{
 		private List<STItemGroupList> _listData = new List<STItemGroupList>();
 
