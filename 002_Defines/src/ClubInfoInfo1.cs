@@ -27,7 +27,7 @@ public class ClubInfoInfo1 : MonoBehaviour
 
 	public exSprite _sprDisqualify;
 
-	public static void DeDestory()
+	public static void DeDestroy()
 	{
 		_this = null;
 	}

@@ -3,7 +3,7 @@ using System.Linq;
 
 /// <summary>
 /// Panel for the team's uniform, squad size and attack/defence buff timers. The static _this is set
-/// in Start and cleared by DeDestory.
+/// in Start and cleared by DeDestroy.
 /// </summary>
 public class ClubInfoInfo2 : MonoBehaviour
 {
@@ -29,7 +29,7 @@ public class ClubInfoInfo2 : MonoBehaviour
     public T3DynamicFont    _dfontLeftDayDP;
 
 
-    public static void DeDestory() 
+    public static void DeDestroy() 
     {
         _this = null;        
     }

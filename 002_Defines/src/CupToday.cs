@@ -218,7 +218,7 @@ public class CupToday
 		
 		// The row count is rounded up. For example, 7 cups give 3 rows, so the height is 20 + 1650
 		// = 1670.
-		_svToday.SetToalHeight(20 + 550 * ((SCup._this._listCup.Count / 3) + (SCup._this._listCup.Count % 3 == 0 ? 0 : 1)));
+		_svToday.SetTotalHeight(20 + 550 * ((SCup._this._listCup.Count / 3) + (SCup._this._listCup.Count % 3 == 0 ? 0 : 1)));
 		
 		int iLastIndexCup = GetLastIndexCupInfo();
 		GameObject goLast = GameObject.Find("ListToday/Scroll/Cell" + (1 + iLastIndexCup));

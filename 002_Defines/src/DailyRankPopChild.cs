@@ -14,7 +14,7 @@ public class DailyRankPopChild : MonoBehaviour {
 	public T3DynamicFont			_dfontRewardDp = null;
 	public exSprite					_sprRewardDp = null;
 
-	public void setResultData( System.Collections.Generic.List<Defines.STDilayRankingResult> listResult, int iLevel )
+	public void setResultData( System.Collections.Generic.List<Defines.STDailyRankingResult> listResult, int iLevel )
 	{
 		for( int i = 0; i < listResult.Count; ++i )
 		{
@@ -33,7 +33,7 @@ public class DailyRankPopChild : MonoBehaviour {
 		EmptySetting( iLevel );
 	}
 
-	public void Setting( Defines.STDilayRankingResult stRankingResult )
+	public void Setting( Defines.STDailyRankingResult stRankingResult )
 	{
 		AMiscGame.SetGameText( _dfontType, getGameLevelTextIndex( stRankingResult._eGamesLevel ) );
         // Text 371 is a format string; the rank, or "-" when there is no result, goes into {0}.

@@ -75,7 +75,7 @@ public class DailyRankPopup : T3Popup
 	{
 		base.PreStart(aoParam);
 	
-		List<Defines.STDilayRankingResult> listResult = (List<Defines.STDilayRankingResult>)aoParam[0];
+		List<Defines.STDailyRankingResult> listResult = (List<Defines.STDailyRankingResult>)aoParam[0];
 	
 		
 		// Categories are numbered from 1, so the first child gets category 1; the result list must

@@ -117,7 +117,7 @@ public class GlobalHome : GameScene
 		// 현재 진출해 있는 국가를 확인하기 위해 서버의 국가 정보를 순회합니다.
 		// 현재 도전중인 국가가 있다면 유저에게 보여줍니다.
 		string displayString = null, nextNation = null;
-		Dictionary<int, Defines.STChannengeNation.CHALLENGE_NATION_ORDER> challengeNation = SharedData.stNationOrder.ChallengNationOrder;
+		Dictionary<int, Defines.STChallengeNation.CHALLENGE_NATION_ORDER> challengeNation = SharedData.stNationOrder.ChallengeNationOrder;
 
 		bool isExitCheckNation = false;
 		bool isAlreadeyTourClear = false;

@@ -236,7 +236,7 @@ public class GlobalTutorial : PopupScene {
         
 
 
-        // A dark overlay under the popup. TweenComplate hides it when a tween ends.
+        // A dark overlay under the popup. TweenComplete hides it when a tween ends.
         darkCollider = Instantiate(Resources.Load("Prefab/Tutorial/DarkCollider"), Vector3.zero, Quaternion.identity) as GameObject;
         darkCollider.transform.parent = this.transform;
 
@@ -330,7 +330,7 @@ public class GlobalTutorial : PopupScene {
         AMisc.Progress( false, true, -1 );
         this.transform.localScale = Vector3.one;
         this.transform.position = Vector3.zero;
-        TweenComplate();
+        TweenComplete();
     }
     IEnumerator TweenScaleOut()
     {
@@ -344,7 +344,7 @@ public class GlobalTutorial : PopupScene {
         }
 
         this.transform.localScale = Vector3.zero;
-        TweenComplate();
+        TweenComplete();
 
         foreach (GameObject box in teacherBoxList)
         {
@@ -387,7 +387,7 @@ public class GlobalTutorial : PopupScene {
             yield return null;
         }
 
-        TweenComplate();
+        TweenComplete();
 
 
         foreach (GameObject box in teacherBoxList)
@@ -418,7 +418,7 @@ public class GlobalTutorial : PopupScene {
         else
            AMiscGame.UnloadTutorialBundle( ); 
     }
-    void TweenComplate()
+    void TweenComplete()
     {
         if (darkCollider)
         {

@@ -793,7 +793,7 @@ public partial class LoginNet : BaseNet
 		}
 		this._cIn.SetBuffer(pcResultInfo);
 		int num = this._cIn.ReadInt();
-		List<Defines.STDilayRankingResult> list = new List<Defines.STDilayRankingResult>();
+		List<Defines.STDailyRankingResult> list = new List<Defines.STDailyRankingResult>();
 		for (int i = 0; i < num; i++)
 		{
 			int iGamesId = this._cIn.ReadInt();
@@ -808,7 +808,7 @@ public partial class LoginNet : BaseNet
 			short sMyLose = this._cIn.ReadShort();
 			int iBonus = this._cIn.ReadInt();
 			int iRisingPoint = this._cIn.ReadInt();
-			list.Add(new Defines.STDilayRankingResult(iGamesId, iGamesLevel, iGamesNode, sUserLevel, sMyPoint, sMyWin, sMyLose, iBonus, iRisingPoint));
+			list.Add(new Defines.STDailyRankingResult(iGamesId, iGamesLevel, iGamesNode, sUserLevel, sMyPoint, sMyWin, sMyLose, iBonus, iRisingPoint));
 		}
 		if (null != SDailyRank._this)
 		{

@@ -600,7 +600,7 @@ public partial class LoginNet : BaseNet
         bool Check = false;
                 
 
-        for (int i = 0; i < SharedData.stNationOrder.ChallengNationOrder.Count; i++)
+        for (int i = 0; i < SharedData.stNationOrder.ChallengeNationOrder.Count; i++)
         {
             if (iUserChallengeList.Length == 0)            
                 Check = true;
@@ -608,7 +608,7 @@ public partial class LoginNet : BaseNet
 
             foreach (int item in iUserChallengeList)
             {
-                if ((int)SharedData.stNationOrder.ChallengNationOrder[i] == item)
+                if ((int)SharedData.stNationOrder.ChallengeNationOrder[i] == item)
                 {
                     SharedData.stNextTourNationCode = item;
                     Check = true;

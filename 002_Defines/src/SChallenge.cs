@@ -35,7 +35,7 @@ public		class	SChallenge	:	GameScene
 	/// -1 means nothing cleared yet; it becomes the highest cleared list index plus one, capped at
 	/// the last continent.
 	/// </summary>
-	private int	iMaxClearContinet = -1;
+	private int	iMaxClearContinent = -1;
 	/// <summary>
 	/// Continent number whose clear animation and reward popup should play; -1 means none.
 	/// </summary>
@@ -76,14 +76,14 @@ public		class	SChallenge	:	GameScene
 
 	void InitChallenge(int iMax)
 	{
-		iMaxClearContinet = iMax;
-		iNowContinent = iMaxClearContinet;
+		iMaxClearContinent = iMax;
+		iNowContinent = iMaxClearContinent;
 
 		for (int i = 0; i < _listFontContinent.Count; i++)
 		{
 			// Continents above the unlocked index are greyed, and the nations in each one are
 			// locked.
-			bool bSelect = iMaxClearContinet >= i ? true : false;
+			bool bSelect = iMaxClearContinent >= i ? true : false;
 			if (!bSelect)
 				_listFontContinent[i]._Color = Color.grey;
 			AMisc.SetTextDynamic(_listFontContinent[i], AMiscGame.GetGameText(1530 + i));
@@ -93,7 +93,7 @@ public		class	SChallenge	:	GameScene
 		for (int i = 0; i < _listBtnContinent.Count; i++)
 		{
 			STContinent stContinent = (STContinent)_listBtnContinent[i]._obj;
-			if (i > iMaxClearContinet)
+			if (i > iMaxClearContinent)
 				stContinent.pContinet.AllNationLock();
 		}
 		
@@ -101,7 +101,7 @@ public		class	SChallenge	:	GameScene
 		
 		// Progress as a percentage of the continent count, capped at 100; for example 3 unlocked
 		// out of 7 gives about 42.9.
-		float fProgressWidth = iMaxClearContinet * 100f / _listFontContinent.Count;
+		float fProgressWidth = iMaxClearContinent * 100f / _listFontContinent.Count;
 		if (fProgressWidth >= 100)
 			fProgressWidth = 100f;
 		
@@ -110,7 +110,7 @@ public		class	SChallenge	:	GameScene
 
 	public override void TweenIn(GameObject goParent)
 	{
-		InitChallenge(iMaxClearContinet);
+		InitChallenge(iMaxClearContinent);
 		
 		base.TweenIn(goParent);
 	}
@@ -212,7 +212,7 @@ public		class	SChallenge	:	GameScene
 				goSelect.transform.localPosition = new Vector3(goSelect.transform.localPosition.x, _listFontContinent[i].transform.parent.localPosition.y, goSelect.transform.localPosition.z);
 				_listFontContinent[i]._Color = Color.yellow;
 			}
-			else if (i <= iMaxClearContinet)
+			else if (i <= iMaxClearContinent)
 				_listFontContinent[i]._Color = Color.white;
 			else
 				_listFontContinent[i]._Color = Color.grey;
@@ -380,8 +380,8 @@ public		class	SChallenge	:	GameScene
 			
 
 			//클리어된 대륙 번호를 준다.
-			if (ItemData.bClear && iMaxClearContinet < iIndex)
-				iMaxClearContinet = iIndex;
+			if (ItemData.bClear && iMaxClearContinent < iIndex)
+				iMaxClearContinent = iIndex;
 
 			// Throws on a duplicate continent number, including a second continent response on the
 			// same screen.
@@ -393,7 +393,7 @@ public		class	SChallenge	:	GameScene
 			++_iAllPacketRecv;
 		}
 
-		iMaxClearContinet = iMaxClearContinet + 1 < list.Count ? iMaxClearContinet + 1 : iMaxClearContinet;
+		iMaxClearContinent = iMaxClearContinent + 1 < list.Count ? iMaxClearContinent + 1 : iMaxClearContinent;
 	}
 
 	public void ResponseWcNationInfo(int iContinent, int iRewardID, int iNationCount, 

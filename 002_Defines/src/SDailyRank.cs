@@ -43,7 +43,7 @@ public class SDailyRank : GameScene
     public RankList _scrRankMe = null;
     private int _iListHeight = 0;
     public Dictionary<int, Defines.STDailyRankInfo> _dicRankInfo = null;
-    private List<Defines.STDilayRankingResult> _listRankingResult;
+    private List<Defines.STDailyRankingResult> _listRankingResult;
     private bool _bRankResultIn = false;
     private bool _bTweenInComplete = false;
     private float _fCheckStart = 0f;
@@ -215,7 +215,7 @@ public class SDailyRank : GameScene
     /// Only stores the result. The popup is opened from Update once the tween-in has completed, so
     /// a result that arrives early is not shown over a screen that is still moving.
     /// </summary>
-    public void ShowRankingResult(List<Defines.STDilayRankingResult> listRankingResult)
+    public void ShowRankingResult(List<Defines.STDailyRankingResult> listRankingResult)
     {
         this._listRankingResult = listRankingResult;
         this._bRankResultIn = true;

@@ -9,7 +9,7 @@ public class SEmpty : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        SharedData.DestorySharedData();
+        SharedData.DestroySharedData();
         MemoryUtil.GC();
 
         Debug.Log("SEmpty Start");

@@ -171,7 +171,7 @@ public class SFame : GameScene
 
 	/* virtual */ public override void OnTouchUp(T3BaseButton button, int iTouchIdx, Vector2 vec2Hit)
 	{
-		// Touch stays locked from FindGmae until SeasonTop finishes showing a result.
+		// Touch stays locked from FindGame until SeasonTop finishes showing a result.
 		if(_bLockTouch)
 		{
 			return;
@@ -224,7 +224,7 @@ public class SFame : GameScene
 		_iSelDay = _iCurDay;
 
 		ListButtonCheck(tag);
-		FindGmae(eGameType, iGameLevel, _iCurDay);
+		FindGame(eGameType, iGameLevel, _iCurDay);
 	}
 
 	private void	DirClick(bool left)
@@ -241,10 +241,10 @@ public class SFame : GameScene
 
 		}
 
-		FindGmae(_iGameType, _iGameLevel, _iSelDay);
+		FindGame(_iGameType, _iGameLevel, _iSelDay);
 	}
 	
-	private void	FindGmae(int iGameType, int iGameLevel, int iday)
+	private void	FindGame(int iGameType, int iGameLevel, int iday)
 	{
 		// Progress and the touch lock are released by SeasonTop.setContent or its OnComplete
 		// callback.

@@ -115,7 +115,7 @@ public class SGlobalTour : GameScene {
 		// Nations are walked in the shared order, and the first one not fully cleared gives "LV n"
 		// with n = clears + 1 (e.g. 2 of 5 cleared gives "LV 3"). A fully cleared last nation
 		// gives the complete text and an empty level. If nothing matches, both stay null.
-		Dictionary<int, Defines.STChannengeNation.CHALLENGE_NATION_ORDER> nation_order = SharedData.stNationOrder.ChallengNationOrder;
+		Dictionary<int, Defines.STChallengeNation.CHALLENGE_NATION_ORDER> nation_order = SharedData.stNationOrder.ChallengeNationOrder;
 		bool isInfo = false;
 		bool isFinalTime = false;
 		for (int i = 0; i < nation_order.Count; ++i)

@@ -827,7 +827,7 @@ public class SMatch : GameScene
             {
                 // Must run before SetMatchMyData, because it compares the incoming formation with
                 // the one still stored locally.
-                ApplyComplateToast(stRealTimeTacticsInfo);
+                ApplyCompleteToast(stRealTimeTacticsInfo);
                 // 적용.
                 SetMatchMyData(stRealTimeTacticsInfo);
                 // Inside this branch the team is always home, so the else arm never runs; the same
@@ -850,7 +850,7 @@ public class SMatch : GameScene
         {
             if (stRealTimeTacticsInfo.bySide == 1)
             {
-                ApplyComplateToast(stRealTimeTacticsInfo);
+                ApplyCompleteToast(stRealTimeTacticsInfo);
                 // 적용.
                 SetMatchMyData(stRealTimeTacticsInfo);
 
@@ -1057,7 +1057,7 @@ public class SMatch : GameScene
         }
     }
 
-    private void ApplyComplateToast(Defines.STRealTimeTacticsInfo stRealTimeTacticsInfo)
+    private void ApplyCompleteToast(Defines.STRealTimeTacticsInfo stRealTimeTacticsInfo)
     {
         // Completion toasts are only shown while the match is live (PLAY); PLAY_TIMESPENT, replay
         // and the other types stay silent.

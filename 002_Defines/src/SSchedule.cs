@@ -167,10 +167,10 @@ public class SSchedule : GameScene
 
 			// The match must be matched on both schedule ID and game ID. If it is not found, a
 			// toast is shown and the scene does not change.
-			Defines.STSchedule stSchdule = SharedData.listSchedule.Find(element => element.iScheduleID == SMatch._stMatchInfo.iScheduleID && element.iGameID == SMatch._stMatchInfo.iGameID);
-			if (null != stSchdule)
+			Defines.STSchedule stSchedule = SharedData.listSchedule.Find(element => element.iScheduleID == SMatch._stMatchInfo.iScheduleID && element.iGameID == SMatch._stMatchInfo.iGameID);
+			if (null != stSchedule)
 			{
-				SetMatchInfo(Defines.E_MATCHTYPE.PLAY, stSchdule);
+				SetMatchInfo(Defines.E_MATCHTYPE.PLAY, stSchedule);
 				SMainMenu._this.ChangeScene("SMatch", false, false, null);
 			}
 			else
@@ -733,21 +733,21 @@ public class SSchedule : GameScene
 
 		// Looks the row up by schedule ID alone among the rows currently shown. If no row is
 		// found, both lineups stay FIRST.
-		Defines.STSchedule stSchdule = list.Find(element => element.iScheduleID == nScheduleId);
-		if (null != stSchdule)
+		Defines.STSchedule stSchedule = list.Find(element => element.iScheduleID == nScheduleId);
+		if (null != stSchedule)
 		{
-			stSchdule.eReward = Defines.E_REWARD_ICON.HIDE;
+			stSchedule.eReward = Defines.E_REWARD_ICON.HIDE;
 			// byLineUp1 belongs to the home side, so for an away match the two lineups swap
 			// places.
-			if (Defines.E_HOMEAWAY.HOME == stSchdule.eHomeAway)
+			if (Defines.E_HOMEAWAY.HOME == stSchedule.eHomeAway)
 			{
-				eLineUpMy = (Defines.E_LINEUP)stSchdule.byLineUp1;
-				eLineUpOp = (Defines.E_LINEUP)stSchdule.byLineUp2;
+				eLineUpMy = (Defines.E_LINEUP)stSchedule.byLineUp1;
+				eLineUpOp = (Defines.E_LINEUP)stSchedule.byLineUp2;
 			}
 			else
 			{
-				eLineUpMy = (Defines.E_LINEUP)stSchdule.byLineUp2;
-				eLineUpOp = (Defines.E_LINEUP)stSchdule.byLineUp1;
+				eLineUpMy = (Defines.E_LINEUP)stSchedule.byLineUp2;
+				eLineUpOp = (Defines.E_LINEUP)stSchedule.byLineUp1;
 			}
 		}
 

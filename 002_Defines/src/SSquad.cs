@@ -62,7 +62,7 @@ public class SSquad : GameScene
 	[HideInInspector]
 	public Defines.E_LINEUP			_eLineUp			= Defines.E_LINEUP.FIRST;
 	// Auto-tactics preset chosen for each line-up, -1 for none.
-	public Dictionary<Defines.E_LINEUP, int>	_dicAutoTaictisID	= new Dictionary<Defines.E_LINEUP, int>();
+	public Dictionary<Defines.E_LINEUP, int>	_dicAutoTacticsID	= new Dictionary<Defines.E_LINEUP, int>();
 	[HideInInspector]
 	public bool						_bDataSet;
 	[HideInInspector]
@@ -93,7 +93,7 @@ public class SSquad : GameScene
 		base.Awake();
 
 		for (Defines.E_LINEUP e = Defines.E_LINEUP.FIRST; e <= Defines.E_LINEUP.THIRD; ++e)
-			_dicAutoTaictisID[e] = PlayerPrefs.GetInt("AUTOTACTICS_" + e.ToString(), -1);
+			_dicAutoTacticsID[e] = PlayerPrefs.GetInt("AUTOTACTICS_" + e.ToString(), -1);
 
 		_btnStrategy.iTag = TAG_MENU_STRATEGY;
 		_btnSave.iTag = TAG_SAVE;
@@ -461,7 +461,7 @@ public class SSquad : GameScene
 	// Auto-tactics preset iIndex (0-9 attack, 10-19 defence): the starters take one of the
 	// SquadFieldUtil formations, the overlaps are cleared and the preset sets the attack or the
 	// defence strategy.
-	public vsmMatchFormation.FmtFormation GetFmtFromation(int iIndex)
+	public vsmMatchFormation.FmtFormation GetFmtFormation(int iIndex)
 	{
 		_scrSquadField.SetFieldFormation(iIndex % 12, _eLineUp);
 
@@ -481,7 +481,7 @@ public class SSquad : GameScene
 
 	// After a preset is applied (SquadStrategyAuto.Apply): the pitch moves to the new places; the
 	// panel's Complete unlocks touch.
-	public void OpenAutoTatics()
+	public void OpenAutoTactics()
 	{
 		_bTouchLock = true;
 		_scrSquadField.MoveIn(0f);
@@ -490,7 +490,7 @@ public class SSquad : GameScene
 	}
 
 	// After a preset is cleared (SquadStrategyAuto.ClearData): the places from before it return.
-	public void OpenClearTatics()
+	public void OpenClearTactics()
 	{
 		_bTouchLock = true;
 		_scrSquadField.SetField(_eLineUp, _scrSquadMenuStrategy._FmtFormation, _scrSquadField.GetLineUpPlayers(_eLineUp));
@@ -673,7 +673,7 @@ public class SSquad : GameScene
 				Defines.STPlayer stSave = _listPlayerSave.Find(row => row.ui64PlayerID == stPlayer.ui64PlayerID);
 				stPlayer.SetTeamFormation(_eLineUp, null == stSave ? 100 : stSave.GetTeamFormationIdx(_eLineUp));
 			}
-			PlayerPrefs.SetInt("AUTOTACTICS_" + _eLineUp.ToString(), _dicAutoTaictisID[_eLineUp]);
+			PlayerPrefs.SetInt("AUTOTACTICS_" + _eLineUp.ToString(), _dicAutoTacticsID[_eLineUp]);
 		}
 		ResponseSave();
 	}

@@ -336,14 +336,14 @@ public class STour : GameScene
 		_bTouchLock = false;
 
         // Without a loaded ad pending for this level the flight counts as one of the two steps
-        // MoveSchdule waits for. With an ad, that step comes when the ad closes.
+        // MoveSchedule waits for. With an ad, that step comes when the ad closes.
         if (bAdRequestSuccess && iTourLevel != -1)
         {
             Admob._Instance.ShowInterstitial();           
         }
         else
         {
-            MoveSchdule();
+            MoveSchedule();
         }
 	}
 
@@ -443,7 +443,7 @@ public class STour : GameScene
         PlayerPrefs.SetInt(strKey, 1);
 
         Request((int)E_REQUEST_TYPE.E_REQUEST_WT_MATCHING, iTourLevel);
-        MoveSchdule();
+        MoveSchedule();
     }
 
     public override void Request(int iRequestState, params object[] aParam)
@@ -658,7 +658,7 @@ public class STour : GameScene
 
 	public void ResponseInven()
 	{
-		MoveSchdule();
+		MoveSchedule();
 	}
 	
 	public void NotifyMatchStart(int nTeamId1, int nTeamId2, int nGamesId, int nScheduleId, int nGamesType, int nTime)
@@ -672,7 +672,7 @@ public class STour : GameScene
 	/// </summary>
 	int _iMoveSchedule;
 	
-	void MoveSchdule()
+	void MoveSchedule()
 	{
 		_iMoveSchedule++;
 		if (_iMoveSchedule != 2)

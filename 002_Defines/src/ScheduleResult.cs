@@ -55,7 +55,7 @@ public class ScheduleResult : PopupScene
     public List<Defines.STLeagueMatch.STLeagueMatchGoal> _listLeftGoalPlayer;
     public List<Defines.STLeagueMatch.STLeagueMatchGoal> _listRightGoalPlayer;
 
-    private Defines.E_MATCH_RESULT _eMatchReslut;
+    private Defines.E_MATCH_RESULT _eMatchResult;
 
     private List<Defines.STLeagueMatch.STMatchPlayer> _listMyPlayer;
     private Defines.STLeagueMatch.STLeagueMatchResult _stMyResult;
@@ -389,7 +389,7 @@ public class ScheduleResult : PopupScene
         SharedData.stTeamInfo.iFPoint = nTotalFund;
         SharedData.stTeamInfo.iDPoint = nTotalDPoint;
 
-        ScheduleResultBonus.InstantiatePrefab(gameObject, nFund, nDPoint, nTotalFund, nTotalDPoint, listItems, nFundBuff, nDPointBuff, _eMatchReslut);
+        ScheduleResultBonus.InstantiatePrefab(gameObject, nFund, nDPoint, nTotalFund, nTotalDPoint, listItems, nFundBuff, nDPointBuff, _eMatchResult);
 
         SMainMenu._this._scrStatusBar.Up();
 
@@ -495,19 +495,19 @@ public class ScheduleResult : PopupScene
                 _goWinPaper = EffectPlay("Effect/prefab/2D/YouWinColorPaper");
                 _goWinText.transform.localPosition = new Vector3(0, 110, -11);
                 _goWinPaper.transform.localPosition = new Vector3(0, 266, -12);
-                _eMatchReslut = Defines.E_MATCH_RESULT.WIN;
+                _eMatchResult = Defines.E_MATCH_RESULT.WIN;
             }
             else if (stResult1.byGOAL == stResult2.byGOAL)
             {
                 _goLose = EffectPlay("Effect/prefab/2D/YouDraw");
                 _goLose.transform.localPosition = new Vector3(0, 110, -11);
-                _eMatchReslut = Defines.E_MATCH_RESULT.DRAW;
+                _eMatchResult = Defines.E_MATCH_RESULT.DRAW;
             }
             else
             {
                 _goLose = EffectPlay("Effect/prefab/2D/YouLose");
                 _goLose.transform.localPosition = new Vector3(0, 110, -11);
-                _eMatchReslut = Defines.E_MATCH_RESULT.LOSE;
+                _eMatchResult = Defines.E_MATCH_RESULT.LOSE;
             }
         }
         else
@@ -518,19 +518,19 @@ public class ScheduleResult : PopupScene
                 _goWinPaper = EffectPlay("Effect/prefab/2D/YouWinColorPaper");
                 _goWinText.transform.localPosition = new Vector3(0, 110, -11);
                 _goWinPaper.transform.localPosition = new Vector3(0, 266, -12);
-                _eMatchReslut = Defines.E_MATCH_RESULT.WIN;
+                _eMatchResult = Defines.E_MATCH_RESULT.WIN;
             }
             else if (stResult1.byGOAL == stResult2.byGOAL)
             {
                 _goLose = EffectPlay("Effect/prefab/2D/YouDraw");
                 _goLose.transform.localPosition = new Vector3(0, 110, -11);
-                _eMatchReslut = Defines.E_MATCH_RESULT.DRAW;
+                _eMatchResult = Defines.E_MATCH_RESULT.DRAW;
             }
             else
             {
                 _goLose = EffectPlay("Effect/prefab/2D/YouLose");
                 _goLose.transform.localPosition = new Vector3(0, 110, -11);
-                _eMatchReslut = Defines.E_MATCH_RESULT.LOSE;
+                _eMatchResult = Defines.E_MATCH_RESULT.LOSE;
             }
         }
 

@@ -90,7 +90,7 @@ public class SharedData
     public static long lTimeFusionRatePotenPlusEnd = 0;
 
     public static Defines.STTradeData stTradeData;
-    public static Defines.STChannengeNation stNationOrder;
+    public static Defines.STChallengeNation stNationOrder;
     public static int stNextTourNationCode;
     public static Defines.STVersusRecordInfo stVersusRecordInfo;
     public static Defines.STLOGIN_DATA  stLoginData;
@@ -301,7 +301,7 @@ public class SharedData
         CultureInfo ret = null;
         string strLanguage = GetLanguageName(type);
         // _dicCulture is only built by Init, so calling this before Init or after
-        // DestorySharedData throws; a language without a culture returns null.
+        // DestroySharedData throws; a language without a culture returns null.
         if (_dicCulture.ContainsKey(strLanguage) == true)
         {
             ret = _dicCulture[strLanguage];
@@ -364,7 +364,7 @@ public class SharedData
     /// Reverses Init and must run after it: most collections are cleared without a null check, so a
     /// second call, or one before Init, throws on the first null collection.
     /// </summary>
-    public static void DestorySharedData()
+    public static void DestroySharedData()
     {
         stTeamInfo = null;
 
@@ -510,8 +510,8 @@ public class SharedData
         ChangeEmblems.DeDestroy();
         ChangeTeamNamePopup.DeDestroy();
         ChangeUniforms.DeDestroy();
-        ClubInfoInfo1.DeDestory();
-        ClubInfoInfo2.DeDestory();
+        ClubInfoInfo1.DeDestroy();
+        ClubInfoInfo2.DeDestroy();
         SClubInfo.DeDestroy();
         SGlobalLeague.DeDestroy();
         SBest11.DeDestroy();
@@ -582,7 +582,7 @@ public class SharedData
     }
 
     /// <summary>
-    /// Builds a fresh session state; must run before DestorySharedData and before any culture
+    /// Builds a fresh session state; must run before DestroySharedData and before any culture
     /// lookup.
     /// </summary>
     public static void Init()
@@ -607,7 +607,7 @@ public class SharedData
 
         stVersusRecordInfo = new Defines.STVersusRecordInfo();
 
-        stNationOrder = new Defines.STChannengeNation();
+        stNationOrder = new Defines.STChallengeNation();
 
         stLoginData = new Defines.STLOGIN_DATA();
 

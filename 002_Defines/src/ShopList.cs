@@ -405,14 +405,14 @@ public class ShopList : PopupScene {
                                     // callbacks so a later request does not fire them twice.
                                     T3Tapjoy.onReceiveSuccessEvent += TapjoyAdSuccess;
                                     T3Tapjoy.onReceiveFailedEvent += TapjoyAdFailed;
-                                    T3Tapjoy._Instance.RequestContent(T3Tapjoy.TPYE.TPYE_VIDEO);
+                                    T3Tapjoy._Instance.RequestContent(T3Tapjoy.TYPE.TPYE_VIDEO);
                                 } else if (_stSelectShopItem._iItemID == (int)Defines.ItemID.OneTImeAdOfferWall) {
                                     Debug2.Log("offerwall");
                                     AMisc.Progress(true, false);
 
                                     T3Tapjoy.onReceiveSuccessEvent += TapjoyAdSuccess;
                                     T3Tapjoy.onReceiveFailedEvent += TapjoyAdFailed;
-                                    T3Tapjoy._Instance.RequestContent(T3Tapjoy.TPYE.TPYE_OFFERWALL);
+                                    T3Tapjoy._Instance.RequestContent(T3Tapjoy.TYPE.TPYE_OFFERWALL);
 
                                 } else {
                                     Debug2.Log("알수없는 타입의 이벤트 : " + _stSelectShopItem._iItemID);

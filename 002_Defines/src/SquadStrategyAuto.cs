@@ -222,9 +222,9 @@ public class SquadStrategyAuto : PopupScene
 		// Key 1000 is the placeholder text shown before any preset is picked.
 		AMisc.SetTextDynamic(_fontDocTitle, StringData.dicAutoStrategyText[1000].GetName());
 		AMisc.SetTextDynamic(_fontDocContent, StringData.dicAutoStrategyText[1000].GetDescription());
-		if (SSquad._this._dicAutoTaictisID.ContainsKey(SSquad._this._eLineUp))
+		if (SSquad._this._dicAutoTacticsID.ContainsKey(SSquad._this._eLineUp))
 		{
-			_iSaveAutoIndex = SSquad._this._dicAutoTaictisID[SSquad._this._eLineUp];
+			_iSaveAutoIndex = SSquad._this._dicAutoTacticsID[SSquad._this._eLineUp];
 		}
 		// The apply button stays hidden until data has been set for this squad.
 		if (!SSquad._this._bDataSet)
@@ -291,12 +291,12 @@ public class SquadStrategyAuto : PopupScene
 
 	private void OpenMenuAuto()
 	{
-		SSquad._this.OpenAutoTatics();
+		SSquad._this.OpenAutoTactics();
 	}
 
 	private void OpenMenuClear()
 	{
-		SSquad._this.OpenClearTatics();
+		SSquad._this.OpenClearTactics();
 	}
 
 	private void ChangeDoc(Defines.STAutoStrategy stData)
@@ -415,12 +415,12 @@ public class SquadStrategyAuto : PopupScene
 		{
 			PlayerPrefs.SetInt("AUTOTACTICS_FREE", -1);
 		}
-		if (SSquad._this._dicAutoTaictisID.ContainsKey(SSquad._this._eLineUp))
+		if (SSquad._this._dicAutoTacticsID.ContainsKey(SSquad._this._eLineUp))
 		{
 			// Read back under a key made from the line-up name; if that differs from the keys
 			// written above, this gets the default -1.
-			SSquad._this._dicAutoTaictisID[SSquad._this._eLineUp] = PlayerPrefs.GetInt("AUTOTACTICS_" + SSquad._this._eLineUp.ToString(), -1);
-			_iSaveAutoIndex = SSquad._this._dicAutoTaictisID[SSquad._this._eLineUp];
+			SSquad._this._dicAutoTacticsID[SSquad._this._eLineUp] = PlayerPrefs.GetInt("AUTOTACTICS_" + SSquad._this._eLineUp.ToString(), -1);
+			_iSaveAutoIndex = SSquad._this._dicAutoTacticsID[SSquad._this._eLineUp];
 		}
 		SquadStrategy._this._bAutoChange = true;
 		MoveOut(2);
@@ -442,11 +442,11 @@ public class SquadStrategyAuto : PopupScene
 	{
 		// Needs a selected preset; _stSelectData is null until SelectData runs.
 		int iIndex = _stSelectData._iIndex;
-		SSquad._this._scrSquadMenuStrategy._FmtFormation = SSquad._this.GetFmtFromation(iIndex);
+		SSquad._this._scrSquadMenuStrategy._FmtFormation = SSquad._this.GetFmtFormation(iIndex);
 		_iSaveAutoIndex = _stSelectData._iIndex;
-		if (SSquad._this._dicAutoTaictisID.ContainsKey(SSquad._this._eLineUp))
+		if (SSquad._this._dicAutoTacticsID.ContainsKey(SSquad._this._eLineUp))
 		{
-			SSquad._this._dicAutoTaictisID[SSquad._this._eLineUp] = _iSaveAutoIndex;
+			SSquad._this._dicAutoTacticsID[SSquad._this._eLineUp] = _iSaveAutoIndex;
 		}
 		SquadStrategy._this._bAutoChange = true;
 		SSquad._this._bDataSet = true;

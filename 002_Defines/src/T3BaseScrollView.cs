@@ -36,8 +36,8 @@ public class T3BaseScrollView : T3BaseTouchListener
 	protected GameObject _goRoot	= null;
 	public bool _bScrollLock		= false;
 
-	protected float _fRaitoBar = 0.0f;
-	protected exSprite _spriteScrolBar = null;
+	protected float _fRatioBar = 0.0f;
+	protected exSprite _spriteScrollBar = null;
 	#endregion
 
 	#region Private Variables
@@ -82,9 +82,9 @@ public class T3BaseScrollView : T3BaseTouchListener
 		// Listeners are registered with the button manager on the "SRoot" object and must be
 		// removed here, or the manager keeps a reference to a destroyed view.
 		T3ButtonManager manager = _goRoot.GetComponent<SRoot>().GetComponent<T3ButtonManager>();
-		if (null != _spriteScrolBar)
+		if (null != _spriteScrollBar)
 		{
-			manager.RemoveButtonListener(_spriteScrolBar.GetComponent<T3BaseButton>());
+			manager.RemoveButtonListener(_spriteScrollBar.GetComponent<T3BaseButton>());
 		}
 		manager.RemoveScrollViewListener( this );
 	}
@@ -164,7 +164,7 @@ public class T3BaseScrollView : T3BaseTouchListener
 	#region Properties
 	public exSprite GetScrollBarSprite()
 	{
-		return _spriteScrolBar;
+		return _spriteScrollBar;
 	}
 	#endregion
 	#region Util

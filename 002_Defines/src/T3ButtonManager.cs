@@ -200,8 +200,8 @@ public class T3ButtonManager : MonoBehaviour {
         _listCamera.Remove(camera);
     }
 
-    public void SetInSide(float fWidht, float fHeight) {
-        _fInsideX = fWidht / 2.0f;
+    public void SetInSide(float fWidth, float fHeight) {
+        _fInsideX = fWidth / 2.0f;
         _fInsideY = fHeight / 2.0f;
     }
 
@@ -458,20 +458,20 @@ public class T3ButtonManager : MonoBehaviour {
             if (_listScrollView[i].width != 0) {
                 Vector3 vecPos = _listScrollView[i].GetGameObjectPosition();
 
-                float fWidht = _listScrollView[i].width / 2;
+                float fWidth = _listScrollView[i].width / 2;
                 float fHeight = _listScrollView[i].height / 2;
                 if (_listScrollView[i]._eAnchor == T3BaseScrollView.eANCHOR.CENTER) {
                     // With the CENTER anchor the position is the middle of the view; TOP uses it
                     // as the top edge, centred across, and LEFT_TOP uses it as the top-left
                     // corner.
-                    if ((vec3Hit.x > vecPos.x - fWidht && vec3Hit.x < vecPos.x + fWidht) && (vec3Hit.y > vecPos.y - fHeight && vec3Hit.y < vecPos.y + fHeight)) {
+                    if ((vec3Hit.x > vecPos.x - fWidth && vec3Hit.x < vecPos.x + fWidth) && (vec3Hit.y > vecPos.y - fHeight && vec3Hit.y < vecPos.y + fHeight)) {
                         _listScrollView[i]._bOnScroll = true;
                         // Only the first view hit in order of rising z is marked for scrolling.
                         break;
                     }
                 }
                 else if (_listScrollView[i]._eAnchor == T3BaseScrollView.eANCHOR.TOP) {
-                    if ((vec3Hit.x > vecPos.x - fWidht && vec3Hit.x < vecPos.x + fWidht) && (vec3Hit.y > vecPos.y - _listScrollView[i].height && vec3Hit.y < vecPos.y)) {
+                    if ((vec3Hit.x > vecPos.x - fWidth && vec3Hit.x < vecPos.x + fWidth) && (vec3Hit.y > vecPos.y - _listScrollView[i].height && vec3Hit.y < vecPos.y)) {
                         _listScrollView[i]._bOnScroll = true;
                         break;
                     }

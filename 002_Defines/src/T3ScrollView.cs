@@ -115,7 +115,7 @@ public class T3ScrollView : T3BaseScrollView
     }
     #endregion
 
-    #region TouchEvnet
+    #region TouchEvent
     public override void OnTouchDownInScreen(int iTouchIdx, Vector2 vec2Hit, Camera camera)
     {
 		float fX1;

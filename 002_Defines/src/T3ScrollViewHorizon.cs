@@ -83,7 +83,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
                 _goScroll.transform.Translate( new Vector3(fRealDeltaX, 0f, 0f) );
 
                 float fScroll = 0.0f;
-				if( null != _spriteScrolBar )
+				if( null != _spriteScrollBar )
                 {
 					// 스크롤 길이
 					if( _fScrollWidthSum != 0.0f )
@@ -91,16 +91,16 @@ public class T3ScrollViewHorizon : T3BaseScrollView
                         // Maps content travel to bar travel; e.g. bar track 600, bar 100, content
                         // 1600, view 600 gives 0.5. Equal content and view width divides by zero,
                         // so infinity is reset to 0.
-                        _fRaitoBar = (_fScrollBarWidth - _spriteScrolBar.width) / (_fScrollWidthSum - width);
-                        if (float.IsInfinity(_fRaitoBar))
+                        _fRatioBar = (_fScrollBarWidth - _spriteScrollBar.width) / (_fScrollWidthSum - width);
+                        if (float.IsInfinity(_fRatioBar))
                         {
-                            _fRaitoBar = 0.0f;
+                            _fRatioBar = 0.0f;
                         }
                     }
 					
 					// 스크롤 바 길이
 					fScroll = _goScroll.transform.localPosition.x - base.transform.position.x;
-					_spriteScrolBar.gameObject.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x - (-fScroll * _fRaitoBar), _spriteScrolBar.gameObject.transform.localPosition.y, _spriteScrolBar.gameObject.transform.localPosition.z);
+					_spriteScrollBar.gameObject.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x - (-fScroll * _fRatioBar), _spriteScrollBar.gameObject.transform.localPosition.y, _spriteScrollBar.gameObject.transform.localPosition.z);
 				}
 
                 // Left limit: content may move left until its right edge meets the view's right
@@ -113,9 +113,9 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 
 					if( _bScrollBar )
 					{
-						// Both clamp branches touch _spriteScrolBar whenever _bScrollBar is set,
+						// Both clamp branches touch _spriteScrollBar whenever _bScrollBar is set,
 						// so a scroll bar sprite must exist whenever that flag is true.
-						_spriteScrolBar.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x, _spriteScrolBar.transform.localPosition.y, _spriteScrolBar.transform.localPosition.z);
+						_spriteScrollBar.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x, _spriteScrollBar.transform.localPosition.y, _spriteScrollBar.transform.localPosition.z);
 					}
                 }
                 else if( _goScroll.transform.localPosition.x < fLimitWidth )
@@ -126,7 +126,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
                     {
                         // 스크롤 바 길이
                         fScroll = _goScroll.transform.localPosition.x - base.transform.position.x;
-						_spriteScrolBar.gameObject.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x - (-fScroll * _fRaitoBar), _spriteScrolBar.gameObject.transform.localPosition.y, _spriteScrolBar.gameObject.transform.localPosition.z);
+						_spriteScrollBar.gameObject.transform.localPosition = new Vector3(_vec3ScrollBarDefault.x - (-fScroll * _fRatioBar), _spriteScrollBar.gameObject.transform.localPosition.y, _spriteScrollBar.gameObject.transform.localPosition.z);
                     }
                 }
 			}
@@ -142,13 +142,13 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 			_bScrollBar = true;
 
 			GameObject goSpr = (GameObject)GameObject.Instantiate( Resources.Load("Prefab/sprEmpty") );
-			_spriteScrolBar = goSpr.GetComponent<exSprite>();
-            _spriteScrolBar.anchor = exPlane.Anchor.CC;
+			_spriteScrollBar = goSpr.GetComponent<exSprite>();
+            _spriteScrollBar.anchor = exPlane.Anchor.CC;
 			goSpr.name = "ScrollBar";
 			
 			// The generated bar is placed at the bottom-right area of the content, one unit in
 			// front, and parented to the content so it moves with it.
-			_vec3Temp.Set(_goScroll.transform.localPosition.x + (width - _spriteScrolBar.width) * 0.5f, _goScroll.transform.localPosition.y + (height - _spriteScrolBar.height) * 0.5f, -1f);
+			_vec3Temp.Set(_goScroll.transform.localPosition.x + (width - _spriteScrollBar.width) * 0.5f, _goScroll.transform.localPosition.y + (height - _spriteScrollBar.height) * 0.5f, -1f);
 			T3BaseObject.SetParent(goSpr, _goScroll, _vec3Temp);
 			
 			_fScrollBarWidth = width;
@@ -159,9 +159,9 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 		{
 			_bScrollBar = false;
 			
-			if( null != _spriteScrolBar )
+			if( null != _spriteScrollBar )
 			{
-				GameObject.Destroy( _spriteScrolBar.gameObject );
+				GameObject.Destroy( _spriteScrollBar.gameObject );
 			}
 		}
 	}
@@ -173,13 +173,13 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 			_bScrollBar = true;
 
 			_bCustomScrollBar = true;
-			_spriteScrolBar = goBar.GetComponent<exSprite>();
+			_spriteScrollBar = goBar.GetComponent<exSprite>();
 
 			_fScrollBarHeight = fScrollHeight;
 			// Stored as left, top, right and bottom rather than x, y, width and height;
 			// MoveScrollBar reads width as the right edge.
 			_rectScrollBar = new Rect(rectInTouch.x, rectInTouch.y, rectInTouch.x + rectInTouch.width, rectInTouch.y - rectInTouch.height);
-			_vec3ScrollBarDefault = _spriteScrolBar.transform.localPosition;
+			_vec3ScrollBarDefault = _spriteScrollBar.transform.localPosition;
 
 			if (null != _goRoot)
 			{
@@ -193,18 +193,18 @@ public class T3ScrollViewHorizon : T3BaseScrollView
 
 			_bCustomScrollBar = false;
 
-			if (null != _spriteScrolBar)
+			if (null != _spriteScrollBar)
 			{
 				// Destroy is deferred to the end of the frame, so the component is still reachable
 				// for the listener removal below.
-				GameObject.Destroy(_spriteScrolBar.gameObject);
+				GameObject.Destroy(_spriteScrollBar.gameObject);
 
 				if (null != _goRoot)
 				{
 					T3ButtonManager manager = _goRoot.GetComponent<SRoot>().GetComponent<T3ButtonManager>();
-					if (null != _spriteScrolBar)
+					if (null != _spriteScrollBar)
 					{
-						manager.RemoveButtonListener(_spriteScrolBar.GetComponent<T3BaseButton>());
+						manager.RemoveButtonListener(_spriteScrollBar.GetComponent<T3BaseButton>());
 					}
 				}
 			}
@@ -221,7 +221,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
         if( _rectScrollBar.x < vec2Hit.x && _rectScrollBar.width > vec2Hit.x )
         {
             float fWidth = Mathf.Clamp(vec2Hit.x, _rectScrollBar.x, _rectScrollBar.width);
-            _spriteScrolBar.transform.position = new Vector3(fWidth, _spriteScrolBar.transform.position.y, _spriteScrolBar.transform.position.z);
+            _spriteScrollBar.transform.position = new Vector3(fWidth, _spriteScrollBar.transform.position.y, _spriteScrollBar.transform.position.z);
             // Bar position as 0 to 1 across the touch strip; e.g. left 100, right 500, touch 300
             // gives 0.5.
             _fScrollBarRatio = (fWidth - _rectScrollBar.x) / (_rectScrollBar.width - _rectScrollBar.x);
@@ -230,7 +230,7 @@ public class T3ScrollViewHorizon : T3BaseScrollView
     }
 	#endregion
     
-    #region TouchEvnet
+    #region TouchEvent
     public override void OnTouchDownInScreen(int iTouchIdx, Vector2 vec2Hit, Camera camera)
     {
 		float fX1;

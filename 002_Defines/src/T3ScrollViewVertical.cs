@@ -109,13 +109,13 @@ public class T3ScrollViewVertical : T3BaseScrollView
 	{
 		_bScrollBar = true;
 
-		if (null == _spriteScrolBar)
+		if (null == _spriteScrollBar)
 		{
 			GameObject goSpr = (GameObject)GameObject.Instantiate(Resources.Load("Prefab/sprEmpty"));
-			_spriteScrolBar = goSpr.GetComponent<exSprite>();
+			_spriteScrollBar = goSpr.GetComponent<exSprite>();
 			goSpr.name = "ScrollBar";
 
-			_vec3Temp.Set((width - _spriteScrolBar.width) * 0.5f, 0f, -1f);
+			_vec3Temp.Set((width - _spriteScrollBar.width) * 0.5f, 0f, -1f);
 			T3BaseObject.SetParent(goSpr, base.gameObject, _vec3Temp);
 
 			_vec3ScrollBarDefault = goSpr.transform.localPosition;
@@ -123,7 +123,7 @@ public class T3ScrollViewVertical : T3BaseScrollView
 
 		if (0 != strScrollBarName.Length)
 		{
-			AMisc.SetImage(_spriteScrolBar, strScrollBarName);
+			AMisc.SetImage(_spriteScrollBar, strScrollBarName);
 		}
 
 		_fScrollBarHeight = height;
@@ -136,12 +136,12 @@ public class T3ScrollViewVertical : T3BaseScrollView
 			_bScrollBar = true;
 
 			_bCustomScrollBar = true;
-			_spriteScrolBar = goBar.GetComponent<exSprite>();
+			_spriteScrollBar = goBar.GetComponent<exSprite>();
 
 			_fScrollBarHeight = fScrollHeight;
 			// Stored as left, top, right and bottom rather than x, y, width and height.
 			_rectScrollBar = new Rect(rectInTouch.x, rectInTouch.y, rectInTouch.x + rectInTouch.width, rectInTouch.y - rectInTouch.height);
-			_vec3ScrollBarDefault = _spriteScrolBar.transform.localPosition;
+			_vec3ScrollBarDefault = _spriteScrollBar.transform.localPosition;
 
 			if (null != _goRoot)
 			{
@@ -155,21 +155,21 @@ public class T3ScrollViewVertical : T3BaseScrollView
 
 			_bCustomScrollBar = false;
 
-			if (null != _spriteScrolBar)
+			if (null != _spriteScrollBar)
 			{
-				GameObject.Destroy(_spriteScrolBar.gameObject);
+				GameObject.Destroy(_spriteScrollBar.gameObject);
 
 				if (null != _goRoot)
 				{
 					T3ButtonManager manager = _goRoot.GetComponent<T3ButtonManager>();
-					manager.RemoveButtonListener(_spriteScrolBar.GetComponent<T3BaseButton>());
+					manager.RemoveButtonListener(_spriteScrollBar.GetComponent<T3BaseButton>());
 				}
-				_spriteScrolBar = null;
+				_spriteScrollBar = null;
 			}
 		}
 	}
 
-	public void SetToalHeight(int iHeight)
+	public void SetTotalHeight(int iHeight)
 	{
 		_fScrollHeightSum = iHeight;
 	}
@@ -180,7 +180,7 @@ public class T3ScrollViewVertical : T3BaseScrollView
 	/// </summary>
 	protected void MoveScrollBar()
 	{
-		if (null == _spriteScrolBar)
+		if (null == _spriteScrollBar)
 		{
 			return;
 		}
@@ -191,10 +191,10 @@ public class T3ScrollViewVertical : T3BaseScrollView
 		{
 			fRatio = Mathf.Clamp01((_goScroll.transform.localPosition.y - base.transform.localPosition.y) / fScrollable);
 		}
-		_fRaitoBar = fRatio;
+		_fRatioBar = fRatio;
 
-		float fTravel = Mathf.Max(0.0f, _fScrollBarHeight - _spriteScrolBar.height);
-		Transform trBar = _spriteScrolBar.transform;
+		float fTravel = Mathf.Max(0.0f, _fScrollBarHeight - _spriteScrollBar.height);
+		Transform trBar = _spriteScrollBar.transform;
 		trBar.localPosition = new Vector3(trBar.localPosition.x, _vec3ScrollBarDefault.y - fRatio * fTravel, trBar.localPosition.z);
 	}
 
@@ -208,7 +208,7 @@ public class T3ScrollViewVertical : T3BaseScrollView
 		if (_rectScrollBar.x < vec2Hit.x && _rectScrollBar.width > vec2Hit.x && _rectScrollBar.height < vec2Hit.y && _rectScrollBar.y > vec2Hit.y)
 		{
 			float fHeight = Mathf.Clamp(vec2Hit.y, _rectScrollBar.height, _rectScrollBar.y);
-			_spriteScrolBar.transform.position = new Vector3(_spriteScrolBar.transform.position.x, fHeight, _spriteScrolBar.transform.position.z);
+			_spriteScrollBar.transform.position = new Vector3(_spriteScrollBar.transform.position.x, fHeight, _spriteScrollBar.transform.position.z);
 			// Bar position as 0 at the top to 1 at the bottom of the touch strip.
 			_fScrollBarRatio = (_rectScrollBar.y - fHeight) / (_rectScrollBar.y - _rectScrollBar.height);
 			_bScrollBarMoving = true;
@@ -216,7 +216,7 @@ public class T3ScrollViewVertical : T3BaseScrollView
 	}
 	#endregion
 
-	#region TouchEvnet
+	#region TouchEvent
 	public override void OnTouchDownInScreen(int iTouchIdx, Vector2 vec2Hit, Camera camera)
 	{
 		float fX1;

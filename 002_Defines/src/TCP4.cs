@@ -140,10 +140,10 @@ public class TCP4 : PopupScene
 
 	public void PlayAni(float fDelay = 0)
 	{
-		int endPosiiton = 11;
+		int endPosition = 11;
 
 		// Starters are staggered 0.05 s each, so slot 10 starts 0.5 s after slot 0.
-		for (int idx = 0; idx < endPosiiton; ++idx)
+		for (int idx = 0; idx < endPosition; ++idx)
 		{
 			_listFieldPlayer[idx].SetActive(true);
 			iTween.MoveTo(_listFieldPlayer[idx],
@@ -154,12 +154,12 @@ public class TCP4 : PopupScene
 
 		// Bench players restart the stagger from zero at 0.08 s each: slot 17 starts 6 × 0.08 =
 		// 0.48 s after slot 11.
-		for (int idx = endPosiiton; idx < 18; ++idx)
+		for (int idx = endPosition; idx < 18; ++idx)
 		{
 			_listFieldPlayer[idx].SetActive(true);
 			iTween.MoveTo(_listFieldPlayer[idx],
 				iTween.Hash("x", _listEndPosition[idx].x, "y", _listEndPosition[idx].y, "islocal", true,
-				"easeType", iTween.EaseType.easeOutQuart, "delay", fDelay + ((idx - endPosiiton) * 0.08f), "time", 0.5f)
+				"easeType", iTween.EaseType.easeOutQuart, "delay", fDelay + ((idx - endPosition) * 0.08f), "time", 0.5f)
 				);
 		}
 	}

@@ -158,9 +158,9 @@ public class TCP5 : PopupScene
 
 	public void PlayAni()
 	{
-		int endPosiiton = 11;
+		int endPosition = 11;
 
-		for (int idx = 0; idx < endPosiiton; ++idx)
+		for (int idx = 0; idx < endPosition; ++idx)
 		{
 			_listFieldPlayer[idx].SetActive(true);
 			iTween.MoveTo(_listFieldPlayer[idx],
@@ -169,12 +169,12 @@ public class TCP5 : PopupScene
 				);
 		}
 
-		for (int idx = endPosiiton; idx < 18; ++idx)
+		for (int idx = endPosition; idx < 18; ++idx)
 		{
 			_listFieldPlayer[idx].SetActive(true);
 			iTween.MoveTo(_listFieldPlayer[idx],
 				iTween.Hash("x", _listEndPosition[idx].x, "y", _listEndPosition[idx].y, "islocal", true,
-				"easeType", iTween.EaseType.easeOutQuart, "delay", 0.5f + ((idx - endPosiiton) * 0.08f), "time", 0.5f)
+				"easeType", iTween.EaseType.easeOutQuart, "delay", 0.5f + ((idx - endPosition) * 0.08f), "time", 0.5f)
 				);
 		}
 	}

@@ -28,7 +28,7 @@ public class TourLand : MonoBehaviour
 		if (0 == iNationCode)
 			SetNextChallengeStage(string.Empty);
 		else
-			SetNextChallengeStage(((Defines.STChannengeNation.CHALLENGE_NATION_ORDER)iNationCode).ToString());
+			SetNextChallengeStage(((Defines.STChallengeNation.CHALLENGE_NATION_ORDER)iNationCode).ToString());
 	}
 
 	public void SetTourTime(string strTime)

@@ -290,7 +290,7 @@ namespace GameServerStub
 			if (listResult.Count == 0) return;
 			_state.ranking.listDailyResult.RemoveAll(r => r.iTeamId == team.iTeamId);
 			COut n = new COut().Push(listResult.Count);
-			// Fields as STDilayRankingResult takes them: the server's daily ranking type (the popup shows 407 only), the games id
+			// Fields as STDailyRankingResult takes them: the server's daily ranking type (the popup shows 407 only), the games id
 			// (not used), the level, the rank, points, wins, draws, losses, funds and DP earned, which the team is given now.
 			foreach (DailyResult r in listResult)
 			{

@@ -3,7 +3,7 @@ using System;
 
 public class T3Tapjoy
 {
-	public enum TPYE
+	public enum TYPE
 	{
 		TPYE_VIDEO,
 		TPYE_OFFERWALL,
@@ -41,7 +41,7 @@ public class T3Tapjoy
 		if (onBonusEndEvent != null) onBonusEndEvent(false, 0);
 	}
 
-	public void RequestContent(TPYE eType)
+	public void RequestContent(TYPE eType)
 	{
 		if (onReceiveFailedEvent != null) onReceiveFailedEvent();
 	}

@@ -91,7 +91,7 @@ namespace Defines {
 		public STPlayer Clone()
 		{
 			STPlayer stPlayer = (STPlayer)this.MemberwiseClone();
-			stPlayer.listTeamFormatIdx = ExtentionMethod.DeepCopy(listTeamFormatIdx);
+			stPlayer.listTeamFormatIdx = ExtensionMethod.DeepCopy(listTeamFormatIdx);
 			return stPlayer;
 		}
 

@@ -12,7 +12,7 @@ namespace Defines
     }
 
     /// <summary> 일일 랭킹 전적 </summary>
-    public class STDilayRankingResult
+    public class STDailyRankingResult
     {
         public int _iGamesType;
         /// <summary>
@@ -28,7 +28,7 @@ namespace Defines
         public int _iFp;
         public int _iDp;
 
-        public STDilayRankingResult(
+        public STDailyRankingResult(
             int gameType,
             int gamelevel,
             int rank,

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class ExtentionMethod
+public static class ExtensionMethod
 {
 	public static List<T> DeepCopy<T>(this List<T> list)
 	{

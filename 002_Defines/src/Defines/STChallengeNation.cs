@@ -4,13 +4,13 @@ using System.Collections.Generic;
 namespace Defines
 {
     /// <summary> 도전 국가 변경 </summary>
-    public class STChannengeNation
+    public class STChallengeNation
     {
         /// <summary>
         /// Keys are the order positions 0 to 21 used as the mission clear index; the values are the
         /// nation ids from the enum.
         /// </summary>
-        public Dictionary<int, CHALLENGE_NATION_ORDER> ChallengNationOrder;
+        public Dictionary<int, CHALLENGE_NATION_ORDER> ChallengeNationOrder;
 
         /// <summary>
         /// The enum value is the nation id, not the order; the order comes only from the dictionary
@@ -58,48 +58,48 @@ namespace Defines
         // 숫자 - index because of MissionClear Data
         
 
-        public STChannengeNation()
+        public STChallengeNation()
         {
             // The field has no initializer, so this check always finds null and creates the
             // dictionary.
-            if (ChallengNationOrder == null)
+            if (ChallengeNationOrder == null)
             {
-                ChallengNationOrder = new Dictionary<int, CHALLENGE_NATION_ORDER>();
+                ChallengeNationOrder = new Dictionary<int, CHALLENGE_NATION_ORDER>();
             }
             // 아시아 (Asia)
-            ChallengNationOrder.Add(0, CHALLENGE_NATION_ORDER.VIETNAM);
-            ChallengNationOrder.Add(1, CHALLENGE_NATION_ORDER.INDONESIA);
-            ChallengNationOrder.Add(2, CHALLENGE_NATION_ORDER.THAILAND);
-            ChallengNationOrder.Add(3, CHALLENGE_NATION_ORDER.CHINA);
-            ChallengNationOrder.Add(4, CHALLENGE_NATION_ORDER.KOREA);
-            ChallengNationOrder.Add(5, CHALLENGE_NATION_ORDER.JAPAN);
+            ChallengeNationOrder.Add(0, CHALLENGE_NATION_ORDER.VIETNAM);
+            ChallengeNationOrder.Add(1, CHALLENGE_NATION_ORDER.INDONESIA);
+            ChallengeNationOrder.Add(2, CHALLENGE_NATION_ORDER.THAILAND);
+            ChallengeNationOrder.Add(3, CHALLENGE_NATION_ORDER.CHINA);
+            ChallengeNationOrder.Add(4, CHALLENGE_NATION_ORDER.KOREA);
+            ChallengeNationOrder.Add(5, CHALLENGE_NATION_ORDER.JAPAN);
 
             // 북아메리카 (North America)
-            ChallengNationOrder.Add(6, CHALLENGE_NATION_ORDER.CANADA);
-            ChallengNationOrder.Add(7, CHALLENGE_NATION_ORDER.USA);
-            ChallengNationOrder.Add(8, CHALLENGE_NATION_ORDER.MEXICO);
+            ChallengeNationOrder.Add(6, CHALLENGE_NATION_ORDER.CANADA);
+            ChallengeNationOrder.Add(7, CHALLENGE_NATION_ORDER.USA);
+            ChallengeNationOrder.Add(8, CHALLENGE_NATION_ORDER.MEXICO);
             
             // 아프리카(Africa)
-            ChallengNationOrder.Add(9, CHALLENGE_NATION_ORDER.ALGERIA);
-            ChallengNationOrder.Add(10, CHALLENGE_NATION_ORDER.SENEGAL);
-            ChallengNationOrder.Add(11, CHALLENGE_NATION_ORDER.COTEDLVOIRE);
-            ChallengNationOrder.Add(12, CHALLENGE_NATION_ORDER.CAMEROON);
+            ChallengeNationOrder.Add(9, CHALLENGE_NATION_ORDER.ALGERIA);
+            ChallengeNationOrder.Add(10, CHALLENGE_NATION_ORDER.SENEGAL);
+            ChallengeNationOrder.Add(11, CHALLENGE_NATION_ORDER.COTEDLVOIRE);
+            ChallengeNationOrder.Add(12, CHALLENGE_NATION_ORDER.CAMEROON);
 
             // 남아메리카 (South America)
-            ChallengNationOrder.Add(13, CHALLENGE_NATION_ORDER.COLOMBIA);
+            ChallengeNationOrder.Add(13, CHALLENGE_NATION_ORDER.COLOMBIA);
             // In South America the order puts Uruguay before Brazil and Argentina, unlike the enum
             // listing; the key decides the order.
-            ChallengNationOrder.Add(14, CHALLENGE_NATION_ORDER.URUGUAY);
-            ChallengNationOrder.Add(15, CHALLENGE_NATION_ORDER.BRAZIL);
-            ChallengNationOrder.Add(16, CHALLENGE_NATION_ORDER.ARGENTINA);
+            ChallengeNationOrder.Add(14, CHALLENGE_NATION_ORDER.URUGUAY);
+            ChallengeNationOrder.Add(15, CHALLENGE_NATION_ORDER.BRAZIL);
+            ChallengeNationOrder.Add(16, CHALLENGE_NATION_ORDER.ARGENTINA);
             
 
             // 유럽(Europe)
-            ChallengNationOrder.Add(17, CHALLENGE_NATION_ORDER.NETHERLANDS);
-            ChallengNationOrder.Add(18, CHALLENGE_NATION_ORDER.FRANCE);
-            ChallengNationOrder.Add(19, CHALLENGE_NATION_ORDER.ITALY);
-            ChallengNationOrder.Add(20, CHALLENGE_NATION_ORDER.SPAIN);
-            ChallengNationOrder.Add(21, CHALLENGE_NATION_ORDER.ENGLAND);
+            ChallengeNationOrder.Add(17, CHALLENGE_NATION_ORDER.NETHERLANDS);
+            ChallengeNationOrder.Add(18, CHALLENGE_NATION_ORDER.FRANCE);
+            ChallengeNationOrder.Add(19, CHALLENGE_NATION_ORDER.ITALY);
+            ChallengeNationOrder.Add(20, CHALLENGE_NATION_ORDER.SPAIN);
+            ChallengeNationOrder.Add(21, CHALLENGE_NATION_ORDER.ENGLAND);
             
         }
 
@@ -107,10 +107,10 @@ namespace Defines
         public int GetNationIndex(int number)
         {
             int Value = 0;
-            if (ChallengNationOrder != null)
+            if (ChallengeNationOrder != null)
             {
                 // An index outside 0 to 21 throws KeyNotFoundException rather than returning 0.
-                Value = (int)ChallengNationOrder[number];
+                Value = (int)ChallengeNationOrder[number];
             }
             return Value; 
         }
@@ -119,9 +119,9 @@ namespace Defines
         {
             // 0 is returned only if the dictionary is null; 0 is not a named member of the enum.
             CHALLENGE_NATION_ORDER Value = 0;
-            if (ChallengNationOrder != null)
+            if (ChallengeNationOrder != null)
             {
-                Value = ChallengNationOrder[number];
+                Value = ChallengeNationOrder[number];
             }
             return Value;
         }
