@@ -485,22 +485,22 @@ public class GlobalHome : GameScene
 
 	public void SetNewBadge()
 	{		
-		if(SMainMenu._this.NoticeBadge[0])
+		if(SMainMenu._this.NoticeBadge[(int)AMischar.E_NOTICE_BADGE_TYPE.LETTER])
 			etcManager.AlarmNewHomeButton(EtcButtonCase.MAIN_NEW.LETTER);
 		else
 			etcManager.OffNewHomeButton(EtcButtonCase.MAIN_NEW.LETTER);	
 		
-		if(SMainMenu._this.NoticeBadge[2])
+		if(SMainMenu._this.NoticeBadge[(int)AMischar.E_NOTICE_BADGE_TYPE.MISSION])
 			etcManager.AlarmNewHomeButton(EtcButtonCase.MAIN_NEW.QUEST);
 		else
 			etcManager.OffNewHomeButton(EtcButtonCase.MAIN_NEW.QUEST);
 		
-		if(SMainMenu._this.NoticeBadge[1])
+		if(SMainMenu._this.NoticeBadge[(int)AMischar.E_NOTICE_BADGE_TYPE.ACHIEVEMENT])
 			etcManager.AlarmNewHomeButton(EtcButtonCase.MAIN_NEW.MISSION);
 		else
 			etcManager.OffNewHomeButton(EtcButtonCase.MAIN_NEW.MISSION);
 		
-		if(SMainMenu._this.NoticeBadge[3])
+		if(SMainMenu._this.NoticeBadge[(int)AMischar.E_NOTICE_BADGE_TYPE.SCHEDULE])
 			etcManager.AlarmNewHomeButton(EtcButtonCase.MAIN_NEW.SCHEDULE);
 		else
 			etcManager.OffNewHomeButton(EtcButtonCase.MAIN_NEW.SCHEDULE);

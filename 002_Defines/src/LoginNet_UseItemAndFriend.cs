@@ -235,7 +235,7 @@ public partial class LoginNet : BaseNet
 			break;
 
 			// #400 : G-Point
-		case 91:
+		case (int)Defines.E_ITEMTYPE.GOLDENBALL:
 			{
 				int iCash = cIn.ReadInt();
 				SharedData.stTeamInfo.iGPoint = iCash;
@@ -243,7 +243,7 @@ public partial class LoginNet : BaseNet
 			}
 			break;
 		// #125 F-Point 구매
-		case 92:
+		case (int)Defines.E_ITEMTYPE.GAMEMONEY:
 			{
 				int iCash = cIn.ReadInt();
 				SharedData.stTeamInfo.iFPoint = iCash;
@@ -251,7 +251,7 @@ public partial class LoginNet : BaseNet
 			}
 			break;
 		// #125 ticket 구매
-		case 93:
+		case (int)Defines.E_ITEMTYPE.TICKET:
 			{
 				int iCount = cIn.ReadInt();
 				for (int i = 0; i < iCount; i++)

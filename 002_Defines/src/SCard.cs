@@ -149,7 +149,7 @@ public class SCard : GameScene
 		
 		SetAsset();
 	
-		SetList(3101);
+		SetList(MemberSorts.SORT_FIRST);
 		SMainMenu._this._scrStatusBar.Up();
 		SMainMenu._this._scrStatusBar.SetVisibleHelp(true);
 		AMisc.Progress( false, true, -1 );
@@ -708,7 +708,7 @@ public class SCard : GameScene
 			_listView.SetAdapter(_adapter);  
 			_adapter.SetScrollView(_listView);
 			
-			SetList(3101);		//m4 카드 전환할때 트위닝 시 멤버리스트 정렬 안되는 현상 수정	
+			SetList(MemberSorts.SORT_FIRST);		//m4 카드 전환할때 트위닝 시 멤버리스트 정렬 안되는 현상 수정	
 		
 			_adapter.SetEndMenu(CardMenuBackAction3);
 		}

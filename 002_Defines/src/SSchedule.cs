@@ -519,7 +519,7 @@ public class SSchedule : GameScene
 					if (0 == _listSchedule[i].iGameID
 						|| 0 == _listSchedule[i].iScheduleID) continue;
 
-					if ((Defines.E_RESULT)0 == _listSchedule[i].eResult)
+					if (Defines.E_RESULT.NONE == _listSchedule[i].eResult)
 					{
 						_stScheduleNext = _listSchedule[i];
 						break;
@@ -566,7 +566,7 @@ public class SSchedule : GameScene
 			}
 
 			// Reward value 0 means a reward is still to be collected, so the reward icon is shown.
-			if ((Defines.E_REWARD_ICON)0 == _stScheduleNext.eReward)
+			if (Defines.E_REWARD_ICON.SHOW == _stScheduleNext.eReward)
 			{
 				AMisc.SetImage(_sprNextMatchReward, "Images/Schedule/schedule_reward");
 			}
@@ -804,7 +804,7 @@ public class SSchedule : GameScene
 			{
 				if (0 != list._stSchedule.iGameID
 					&& 0 != list._stSchedule.iScheduleID
-					&& (Defines.E_REWARD_ICON)0 == list._stSchedule.eReward)
+					&& Defines.E_REWARD_ICON.SHOW == list._stSchedule.eReward)
 				{
 					AMisc.SetImage(listScheduleGo[i].name + "/Reward", "Images/Schedule/schedule_reward");
 				}
@@ -947,7 +947,7 @@ public class SSchedule : GameScene
 			{
 				if (0 == _listData[i].uiTeamID) continue;
 
-				if ((Defines.E_REWARD_ICON)0 == _listData[i].eReward
+				if (Defines.E_REWARD_ICON.SHOW == _listData[i].eReward
 					|| Defines.E_RESULT.RESULT != _listData[i].eResult)
 				{
 					if (3 < i)

@@ -257,7 +257,7 @@ public class ShopPopupBuy : T3Popup
 					}
                     break;
                 case 5:// 스태프
-                    if(stitem._iItemType == 93)
+                    if(stitem._iItemType == (int)Defines.E_ITEMTYPE.TICKET)
                     {
                         countSpr.transform.localPosition = new Vector3(countSpr.transform.localPosition.x, -20 ,countSpr.transform.localPosition.z);
                         if(stitem._iItemCount == 1 || stitem._iItemCount == 5 || stitem._iItemCount == 10)

@@ -530,7 +530,7 @@ namespace GameServerStub
 				if (mp == null || !StatMatch(mp, iGamesType, iParam)) continue;
 				float[][] aafRating = Ratings(mp);
 				for (int t = 0; t < 2; ++t)
-					for (int s = 0; s < 11; ++s)
+					for (int s = 0; s < vsmDetailTactics.FMT_MAX_NUM_STARTING; ++s)
 					{
 						Player p = mp.alistSquad[t][s];
 						if (!dic.ContainsKey(p)) dic[p] = new float[] { s, mp.aTeam[t].iTeamId, 0, 0 };
@@ -539,7 +539,7 @@ namespace GameServerStub
 					}
 			}
 			List<KeyValuePair<Player, float[]>> list = new List<KeyValuePair<Player, float[]>>();
-			for (int s = 0; s < 11; ++s)
+			for (int s = 0; s < vsmDetailTactics.FMT_MAX_NUM_STARTING; ++s)
 			{
 				KeyValuePair<Player, float[]> best = default(KeyValuePair<Player, float[]>);
 				foreach (KeyValuePair<Player, float[]> e in dic)

@@ -16,7 +16,7 @@ namespace GameServerStub
 		// Engine frames: 48 a second (LoginNet.ResponseMatchPlayStatus), MATCH_FPM a match minute.
 		const int MATCH_FPS = 48;
 		const int MATCH_FPM = 8;
-		const int MATCH_SQUAD = 18;
+		const int MATCH_SQUAD = vsmDetailTactics.FMT_MAX_NUM_PLAYER;
 		// Fund and DP for a win, a draw, a loss.
 		static readonly int[][] _aaiMatchReward = { new[] { 1000, 30 }, new[] { 500, 20 }, new[] { 300, 10 } };
 
@@ -519,7 +519,7 @@ namespace GameServerStub
 			for (int t = 0; t < 2; ++t)
 			{
 				aafRating[t] = new float[mp.alistSquad[t].Count];
-				for (int s = 0; s < 11 && s < aafRating[t].Length; ++s)
+				for (int s = 0; s < vsmDetailTactics.FMT_MAX_NUM_STARTING && s < aafRating[t].Length; ++s)
 				{
 					int[] aiStat;
 					if (!mp.dicStat.TryGetValue(mp.alistSquad[t][s].ui64Id, out aiStat)) aiStat = new int[4];
