@@ -62,7 +62,7 @@ public class CardMenu : PopupScene
 		SMainMenu._this._scrStatusBar._btnHelp.gameObject.SetActive(true);
 		_bMoveIn = false;
 		// All three cases move the tabs to x -700.
-		switch((int)_iSelectType)
+		switch(_iSelectType)
 		{
 		case 1:
 			_btnTab1.gameObject.transform.localPosition = new Vector3(-700, _btnTab1.gameObject.transform.localPosition.y, _btnTab1.gameObject.transform.localPosition.z);
@@ -109,7 +109,7 @@ public class CardMenu : PopupScene
 		if(_iSelectType != iSelectType)
 		{
 			_iSelectType = iSelectType;
-			switch((int)_iSelectType)
+			switch(_iSelectType)
 			{
 			case 1:
 				_btnTab1.SetChecked(true);

@@ -579,12 +579,12 @@ public class CardPlayerStat : MonoBehaviour {
 		_hexGraphPlus.Set(aiValues);
 
 		// 텍스트.
-		AMisc.SetTextDynamic(_listGraph[(int)0], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.OFF], GetGraphValue(iCat_Off, iCat_OffPlus, iCat_OffBuff, bBuffSeasonCheck, iBuffSeason)));
-		AMisc.SetTextDynamic(_listGraph[(int)3], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.TEC], GetGraphValue(iCat_Tec, iCat_TecPlus, iCat_TecBuff, bBuffSeasonCheck, iBuffSeason)));
-		AMisc.SetTextDynamic(_listGraph[(int)5], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.GK], GetGraphValue(iCat_GK, iCat_GKPlus, iCat_GKBuff, bBuffSeasonCheck, iBuffSeason)));
-		AMisc.SetTextDynamic(_listGraph[(int)1], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.DEF], GetGraphValue(iCat_Def, iCat_DefPlus, iCat_DefBuff, bBuffSeasonCheck, iBuffSeason)));
-		AMisc.SetTextDynamic(_listGraph[(int)4], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.MEN], GetGraphValue(iCat_Men, iCat_MenPlus, iCat_MenBuff, bBuffSeasonCheck, iBuffSeason)));
-		AMisc.SetTextDynamic(_listGraph[(int)2], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.PHY], GetGraphValue(iCat_Phy, iCat_PhyPlus, iCat_PhyBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[0], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.OFF], GetGraphValue(iCat_Off, iCat_OffPlus, iCat_OffBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[3], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.TEC], GetGraphValue(iCat_Tec, iCat_TecPlus, iCat_TecBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[5], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.GK], GetGraphValue(iCat_GK, iCat_GKPlus, iCat_GKBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[1], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.DEF], GetGraphValue(iCat_Def, iCat_DefPlus, iCat_DefBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[4], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.MEN], GetGraphValue(iCat_Men, iCat_MenPlus, iCat_MenBuff, bBuffSeasonCheck, iBuffSeason)));
+		AMisc.SetTextDynamic(_listGraph[2], string.Format("{0}\n{1}", _dicStatStringMain[Defines.E_PLAYER_AB_TYPE_CATEGORY.PHY], GetGraphValue(iCat_Phy, iCat_PhyPlus, iCat_PhyBuff, bBuffSeasonCheck, iBuffSeason)));
 	}
 
 	// 스탯 문자.

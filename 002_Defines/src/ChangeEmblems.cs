@@ -74,7 +74,7 @@ public class ChangeEmblems : GameScene
 
 		public override int getShuttleWidth()
 		{
-			return (int)300;
+			return 300;
 		}
 
 		public override GameObject getShuttleView(ref GameObject goProto, int iShuttleIdx)

@@ -566,7 +566,7 @@ public class ChangeUniforms : GameScene
             {
                 goProto = (GameObject)Resources.Load("prefab/ClubInfo/ChangeUniform");
             }
-            GameObject goCell = (GameObject)(GameObject.Instantiate(goProto) as GameObject);
+            GameObject goCell = GameObject.Instantiate(goProto) as GameObject;
             // Each cell's name has to be unique, because SetCell finds child objects by path
             // beginning with this name.
             goCell.name = "cice" + iShuttleIdx;

@@ -239,7 +239,7 @@ public class FieldCamera : MonoBehaviour
 
         // kT runs from 0 to 1 over TERM_ZOOM. The FOV dips by up to FOV_DIFF at the halfway point
         // and returns to 55. kT2 is not used.
-        float kT = (kZChk - tickZoom) / (float)TERM_ZOOM;					// 0.0f ~ 1.0f
+        float kT = (kZChk - tickZoom) / TERM_ZOOM;					// 0.0f ~ 1.0f
         float kT2 = 0.1f + kT;
         if (kT2 > 1.0f)
         {

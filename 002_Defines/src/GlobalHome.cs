@@ -654,17 +654,17 @@ public class GlobalHome : GameScene
 		#endregion
 			
 		#region FLAT SHOP
-		case (int)501:
-		case (int)502:
-		case (int)503:
+		case 501:
+		case 502:
+		case 503:
 			if(flatManager != null) {
 				flatManager.ShowBuyPoppup(button.iTag - 501);
 
 			}
 			break;
-		case (int)511:
-		case (int)512:
-		case (int)513:
+		case 511:
+		case 512:
+		case 513:
 			if(flatManager != null) {
 				flatManager.ShowInfoPopup(button.iTag - 511);
 			}

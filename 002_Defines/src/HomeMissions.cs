@@ -281,7 +281,7 @@ public class HomeMissions : PopupScene
 		Init();
 
 		gameObject.transform.localScale = Vector3.one;
-		TweenIn(((Transform)gameObject.transform.parent).gameObject);
+		TweenIn(gameObject.transform.parent.gameObject);
 	}
 
 	public override void TweenIn(GameObject goParent)

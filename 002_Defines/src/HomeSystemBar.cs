@@ -179,7 +179,7 @@ public class HomeSystemBar : MonoBehaviour
 			AMisc.SetTextDynamic	(_fontCur, stMessage.strNoti);
 			
 			float width		= _fontCur.GetLineWidth();
-			iTween.MoveTo((GameObject)_fontCur.gameObject,
+			iTween.MoveTo(_fontCur.gameObject,
 			              iTween.Hash("x"		    , -(550f + width),
 			            "islocal"	, true,
 			            "speed"		, 180,

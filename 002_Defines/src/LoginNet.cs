@@ -21,7 +21,7 @@ public partial class LoginNet : BaseNet
 			int num = (int)this._cIn.ReadShort();
 			for (int i = 0; i < num; i++)
 			{
-				Defines.STInven sTInven = new Defines.STInven(this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadShort(), this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadByte(), this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), 0, this._cIn.ReadByte(), this._cIn.ReadInt(), this._cIn.ReadInt());
+				Defines.STInven sTInven = new Defines.STInven(this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadShort(), this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadByte(), this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), 0, this._cIn.ReadByte(), this._cIn.ReadInt(), this._cIn.ReadInt());
 				// Items missing from the item table are still added to the inventory, but without
 				// the param 2–4 values copied below.
 				Defines.STItems sTItems = SharedData.listItems.Find((Defines.STItems element) => element._iItemID == sTInven.iItemID);
@@ -111,7 +111,7 @@ public partial class LoginNet : BaseNet
 			int num = (int)this._cIn.ReadShort();
 			for (int i = 0; i < num; i++)
 			{
-				Defines.STInven sTInven = new Defines.STInven(this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadShort(), this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadByte(), this._cIn.ReadShort(), (int)this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), 0, this._cIn.ReadByte(), this._cIn.ReadInt(), this._cIn.ReadInt());
+				Defines.STInven sTInven = new Defines.STInven(this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadShort(), this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadByte(), this._cIn.ReadShort(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), this._cIn.ReadInt(), 0, this._cIn.ReadByte(), this._cIn.ReadInt(), this._cIn.ReadInt());
 				Defines.STItems sTItems = SharedData.listItems.Find((Defines.STItems element) => element._iItemID == sTInven.iItemID);
 				if (sTItems != null)
 				{

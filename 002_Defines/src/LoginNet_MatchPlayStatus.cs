@@ -373,7 +373,7 @@ public partial class LoginNet : BaseNet
 			// The count comes from the packet, and aiEvaluation must be at least that long.
 			for (int j = 0; j < nSize; j++)
 			{
-				Player.aiEvaluation[j] = (byte)cIn.ReadByte();
+				Player.aiEvaluation[j] = cIn.ReadByte();
 			}
 			
 			MatchPlayer = new Defines.STLeagueMatch.STMatchPlayer();
@@ -567,14 +567,14 @@ public partial class LoginNet : BaseNet
 			_cIn.SetBuffer(pszNationList);
 			CIn cIn = _cIn;
 			
-			iClearCountTotal = (int)cIn.ReadInt();
-			iNationCount = (int)cIn.ReadInt();
+			iClearCountTotal = cIn.ReadInt();
+			iNationCount = cIn.ReadInt();
 			for(int i=0; i < iNationCount; i++)
 			{
-				int iNationIndex	= (int)cIn.ReadInt();
-				int iRewardItemID	= (int)cIn.ReadInt();
-				int iClearCount		= (int)cIn.ReadInt();
-				int iTotalCount		= (int)cIn.ReadInt();
+				int iNationIndex	= cIn.ReadInt();
+				int iRewardItemID	= cIn.ReadInt();
+				int iClearCount		= cIn.ReadInt();
+				int iTotalCount		= cIn.ReadInt();
 				Defines.STWCNation stNation = new Defines.STWCNation();
 				stNation.iNationIndex 	= iNationIndex;
 				stNation.iRewardItemID	= iRewardItemID;
@@ -628,12 +628,12 @@ public partial class LoginNet : BaseNet
 			_cIn.SetBuffer(pszContinentList);
 			CIn cIn = _cIn;
 			
-			iIsVictory = (int)cIn.ReadInt();
-			int nCount = (int)cIn.ReadInt();
+			iIsVictory = cIn.ReadInt();
+			int nCount = cIn.ReadInt();
 			for(int i=0; i < nCount; i++)
 			{
-				int iContinentNum	= (int)cIn.ReadInt();
-				int iRewardItemID	= (int)cIn.ReadInt();
+				int iContinentNum	= cIn.ReadInt();
+				int iRewardItemID	= cIn.ReadInt();
 				Defines.STWCContinent stContinent = new Defines.STWCContinent();
 				stContinent.iContinentNum	= iContinentNum;
 				stContinent.iRewardItemID	= iRewardItemID;

@@ -101,7 +101,7 @@ public class SCard : GameScene
 		base.Awake();
 		_this = this;
 		
-		T3ButtonManager 	component = ((SRoot)SRoot._this).GetComponent<T3ButtonManager>();
+		T3ButtonManager 	component = SRoot._this.GetComponent<T3ButtonManager>();
 		if ( component != null ) 
 		{
 			component.AddCamera( _cameraCard );

@@ -264,7 +264,7 @@ public class SFame : GameScene
 				if (iGameType == _listSTCupSeasonTopRecord[i].iGAMESTYPE
 					&& iday == iMyDay)
 				{
-					if (_listSTCupSeasonTopRecord[i].iGAMESLEVEL == (int)iGameLevel)
+					if (_listSTCupSeasonTopRecord[i].iGAMESLEVEL == iGameLevel)
 					{
 						_stRecord = _listSTCupSeasonTopRecord[i];
 						break;
@@ -286,7 +286,7 @@ public class SFame : GameScene
 		_scrSeasonTop.gameObject.SetActive(true);
 		// Always called, including when no record matched; setContent then shows the empty-state
 		// text.
-		_scrSeasonTop.setContent(iGameType, (int)iGameLevel, iday, _stRecord);
+		_scrSeasonTop.setContent(iGameType, iGameLevel, iday, _stRecord);
 	}
 	
 	private void LineUp(int index)

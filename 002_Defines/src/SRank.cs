@@ -720,7 +720,7 @@ public class SRank : GameScene
 			stSchedule.eGameType = (E_GAMESTYPE)nGamesType;
 			stSchedule.eHomeAway = (E_HOMEAWAY)byHomeAway;
 			stSchedule.iGameLevel = nGamesLevel;
-			stSchedule.strTeamName = (string)strOtherTeamName;
+			stSchedule.strTeamName = strOtherTeamName;
 			stSchedule.uiTeamID = (uint)nOtherTeamID;
 			stSchedule.iUserNumber = nOtherUserNum;
 

@@ -561,7 +561,7 @@ public class SRegular : GameScene
 		
 		public override GameObject getShuttleView(ref GameObject goProto, int iShuttleIdx)
 		{
-			if(null == (GameObject)goProto)
+			if(null == goProto)
 			{
 				goProto = (GameObject)Resources.Load("prefab/Regular/RegularList");
 			}

@@ -226,8 +226,8 @@ public class BitStreamTextEncoding
 		{
 			string check = ((uint)abBuf[i]).ToString("x2");
 			// Lower-case output, two characters per byte: 0xAB becomes "ab".
-			textBuf[i*2]	= (byte)((char[])check.ToCharArray())[0];
-			textBuf[i*2+1]	= (byte)((char[])check.ToCharArray())[1];
+			textBuf[i*2]	= (byte)check.ToCharArray()[0];
+			textBuf[i*2+1]	= (byte)check.ToCharArray()[1];
 		}
 
 		// A terminating zero follows the last hex digit when textBuf has room for it, and textBuf

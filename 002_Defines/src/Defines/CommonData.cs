@@ -431,11 +431,11 @@ namespace Defines {
 		{
 			int[] aAbCategory			= GetAbCategory();
 			
-			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.OFF]	/= (int)4;
-			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.DEF]	/= (int)4;
-			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.PHY]	/= (int)4;
-			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.TEC]	/= (int)4;
-			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.MEN]	/= (int)4;
+			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.OFF]	/= 4;
+			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.DEF]	/= 4;
+			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.PHY]	/= 4;
+			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.TEC]	/= 4;
+			aAbCategory[(int)E_PLAYER_AB_TYPE_CATEGORY.MEN]	/= 4;
 			
 			return aAbCategory;
 		}
