@@ -702,15 +702,13 @@ namespace Defines {
 		{
 			// Indexing by E_LINEUP needs the list filled for that line-up first, because the
 			// constructor leaves it empty.
-			vsmMatchFormation.FmtFormation aTeemColor	= listFmtFormation[(int)eLineUp];
-			return aTeemColor;
+			return listFmtFormation[(int)eLineUp];
 		}
 		public int GetTeamColor(E_LINEUP eLineUp)
 		{
 			// listTeamColor starts empty, so entries must be added before Get or Set is called, or
 			// an ArgumentOutOfRangeException follows.
-			int iTeemColor	= listTeamColor[(int)eLineUp];
-			return iTeemColor;
+			return listTeamColor[(int)eLineUp];
 		}
 		public void SetTeamColor(E_LINEUP eLineUp, int TeamColor)
 		{

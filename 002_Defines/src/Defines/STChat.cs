@@ -28,8 +28,7 @@ namespace Defines
 
         public string GetFilter()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyFilter);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyFilter);
         }
     }
 

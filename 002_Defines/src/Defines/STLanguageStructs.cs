@@ -17,14 +17,12 @@ namespace Defines
         {
             // GetString throws ArgumentNullException if the bytes were never set; an empty array
             // gives an empty string.
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
 
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
     }
 
@@ -44,8 +42,7 @@ namespace Defines
         {
             // Like every byte-array getter in these tables, this throws on a null array, so every
             // text field has to be filled even when empty.
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
 
     }
@@ -84,8 +81,7 @@ namespace Defines
 
         public string GetQuestMsg()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyQuestMsg);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyQuestMsg);
         }
     }
 
@@ -104,13 +100,11 @@ namespace Defines
 
         public string GetMissionName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMissionName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMissionName);
         }
         public string GetMissionDescription()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMissionDescription);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMissionDescription);
         }
     }
 
@@ -129,18 +123,15 @@ namespace Defines
         }
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetFullName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyFullName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyFullName);
         }
         public string GetTeamName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyTeamName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyTeamName);
         }
     }
 
@@ -158,8 +149,7 @@ namespace Defines
 
         public string GetNation()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyNation);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyNation);
         }
     }
 
@@ -179,18 +169,15 @@ namespace Defines
 
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetEffect()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyEffect);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyEffect);
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
     }
 
@@ -210,23 +197,19 @@ namespace Defines
         }
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetGroupName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyGroupName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyGroupName);
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
         public string GetDesc1()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc1);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc1);
         }
     }
 
@@ -243,8 +226,7 @@ namespace Defines
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
     }
 
@@ -262,13 +244,11 @@ namespace Defines
         }
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
     }
 
@@ -299,58 +279,47 @@ namespace Defines
         }
         public string GetMapStr1()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr1);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr1);
         }
         public string GetMapStr2()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr2);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr2);
         }
         public string GetMapStr3()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr3);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr3);
         }
         public string GetMapStr4()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr4);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr4);
         }
         public string GetMapStr5()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr5);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr5);
         }
         public string GetMapStr6()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr6);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr6);
         }
         public string GetMapStr7()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr7);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr7);
         }
         public string GetMapStr8()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr8);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr8);
         }
         public string GetMapStr9()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr9);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr9);
         }
         public string GetMapStr10()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr10);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr10);
         }
         public string GetMapStr11()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMapStr11);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMapStr11);
         }
     }
 
@@ -367,8 +336,7 @@ namespace Defines
         }
         public string GetLetterBoxStr()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyLetterBoxStr);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyLetterBoxStr);
         }
     }
 
@@ -385,8 +353,7 @@ namespace Defines
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
     }
 
@@ -414,13 +381,11 @@ namespace Defines
         }
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetLocalName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyLocalName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyLocalName);
         }
     }
 
@@ -437,8 +402,7 @@ namespace Defines
         }
         public string GetMsg()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyMsg);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyMsg);
         }
     }
 
@@ -455,8 +419,7 @@ namespace Defines
         }
         public string GetDesc()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDesc);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDesc);
         }
     }
 
@@ -505,8 +468,7 @@ namespace Defines
 
         public string GetAdviceDescription()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyAdviceDescription);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyAdviceDescription);
         }
     }
 
@@ -525,13 +487,11 @@ namespace Defines
 
         public string GetName()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyName);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyName);
         }
         public string GetDescription()
         {
-            string temp = System.Text.Encoding.UTF8.GetString(abyDescription);
-            return temp;
+            return System.Text.Encoding.UTF8.GetString(abyDescription);
         }
     }
 
