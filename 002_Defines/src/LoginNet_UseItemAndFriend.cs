@@ -234,7 +234,7 @@ public partial class LoginNet : BaseNet
 			}
 			break;
 
-			// #400 : G-Point
+			// G-Point
 		case (int)Defines.E_ITEMTYPE.GOLDENBALL:
 			{
 				int iCash = cIn.ReadInt();
@@ -242,7 +242,7 @@ public partial class LoginNet : BaseNet
 				_listResponseBuyItem.Add(new STResponseBuyItems(ResponseBuyItem, Defines.E_ITEM_RESPONSE_TYPE.BUYITEMGPOINT, nStoreItemID));
 			}
 			break;
-		// #125 F-Point 구매
+		// F-Point 구매
 		case (int)Defines.E_ITEMTYPE.GAMEMONEY:
 			{
 				int iCash = cIn.ReadInt();
@@ -250,7 +250,7 @@ public partial class LoginNet : BaseNet
 				_listResponseBuyItem.Add(new STResponseBuyItems(ResponseBuyItem, Defines.E_ITEM_RESPONSE_TYPE.BUYITEMFUND, nStoreItemID));
 			}
 			break;
-		// #125 ticket 구매
+		// ticket 구매
 		case (int)Defines.E_ITEMTYPE.TICKET:
 			{
 				int iCount = cIn.ReadInt();
@@ -314,7 +314,7 @@ public partial class LoginNet : BaseNet
 				_listResponseBuyItem.Add(new STResponseBuyItems(ResponseBuyItem, Defines.E_ITEM_RESPONSE_TYPE.BUYITEMTICKET, nStoreItemID));
 			}
 			break;
-		// #22160 정액 아이템 구매
+		// 정액 아이템 구매
 		case 96:
 			{
 				int iCount = cIn.ReadInt();
@@ -334,7 +334,7 @@ public partial class LoginNet : BaseNet
 						stInvenNew.iParam4Value = stItem._iItemParam4;
 					}
 					// Marked as used on arrival so the client treats it as already applied.
-					stInvenNew.byIsuse = 1;	// #0021337 사용 처리된 아이템으로 설정
+					stInvenNew.byIsuse = 1;	// 사용 처리된 아이템으로 설정
 
 					Defines.STInven stInvenOld = SharedData.listInven.Find(
 						delegate(Defines.STInven element)
@@ -486,7 +486,7 @@ public partial class LoginNet : BaseNet
 
 		// Unlike the other kinds, the inventory update is applied even when the evaluation menu is
 		// not open.
-		case 28:	// #0016091 낡은 카드로 교체
+		case 28:	// 낡은 카드로 교체
 			{
 				short sInvenSlotID = _cIn.ReadShort();
 				short sCount = _cIn.ReadShort();
@@ -506,7 +506,7 @@ public partial class LoginNet : BaseNet
 				}
 			}
 			break;
-		case 29: // #25014 선수카드 교환 (양도/양수)
+		case 29: // 선수카드 교환 (양도/양수)
 			{
 				short sInvenSlotID = _cIn.ReadShort();
 				short sCount = _cIn.ReadShort();
@@ -589,7 +589,7 @@ public partial class LoginNet : BaseNet
 	{
 		_cIn.SetBuffer(pszFriendInfo);
 		{
-			// #418 친구로 설정된 객체 수
+			// 친구로 설정된 객체 수
 			List<Defines.STFriend> _listFriend = new List<Defines.STFriend>();
 
 			// The count is unsigned and compared against an int index. Each entry must be read in
@@ -623,13 +623,13 @@ public partial class LoginNet : BaseNet
 				_listFriend.Add(stFriend);
 			}
 
-			// #1690 강제로 친구 추가됨
+			// 강제로 친구 추가됨
 			int iFriendStatus = _cIn.ReadByte();
 
-			// #1048 우호리그 콤보박스 친구 리스트가 하나씩 밀려서 출력 됨...
+			// 우호리그 콤보박스 친구 리스트가 하나씩 밀려서 출력 됨...
 			if (null != HomeFriends._this)
 			{
-				// #876 하루 친구리그 카운트 수정(친구매치 대기중인 것만 클라이언트에서 셈함.)
+				// 하루 친구리그 카운트 수정(친구매치 대기중인 것만 클라이언트에서 셈함.)
 				HomeFriends._this._dicLast24h.Clear();
 				// Rebuilt from the schedule on every list reply: it counts home-side friendly
 				// games per opposing team.
@@ -644,10 +644,9 @@ public partial class LoginNet : BaseNet
 					}
 				}
 
-				// #490
 				HomeFriends._this.ResponseListFriend(_listFriend, iFriendStatus);
 
-				// #1931 로딩처리에서 서버 쪽 슬로우 문제로 준비가 안 된 경우가 있어서 강제로 UI 처리
+				// 로딩처리에서 서버 쪽 슬로우 문제로 준비가 안 된 경우가 있어서 강제로 UI 처리
 				HomeFriends._this._iLoadDoneCount++;
 				// This list reply and the ladder list reply each increment the counter. The
 				// progress indicator is hidden only once both have arrived, whichever comes last.
@@ -661,7 +660,6 @@ public partial class LoginNet : BaseNet
 	public override bool ResponseListRFriend(int nLenRFriendInfo, byte[] pszRFriendInfo)
 	{
 		_cIn.SetBuffer(pszRFriendInfo);
-		// #2542
 		int iErrCode = (int)_cIn.ReadUint();
 		// Any non-zero code shows a toast and stops before parsing the list, so HomeFriends is not
 		// updated and the load counter is not advanced.
@@ -671,7 +669,7 @@ public partial class LoginNet : BaseNet
 			return false;
 		}
 
-		// #418 친구로 설정된 객체 수
+		// 친구로 설정된 객체 수
 		List<Defines.STFriend> _listRFriend = new List<Defines.STFriend>();
 		uint uiRFriendCnt = _cIn.ReadUint();
 		for (int i=0;i<uiRFriendCnt;i++)
@@ -700,7 +698,7 @@ public partial class LoginNet : BaseNet
 		{
 			HomeFriends._this.ResponseListRFriend(_listRFriend);
 
-			// #1931 로딩처리에서 서버 쪽 슬로우 문제로 준비가 안 된 경우가 있어서 강제로 UI 처리
+			// 로딩처리에서 서버 쪽 슬로우 문제로 준비가 안 된 경우가 있어서 강제로 UI 처리
 			HomeFriends._this._iLoadDoneCount++;
 			if (HomeFriends._this._iLoadDoneCount > 1) AMisc.Progress(false);
 		}
@@ -791,7 +789,7 @@ public partial class LoginNet : BaseNet
 		AMisc.Progress(false);
 		return true;
 	}
-	// #432 : 친구하트 보냄 응답
+	// 친구하트 보냄 응답
 	public override bool ResponseSendFriendPoint(int nFriendTeamId)
 	{
 		if (null != HomeFriends._this)
@@ -802,7 +800,7 @@ public partial class LoginNet : BaseNet
 		AMisc.Progress(false);
 		return true;
 	}
-	// #447 : 팀명으로 친구 검색
+	// 팀명으로 친구 검색
 	public override bool ResponseSearchFriend(int nLenFriendName, byte[] pszFriendName, int nLenFriendInfo, byte[] pszFriendInfo)
 	{
 		_cIn.SetBuffer(pszFriendInfo);

@@ -53,7 +53,6 @@ public class SCard : GameScene
 	private T3Popup		_popup;
 	private bool		_bUsePop;
 	
-	// 쿠폰_No_#0000000001
 	Dictionary<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> _dicTeamColorEffect;
 	TeamColorData		_scrTeamColorData;
 	GameObject			_goEffect;
@@ -681,7 +680,7 @@ public class SCard : GameScene
 			
 			// SetList clears _stSelectPlayer when _bSortInit is false, so the selection is saved
 			// beforehand and restored afterwards.
-			SetList(_scrMemberSorts._iSort);  //m4 
+			SetList(_scrMemberSorts._iSort);
 			
 			if(stPlayer != null )
 			{
@@ -708,7 +707,7 @@ public class SCard : GameScene
 			_listView.SetAdapter(_adapter);  
 			_adapter.SetScrollView(_listView);
 			
-			SetList(MemberSorts.SORT_FIRST);		//m4 카드 전환할때 트위닝 시 멤버리스트 정렬 안되는 현상 수정	
+			SetList(MemberSorts.SORT_FIRST);		// 카드 전환할때 트위닝 시 멤버리스트 정렬 안되는 현상 수정	
 		
 			_adapter.SetEndMenu(CardMenuBackAction3);
 		}
@@ -748,7 +747,6 @@ public class SCard : GameScene
 			}
 			else
 			{
-				//쿠폰_No_#0000000001
 				List<GameObject> listGo	= _adapter.GetListGo();
 				for( int i = 0; i < listGo.Count; i++ )
 				{
@@ -881,7 +879,6 @@ public class SCard : GameScene
 	}
 	
 	
-	// 쿠폰_No_#0000000001
 	private void SetTeamColorEffect()
 	{
 		// 선수 이펙트 다 0으로 초기화후에 밑에서 팀컬러 적용함
@@ -1148,7 +1145,7 @@ public class SCard : GameScene
 		}
 		_scrCardPlayerRotation.Rotation(Defines.E_CARD_ROTATION.FRONT);
 		
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 	}
 	
 	public void ResponseUpgradeStat(long i64PlayerID, byte byStat, byte byStatValue, int lDpoint)
@@ -1265,7 +1262,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 		
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 		AMisc.Progress( false, true, -1 );
 	}
 	
@@ -1321,7 +1318,7 @@ public class SCard : GameScene
 		_scrCardMenu.Response();
 		
 		//포지셔닝 성장 : 포지션 성장 포인트 갱신
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 
 		AMisc.Progress( false, true, -1 );
 	}
@@ -1395,7 +1392,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 
 		AMisc.Progress( false, true, -1 );
 	}
@@ -1479,7 +1476,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 
 		AMisc.Progress( false, true, -1 );
 	}
@@ -1521,7 +1518,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 		
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 
 		AMisc.Progress( false, true, -1 );
 	}
@@ -1548,7 +1545,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 
 		AMisc.Progress( false, true, -1 );
 		
@@ -1588,7 +1585,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 		UpdateCard();
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 		
 		AMisc.Progress( false, true, -1 );
 		
@@ -1653,7 +1650,7 @@ public class SCard : GameScene
 		
 		_scrCardMenu.Response();
 
-		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);//쿠폰_No_#0000000002 추가
+		SMainMenu._this._scrStatusBar.SetAsset(SharedData.stTeamInfo.iGPoint, SharedData.stTeamInfo.iFPoint, SharedData.stTeamInfo.iDPoint, SharedData.stTeamInfo.iSocialPoint);
 		
 		AMisc.Progress( false, true, -1 );
 		
@@ -1883,7 +1880,6 @@ public class SCard : GameScene
 			{
 					T3BaseButton button = _listGo[i].GetComponent<T3BaseButton>();
 					Defines.STPlayer stPlayer = (Defines.STPlayer)button._obj;
-					//쿠폰_No_#0000000001
 					if(stPlayer.ui64PlayerID == ui64Photo)
 					{
 						// Cell names are built as "Line" plus the shuttle index in getShuttleView,
