@@ -892,15 +892,12 @@ public class SCard : GameScene
 		
 		_scrTeamColorData	= OcfVMInterface.TeamColorScript.Instance.scrTeamColorData;
 		// Only the first lineup's colour: UpdateCard passes these effects only for a player in it.
-		Defines.E_LINEUP eLineup = Defines.E_LINEUP.FIRST;
+		TeamColorData.STTeamColorDataSheet stTeamColorDataSheet = _scrTeamColorData.GetTeamColorDataSheet(SharedData.stTeamInfo.GetTeamColor(Defines.E_LINEUP.FIRST));
+		if(stTeamColorDataSheet != null)
 		{
-			TeamColorData.STTeamColorDataSheet stTeamColorDataSheet = _scrTeamColorData.GetTeamColorDataSheet(SharedData.stTeamInfo.GetTeamColor(eLineup));
-			if(stTeamColorDataSheet != null)
+			foreach(KeyValuePair<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> pair in stTeamColorDataSheet._dicEffect)
 			{
-				foreach(KeyValuePair<Defines.E_PLAYER_AB_TYPE_CATEGORY, int> pair in stTeamColorDataSheet._dicEffect)
-				{
-					_dicTeamColorEffect[pair.Key] += pair.Value;
-				}
+				_dicTeamColorEffect[pair.Key] += pair.Value;
 			}
 		}
 	}
