@@ -295,14 +295,14 @@ public class SGlobalTour : GameScene {
 			// The club label is placed 10 units right of the last glyph, at the name's height.
 			Vector3 vec = nextWorldClub.GetLastFontWorldPos() + (Vector3.right * 10);
 			vec.y = nextWorldClub.transform.position.y;
-			challengeClubText.transform.position = vec;
+			tourClubText.transform.position = vec;
 		}
 		else
 		{
 			AMisc.SetTextDynamic(nextWorldClub, AMiscGame.GetGameText(GameStringType.eGST_UserCollect_Complete));
 			// With an empty name, the complete text is shown and the club label is moved out of
 			// view at x 3000.
-			challengeClubText.transform.position = new Vector3(3000,0,0);
+			tourClubText.transform.position = new Vector3(3000,0,0);
 		}
 	}
 	public void SetNextWorldChallangeLevel(string text)
@@ -314,10 +314,10 @@ public class SGlobalTour : GameScene {
 	{
         nextChallengeClub.text = text;
         nextChallengeClub.Commit();
-        // The tour club label follows the end of the challenge name, 10 units to the right.
+        // The challenge club label follows the end of the challenge name, 10 units to the right.
         Vector3 vec = nextChallengeClub.GetLastFontWorldPos() + (Vector3.right * 10);
         vec.y = nextChallengeClub.transform.position.y;
-        tourClubText.transform.position = vec;
+        challengeClubText.transform.position = vec;
 	}
     public void SetWorldResetTime(string text)
     {

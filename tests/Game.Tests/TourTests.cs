@@ -31,6 +31,12 @@ public class TourTests
 			game.SignIn();
 			string strWorld = game.Run(WORLD + "show SRoot/SGlobalTour/btnWorldTour\n");
 			Assert.Contains("dfontWorldevel \"LV. 4\"\n  dfontNextWorldClub \"Iron Lions\"", strWorld);
+			// Each button's club label stands right after its own name.
+			foreach (string strName in new[] { "btnWorldTour/dfontNextWorldClub", "btnChallenge/dfontNextChallange" })
+			{
+				Transform tr = GameObject.Find("SRoot/SGlobalTour/" + strName).transform;
+				Assert.Equal(tr.GetComponent<T3DynamicFont>().GetLastFontWorldPos().x + 10, tr.parent.Find("dfontClub").position.x);
+			}
 
 			string strPopup = game.Run(TOUR.Substring(WORLD.Length) + "tap " + STAGE + "4\nwait 2\nshow SRoot/SGlobalTour/STour/TourPopup\n");
 			Assert.Contains("_dfontHomeTeamName \"Iron Lions\"", strPopup);
