@@ -45,10 +45,10 @@ public class ShopPopupBuy : T3Popup
 
         if (null == ShopPopupBuy._goPrefab)
         {
-            _goPrefab = (GameObject)Object.Instantiate(Resources.Load("Prefab/Shop/ShopPopupBuy"));
             // Existing popups are cleared only when a new instance is created, before Awake
             // registers this one.
             SMainMenu._this.ClearPopup();
+            _goPrefab = (GameObject)Object.Instantiate(Resources.Load("Prefab/Shop/ShopPopupBuy"));
         }
         if (null == ShopPopupBuy._goPrefab)
             return null;

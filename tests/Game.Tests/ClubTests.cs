@@ -28,7 +28,8 @@ public class ClubTests
 		{
 			game.SignIn();
 			string strShow = game.Run("tap SRoot/SGlobalHome/clubManager/btnClubInfo\nwait 3\nshow " + C + "_scrClubInfoAsset\nshow " + C + "_scrClubInfoInfo1/_dfontEmblemNameName\n"
-				+ "tap " + C + "_scrClubInfoInfo1/_btnEmblem\nwait 2\ntap " + E + "_listView/Scroll/cice0/Emblem2/btnAction\nwait 1\ntap " + E + "ShopPopupBuy/_goPopup/btnBuy\nwait 2\n"
+				+ "tap " + C + "_scrClubInfoInfo1/_btnEmblem\nwait 2\ntap " + E + "_listView/Scroll/cice0/Emblem2/btnAction\nwait 1\nkey back\nwait 1\n"
+				+ "tap " + E + "_listView/Scroll/cice0/Emblem2/btnAction\nwait 1\ntap " + E + "ShopPopupBuy/_goPopup/btnBuy\nwait 2\n"
 				+ "tap " + E + "_listView/Scroll/cice0/Emblem2/btnAction\nwait 2\nshow " + E + "_listView/Scroll/cice0/Emblem1\nkey back\nwait 2\nshow " + C + "_scrClubInfoInfo1/_dfontEmblemNameName\n"
 				+ "tap " + C + "_scrClubInfoInfo2/_btnUniform\nwait 2\ntap " + U + "_listView/Scroll/cice0/Uniform2/btnAction\nwait 1\ntap " + U + "ShopPopupBuy/_goPopup/btnBuy\nwait 2\n"
 				+ "tap " + U + "_listView/Scroll/cice0/Uniform2/btnAction\nwait 2\nkey back\nwait 2\nshow " + C + "_scrClubInfoInfo2/_dfontUniformItemName\n");
