@@ -445,9 +445,8 @@ public class T3ButtonManager : MonoBehaviour {
     private void OnTouchDownInScreen(int iTouchIdx, Vector3 vec3Hit, Camera camera) {
         _bScroll = false;
         for (int i = 0; i < _listScrollView.Count; i++) {
-            // This compares the camera's mask shifted right by one with the layer number, and only
-            // views whose layer equals that value are handled.
-            if (camera.cullingMask >> 1 != _listScrollView[i].gameObject.layer)
+            // Only views on a layer the camera renders are handled.
+            if (0 == (camera.cullingMask & (1 << _listScrollView[i].gameObject.layer)))
                 continue;
 
             if (!_listScrollView[i].bVisible)
@@ -501,13 +500,13 @@ public class T3ButtonManager : MonoBehaviour {
         }
 
         for (int i = 0; i < _listScrollView.Count; i++) {
-            if (camera.cullingMask >> 1 != _listScrollView[i].gameObject.layer)
+            if (0 == (camera.cullingMask & (1 << _listScrollView[i].gameObject.layer)))
                 continue;
 
             if (!_listScrollView[i].bVisible)
                 continue;
 
-            if (camera.cullingMask >> 1 == _listScrollView[i].gameObject.layer) {
+            if (0 != (camera.cullingMask & (1 << _listScrollView[i].gameObject.layer))) {
                 _listScrollView[i].OnTouchUpInScreen(iTouchIdx, vec3Hit, camera);
             }
             _listScrollView[i]._bOnScroll = false;
@@ -559,7 +558,7 @@ public class T3ButtonManager : MonoBehaviour {
             }
 
             for (int i = 0; i < _listScrollView.Count; i++) {
-                if (camera.cullingMask >> 1 != _listScrollView[i].gameObject.layer)
+                if (0 == (camera.cullingMask & (1 << _listScrollView[i].gameObject.layer)))
                     continue;
 
                 if (!_listScrollView[i].bVisible)
@@ -568,7 +567,7 @@ public class T3ButtonManager : MonoBehaviour {
                 // Scroll views with a custom scroll bar get the move even when they are not the
                 // touched view; the first touched view ends the loop.
                 if (_listScrollView[i]._bOnScroll || _listScrollView[i]._bCustomScrollBar) {
-                    if (camera.cullingMask >> 1 == _listScrollView[i].gameObject.layer) {
+                    if (0 != (camera.cullingMask & (1 << _listScrollView[i].gameObject.layer))) {
                         _listScrollView[i].OnTouchMoveInScreen(iTouchIdx, vec3Hit, camera);
                     }
 

@@ -1,4 +1,5 @@
 using GameServerStub;
+using UnityEngine;
 using Xunit;
 
 public class CardTests
@@ -30,7 +31,8 @@ public class CardTests
 		}
 	}
 
-	// The list moved to a lower card (as a release or a closed card menu moves it) still shows its rows.
+	// The list dragged up by a finger moves; moved to a lower card (as a release or a closed card menu moves it) it still
+	// shows its rows.
 	[Fact]
 	public void TheListMovedToALowerCardShowsItsRows()
 	{
@@ -38,6 +40,13 @@ public class CardTests
 		{
 			game.SignIn();
 			game.Run(WEISS);
+			Transform trScroll = GameObject.Find(S + "_listView/Scroll").transform;
+			Loop.TouchDown(trScroll.GetChild(1).gameObject);
+			for (int i = 1; i <= 10; ++i)
+				Loop.TouchMove(Loop.ScreenCentre + new Vector2(0, 30 * i));
+			Loop.TouchUp();
+			game.Run("wait 1\n");
+			Assert.True(trScroll.localPosition.y > 0);
 			SCard._this._adapter.MoveToCell(100020);
 			string strList = game.Run("wait 1\nshow " + S + "_listView\n");
 			Assert.Contains("_dfontName \"Quinn\"", strList);
