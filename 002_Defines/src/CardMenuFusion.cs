@@ -704,6 +704,7 @@ public class CardMenuFusion : CardMenu
                     break;
 
                 case Defines.E_CARDGRADE.E_CARDGRADE_STARPLAYER:
+                    _btnCardMenuFusion.SetImage("Images/Card/card_front_bstar", "Images/Card/card_front_bstar", string.Empty);
                     if (0 < stPlayer.iEnchantLevel)
                     {
                         AMisc.SetImage(_sprCardMenuFusionEnchant, "Images/Card/card_enchant_bg_starplayer", false);

@@ -82,9 +82,11 @@ public class CardTests
 		{
 			game.Server.State.cards.aiPotenRate[8] = 0;
 			PlayerOf(game, 100019).iBonusEnchant = 10000;
+			PlayerOf(game, 100020).iCardGrade = (int)Defines.E_CARDGRADE.E_CARDGRADE_STARPLAYER;
 			game.SignIn();
 			string strShow = game.Run(WEISS + "tap " + S + "_goCardBottom/btnFusion\nwait 1\nshow " + S + "MenuPop/Fusion\ntap "
 				+ S + "MenuPop/Fusion/_btnFusionUse\nwait 1\ntap " + S + "Popup/bg/btnOK\nwait 2\nshow " + S + "_dfontFP\n");
+			Assert.Equal("Images/Card/card_front_bstar", GameObject.Find(S + "MenuPop/Fusion").GetComponent<CardMenuFusion>()._btnCardMenuFusion._strImageNormal);
 			Assert.Contains("_dfontFusionRateCard \"0%\"", strShow);
 			Assert.Contains("_dfontPowerupEnchantBonusBonus \"+100%\"", strShow);
 			Assert.Contains("_dfontFP \"47,500\"", strShow);
