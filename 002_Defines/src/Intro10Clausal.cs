@@ -43,9 +43,10 @@ public class Intro10Clausal {
 
     //약관동의 실패
     public static void OnResponseAgreeMentFail(SPGResult message) {
-        // On failure the progress indicator is closed and no state is set, so the intro stays on
-        // this step.
+        // On failure the progress indicator is closed, the error shown, and no state is set, so
+        // the intro stays on this step.
         string buf = message.Result + " " + message.ExtraValue;
+        BaseScene.Toast("Agreement " + buf, 3.0f);
         Close();
     }
 
