@@ -21,6 +21,7 @@ public class SMainMenu : PopupScene
 	public class STScene
 	{
 		public string name;
+		public string path;
 		public bool bPrefab;
 		public STScene(string strName, bool bPrefab)
 		{
@@ -36,6 +37,7 @@ public class SMainMenu : PopupScene
 				name = strName;
 			}
 			this.bPrefab = bPrefab;
+			path = strName;
 		}
 	};
 
@@ -373,7 +375,15 @@ public class SMainMenu : PopupScene
 				iIndex = _listScene.Count-1;
 				stScene = _listScene[iIndex];
 				
-				AMisc.LoadLevelChange(stScene.name);
+				if (stScene.bPrefab)
+				{
+					AMisc.LoadLevelRemoveCurrentScene(stScene.name);
+					Instantiate(Resources.Load(stScene.path));
+				}
+				else
+				{
+					AMisc.LoadLevelChange(stScene.name);
+				}
 			}
 			else
 			{
