@@ -599,8 +599,7 @@ public class AMiscGame
             stFmt.iKeyPlayerUniqueIndex[i] = (uint)s;
         }
 
-        // The auto-change block is read here but the encoder below never writes it. A buffer made
-        // by FmtEncodeFormation ends before this point.
+        // The auto-change block, as FmtEncodePartialFormation writes it.
         BitStreamTextEncoding.BitStream_ExtractFromStream(bst, ref s, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
         stFmt.stAutoChange.iIsAllOptionEnable = s;
 
@@ -720,6 +719,18 @@ public class AMiscGame
         for (s = 0; s < 23; ++s)
         {
             BitStreamTextEncoding.BitStream_AddToStream(bst, (int)stFmt.iKeyPlayerUniqueIndex[s], BitStreamTextEncoding.FMT_ENC_KeyPlayerIndex);
+        }
+
+        BitStreamTextEncoding.BitStream_AddToStream(bst, stFmt.stAutoChange.iIsAllOptionEnable, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
+
+        for (s = 0; s < 6; ++s)
+        {
+            BitStreamTextEncoding.BitStream_AddToStream(bst, stFmt.stAutoChange.astAutoChangeSet[s].iChangeSetEnabled, BitStreamTextEncoding.FMT_ENC_AutoChangeEnabled);
+
+            for (j = 0; j < 6; ++j)
+            {
+                BitStreamTextEncoding.BitStream_AddToStream(bst, stFmt.stAutoChange.astAutoChangeSet[s].iChangeOption[j], BitStreamTextEncoding.FMT_ENC_AutoChangeOption);
+            }
         }
 
         // The encoded bytes are copied into the caller's buffer. BlockCopy throws if they are

@@ -80,11 +80,13 @@ public class MatchTests
 		using (GameSession game = new GameSession())
 		{
 			GameServer.MatchPlay mp = IntoTheMatch(game);
+			SMatch._this._stFmtR.stAutoChange.astAutoChangeSet[5].iChangeOption[5] = 3;
 			string strToast = game.Run("tap " + MPGAME + "/_btnTactics/Attack/btn2\nwait 0.5\nshow SRoot/Toast\n");
 			Assert.Contains("\"Tactics changed.\"", strToast);
 			object[] aoChange = Assert.Single(mp.listTactics);
 			Assert.Equal((byte)1, aoChange[0]);
 			Assert.Equal(2, AMiscGame.FmtDecodeFormation((byte[])aoChange[2]).iAtkSimpleStrategyOption);
+			Assert.Equal(3, AMiscGame.FmtDecodeFormation((byte[])aoChange[2]).stAutoChange.astAutoChangeSet[5].iChangeOption[5]);
 			Assert.NotEqual(2, SMatch._this._stFmtR.iAtkSimpleStrategyOption);
 
 			WaitFor(game, () => FcmCallback.GetCurrentFrameCount() > (int)aoChange[1], 10);
