@@ -18,7 +18,8 @@ public class ClubTests
 
 	//---------------------------------------------------------------- the jobs
 
-	// From the home's club button: the page, then the Lion emblem bought (3,000 FP) and worn; then the away uniform the same way.
+	// From the home's club button: the page, then the Lion emblem bought (3,000 FP; a first buy question is closed by the back
+	// key) and worn; then the away uniform the same way.
 	[Fact]
 	public void TheClubPageBuysAndWearsAnEmblemAndAUniform()
 	{

@@ -73,7 +73,7 @@ public class MatchTests
 	}
 
 	// A tactics change in the match: the server answers at once and sets the frame it applies from; there the change is
-	// applied (our formation's attack option) and told.
+	// applied (our formation's attack option; the formation sent keeps its automatic substitutions) and told.
 	[Fact]
 	public void ALiveTacticsChangeIsAnsweredAndAppliedAtTheFrameTheServerSets()
 	{
