@@ -85,8 +85,9 @@ public class MatchTests
 			Assert.Contains("\"Tactics changed.\"", strToast);
 			object[] aoChange = Assert.Single(mp.listTactics);
 			Assert.Equal((byte)1, aoChange[0]);
-			Assert.Equal(2, AMiscGame.FmtDecodeFormation((byte[])aoChange[2]).iAtkSimpleStrategyOption);
-			Assert.Equal(3, AMiscGame.FmtDecodeFormation((byte[])aoChange[2]).stAutoChange.astAutoChangeSet[5].iChangeOption[5]);
+			vsmMatchFormation.FmtFormation fmtSent = AMiscGame.FmtDecodeFormation((byte[])aoChange[2]);
+			Assert.Equal(2, fmtSent.iAtkSimpleStrategyOption);
+			Assert.Equal(3, fmtSent.stAutoChange.astAutoChangeSet[5].iChangeOption[5]);
 			Assert.NotEqual(2, SMatch._this._stFmtR.iAtkSimpleStrategyOption);
 
 			WaitFor(game, () => FcmCallback.GetCurrentFrameCount() > (int)aoChange[1], 10);
